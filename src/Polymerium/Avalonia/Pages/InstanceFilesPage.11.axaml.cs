@@ -1,0 +1,5 @@
+namespace Polymerium.Avalonia.Pages;
+
+public partial class InstanceFilesPage : Controls.Subpage
+{
+}

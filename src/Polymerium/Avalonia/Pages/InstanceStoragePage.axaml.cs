@@ -1,0 +1,11 @@
+using Polymerium.Avalonia.Controls;
+
+namespace Polymerium.Avalonia.Pages;
+
+public partial class InstanceStoragePage : Subpage
+{
+    public InstanceStoragePage()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,28 @@
+using CommunityToolkit.Mvvm.Input;
+using FluentIcons.Common;
+using Huskui.Avalonia.Mvvm;
+using Microsoft.Extensions.DependencyInjection;
+using Polymerium.Avalonia.Modals;
+using Polymerium.Avalonia.Services;
+
+namespace Polymerium.Avalonia.Widgets;
+
+public partial class DeveloperToolboxWidget
+    : WidgetBase
+{
+    public DeveloperToolboxWidget()
+    {
+        InitializeComponent();
+    }
+
+    /// <summary>
+    /// Generates OpenJarInJarScannerCommand, which the scanner button in the XAML binds to.
+    /// </summary>
+    [RelayCommand]
+    private void OpenJarInJarScanner()
+    {
+        // Opens the scanner modal with this widget's context key, so the scan targets the current
+        // instance.
+        Context.Provider.GetRequiredService<OverlayService>().PopModal<JarInJarScannerWidgetModal>(Context.Key);
+    }
+}
