@@ -2,7 +2,6 @@ namespace Polymerium.Avalonia {
     using System;
     using Irihi.Lingua;
 
-    [LinguaManager("./Properties/Resources.resx")]
     public partial class LanguageManager : ILinguaManager
     {
         public IObservable<string> InstanceDashboardPage_LiveLogLabelText => _lingua_InstanceDashboardPage_LiveLogLabelText;

@@ -2,13 +2,9 @@
 
 using Irihi.Lingua;
 using System;
-using System.Reactive.Concurrency;
-using System.Reactive.Disposables;
-using System.Reactive.Linq;
 
 namespace Polymerium.Avalonia
 {
-	[LinguaManager("./Properties/Resources.resx")]
 	public partial class LanguageManager : ILinguaManager
 	{
 		/// <summary>
