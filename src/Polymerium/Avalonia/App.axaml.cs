@@ -20,6 +20,7 @@ public partial class App : Application
 
     public static IServiceProvider BuildServices() =>
         new ServiceCollection()
+            .AddSingleton<ConfigurationService>()
             .AddSingleton<NavigationService>()
             .AddSingleton<MainWindow>()
             .BuildServiceProvider();

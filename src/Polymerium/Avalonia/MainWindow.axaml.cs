@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.Services;
 
 namespace Polymerium.Avalonia;
@@ -7,12 +8,14 @@ public partial class MainWindow : Window
 {
     private readonly NavigationService _navigation;
 
-    public MainWindow(NavigationService navigation)
+    public MainWindow(NavigationService navigation, ConfigurationService configuration)
     {
         InitializeComponent();
         _navigation = navigation;
         navigation.SetHandler(Frame);
         Menu.SelectedIndex = 0;
+        // The first run opens with the introduction over the landing page.
+        if (!configuration.Value.IsOobeFinished) Overlay.Pop(new OobeModal(configuration));
     }
 
     private void Menu_OnSelectionChanged(object? sender, SelectionChangedEventArgs e)

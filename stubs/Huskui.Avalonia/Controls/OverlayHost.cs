@@ -41,7 +41,7 @@ public class OverlayHost : Panel
             default:
                 item.HorizontalAlignment = HorizontalAlignment.Center;
                 item.VerticalAlignment = VerticalAlignment.Center;
-                if (this.TryFindResource("OverlayMaskBrush", out var mask)) layer.Background = mask as IBrush;
+                if (this.TryFindResource("OverlayMaskBrush", ActualThemeVariant, out var mask)) layer.Background = mask as IBrush;
                 break;
         }
         layer.Children.Add(item);

@@ -7,20 +7,10 @@ using Polymerium.Avalonia.Controls;
 
 namespace Polymerium.Avalonia.Components;
 
-public class OobeWelcome : OobeStep
+public partial class OobeWelcome : OobeStep
 {
     public OobeWelcome()
     {
         InitializeComponent();
-    }
-
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "12.1.2.0")]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            AvaloniaXamlLoader.Load(this);
-        }
     }
 }

@@ -1,0 +1,13 @@
+using System;
+using Avalonia.Media.Imaging;
+using Avalonia.Platform;
+
+namespace Polymerium.Avalonia.Assets;
+
+/// <summary>
+/// The images that ship inside the program.
+/// </summary>
+public static class AssetUriIndex
+{
+    public static readonly Bitmap IconBitmap = new(AssetLoader.Open(new Uri("avares://Polymerium/Assets/Icon.png")));
+}

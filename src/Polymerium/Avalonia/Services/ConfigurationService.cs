@@ -1,0 +1,30 @@
+using System.IO;
+using System.Text.Json;
+
+namespace Polymerium.Avalonia.Services;
+
+/// <summary>
+/// The user's settings, kept in settings.json in the data folder.
+/// </summary>
+public class ConfigurationService
+{
+    private static readonly JsonSerializerOptions Options = new() { WriteIndented = true };
+    private readonly string _path = Path.Combine(Program.DataFolder, "settings.json");
+
+    public ConfigurationService() =>
+        Value = File.Exists(_path) ? JsonSerializer.Deserialize<Configuration>(File.ReadAllText(_path)) ?? new() : new();
+
+    public Configuration Value { get; }
+
+    public void Save()
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(_path)!);
+        File.WriteAllText(_path, JsonSerializer.Serialize(Value, Options));
+    }
+
+    public class Configuration
+    {
+        /// <summary>Set once the first-run introduction has been finished or skipped.</summary>
+        public bool IsOobeFinished { get; set; }
+    }
+}
