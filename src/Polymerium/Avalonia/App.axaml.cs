@@ -22,6 +22,10 @@ public partial class App : Application
         new ServiceCollection()
             .AddSingleton<ConfigurationService>()
             .AddSingleton<NavigationService>()
+            .AddSingleton<RepositoryClient>()
+            .AddSingleton<OverlayService>()
+            .AddSingleton<NotificationService>()
+            .AddSingleton<AccountStore>()
             .AddSingleton<MainWindow>()
             .BuildServiceProvider();
 }

@@ -8,11 +8,14 @@ public partial class MainWindow : Window
 {
     private readonly NavigationService _navigation;
 
-    public MainWindow(NavigationService navigation, ConfigurationService configuration)
+    public MainWindow(NavigationService navigation, ConfigurationService configuration, OverlayService overlay,
+                      NotificationService notification)
     {
         InitializeComponent();
         _navigation = navigation;
         navigation.SetHandler(Frame);
+        overlay.SetHandler(Overlay);
+        notification.SetHandler(this);
         Menu.SelectedIndex = 0;
         // The first run opens with the introduction over the landing page.
         if (!configuration.Value.IsOobeFinished) Overlay.Pop(new OobeModal(configuration));

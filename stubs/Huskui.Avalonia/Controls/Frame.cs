@@ -40,6 +40,7 @@ public class Frame : ContentControl
         var could = CanGoBack;
         if (Content != null) _history.Push(Content);
         Show(next, could);
+        if (next is Page shown) _ = shown.OnNavigatedToAsync(new NavigationEventArgs(parameter));
     }
 
     public void GoBack()

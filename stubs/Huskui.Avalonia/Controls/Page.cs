@@ -1,5 +1,7 @@
-// Stand-in for Huskui's Page: content under an optional header, shown inside a Frame.
+// Stand-in for Huskui's Page: content under an optional header, shown inside a Frame, which tells
+// it through OnNavigatedToAsync when it has been navigated to.
 using System;
+using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls;
 
@@ -24,6 +26,9 @@ public class Page : ContentControl
         get => GetValue(IsHeaderVisibleProperty);
         set => SetValue(IsHeaderVisibleProperty, value);
     }
+
+    /// <summary>Called by the Frame once the page is shown, with the navigation's parameter.</summary>
+    protected internal virtual Task OnNavigatedToAsync(NavigationEventArgs e) => Task.CompletedTask;
 
     protected override Type StyleKeyOverride => typeof(Page);
 }

@@ -1,0 +1,6 @@
+using System;
+
+namespace Polymerium.Avalonia.Models;
+
+/// <summary>A published release of the program, as the release feed describes it.</summary>
+public record ProgramReleaseModel(string Version, DateOnly Date, string Notes);

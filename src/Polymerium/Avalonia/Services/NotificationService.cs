@@ -1,0 +1,25 @@
+using Avalonia.Controls;
+using Avalonia.Controls.Notifications;
+using Huskui.Avalonia.Models;
+
+namespace Polymerium.Avalonia.Services;
+
+/// <summary>
+/// Shows short messages in the corner of the main window.
+/// </summary>
+public class NotificationService
+{
+    private WindowNotificationManager? _manager;
+
+    public void SetHandler(TopLevel host) =>
+        _manager = new WindowNotificationManager(host) { Position = NotificationPosition.BottomRight, MaxItems = 4 };
+
+    public void PopMessage(string title, string message, GrowlLevel level = GrowlLevel.Information) =>
+        _manager?.Show(new Notification(title, message, level switch
+        {
+            GrowlLevel.Success => NotificationType.Success,
+            GrowlLevel.Warning => NotificationType.Warning,
+            GrowlLevel.Danger => NotificationType.Error,
+            _ => NotificationType.Information
+        }));
+}

@@ -1,0 +1,25 @@
+using System.Threading.Tasks;
+using Huskui.Avalonia.Controls;
+
+namespace Polymerium.Avalonia.Services;
+
+/// <summary>
+/// Shows modals and dialogs over the main window.
+/// </summary>
+public class OverlayService
+{
+    private OverlayHost? _host;
+
+    public void SetHandler(OverlayHost host) => _host = host;
+
+    public void PopModal(Modal modal) => _host?.Pop(modal);
+
+    /// <summary>True when the dialog was confirmed with a Result it accepts.</summary>
+    public Task<bool> PopDialog(Dialog dialog)
+    {
+        dialog.PrimaryText ??= LanguageManager.Instance.Dialog_ConfirmButtonText.Current();
+        dialog.SecondaryText ??= LanguageManager.Instance.Dialog_CancelButtonText.Current();
+        _host?.Pop(dialog);
+        return dialog.Completion;
+    }
+}
