@@ -1,18 +1,25 @@
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.Services;
+using Polymerium.Avalonia.SidebarModels;
+using Polymerium.Avalonia.Sidebars;
 
 namespace Polymerium.Avalonia;
 
 public partial class MainWindow : Window
 {
     private readonly NavigationService _navigation;
+    private readonly OverlayService _overlay;
+    private readonly NotificationService _notification;
 
     public MainWindow(NavigationService navigation, ConfigurationService configuration, OverlayService overlay,
                       NotificationService notification)
     {
         InitializeComponent();
         _navigation = navigation;
+        _overlay = overlay;
+        _notification = notification;
         navigation.SetHandler(Frame);
         overlay.SetHandler(Overlay);
         notification.SetHandler(this);
@@ -20,6 +27,9 @@ public partial class MainWindow : Window
         // The first run opens with the introduction over the landing page.
         if (!configuration.Value.IsOobeFinished) Overlay.Pop(new OobeModal(configuration));
     }
+
+    private void NotificationButton_OnClick(object? sender, RoutedEventArgs e) =>
+        _overlay.PopSidebar(new NotificationSidebar { DataContext = new NotificationSidebarModel(_notification) });
 
     private void Menu_OnSelectionChanged(object? sender, SelectionChangedEventArgs e)
     {

@@ -1,11 +1,13 @@
+using System.Collections.ObjectModel;
 using Avalonia.Controls;
 using Avalonia.Controls.Notifications;
 using Huskui.Avalonia.Models;
+using Polymerium.Avalonia.Models;
 
 namespace Polymerium.Avalonia.Services;
 
 /// <summary>
-/// Shows short messages in the corner of the main window.
+/// Shows short messages in the corner of the main window and keeps them for the notification sidebar.
 /// </summary>
 public class NotificationService
 {
@@ -14,7 +16,12 @@ public class NotificationService
     public void SetHandler(TopLevel host) =>
         _manager = new WindowNotificationManager(host) { Position = NotificationPosition.BottomRight, MaxItems = 4 };
 
-    public void PopMessage(string title, string message, GrowlLevel level = GrowlLevel.Information) =>
+    /// <summary>What the notification sidebar lists, newest first.</summary>
+    public ObservableCollection<NotificationModel> Notifications { get; } = [];
+
+    public void PopMessage(string title, string message, GrowlLevel level = GrowlLevel.Information)
+    {
+        Notifications.Insert(0, new NotificationModel(title, message, level));
         _manager?.Show(new Notification(title, message, level switch
         {
             GrowlLevel.Success => NotificationType.Success,
@@ -22,4 +29,5 @@ public class NotificationService
             GrowlLevel.Danger => NotificationType.Error,
             _ => NotificationType.Information
         }));
+    }
 }

@@ -4,7 +4,7 @@ using Huskui.Avalonia.Controls;
 namespace Polymerium.Avalonia.Services;
 
 /// <summary>
-/// Shows modals and dialogs over the main window.
+/// Shows modals, dialogs and sidebars over the main window.
 /// </summary>
 public class OverlayService
 {
@@ -13,6 +13,8 @@ public class OverlayService
     public void SetHandler(OverlayHost host) => _host = host;
 
     public void PopModal(Modal modal) => _host?.Pop(modal);
+
+    public void PopSidebar(Sidebar sidebar) => _host?.Pop(sidebar);
 
     /// <summary>True when the dialog was confirmed with a Result it accepts.</summary>
     public Task<bool> PopDialog(Dialog dialog)
