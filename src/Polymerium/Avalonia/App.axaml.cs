@@ -26,6 +26,9 @@ public partial class App : Application
             .AddSingleton<OverlayService>()
             .AddSingleton<NotificationService>()
             .AddSingleton<AccountStore>()
+            .AddSingleton<InstanceStore>()
+            .AddSingleton<InstanceLauncher>()
+            .AddSingleton<InstanceActions>()
             .AddSingleton<MainWindow>()
             .BuildServiceProvider();
 }

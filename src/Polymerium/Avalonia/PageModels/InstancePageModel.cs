@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Avalonia.Threading;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using FluentIcons.Common;
+using Polymerium.Avalonia.Models;
+using Polymerium.Avalonia.Services;
+using TridentCore.Abstractions;
+
+namespace Polymerium.Avalonia.PageModels;
+
+/// <summary>Where InstancePage goes: an instance, and the subpage (a page class name) to open it at.</summary>
+public record InstancePageTarget(string Key, string? Subpage = null);
+
+/// <param name="Page">The subpage's class name in Polymerium.Avalonia.Pages.</param>
+/// <param name="Title">The text key of its menu entry.</param>
+public record InstanceSubpageEntry(string Page, string Title, Symbol Icon);
+
+/// <summary>The instance's page host: the instance at a glance and the menu of its subpages.</summary>
+public partial class InstancePageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>
+{
+    private readonly InstanceActions _actions;
+
+    /// <param name="parameter">An <see cref="InstancePageTarget" /> or an instance's key.</param>
+    public InstancePageModel(object parameter, InstanceStore store, InstanceLauncher launcher, InstanceActions actions)
+    {
+        _actions = actions;
+        var target = parameter as InstancePageTarget ?? new InstancePageTarget((string)parameter);
+        Basic = store.BasicOf(target.Key);
+        State = launcher.StateOf(target.Key);
+        SelectedSubpage = Subpages.Find(x => x.Page == target.Subpage) ?? Subpages[0];
+        WeakReferenceMessenger.Default.Register(this);
+    }
+
+    public static List<InstanceSubpageEntry> Subpages { get; } =
+    [
+        new("InstanceHomePage", LanguageManager.Keys.AppMenu_HomeText, Symbol.Home),
+        new("InstanceSetupPage", LanguageManager.Keys.MainWindow_SetupMenuText, Symbol.Toolbox),
+        new("InstanceFilesPage", LanguageManager.Keys.InstanceWorkspacePage_FilesTabText, Symbol.Folder),
+        new("InstanceStoragePage", LanguageManager.Keys.AppMenu_StorageText, Symbol.Storage),
+        new("InstancePropertiesPage", LanguageManager.Keys.MainWindow_PropertiesMenuText, Symbol.SlideText)
+    ];
+
+    public InstanceBasicModel Basic { get; }
+
+    [ObservableProperty]
+    public partial InstanceSubpageEntry SelectedSubpage { get; set; }
+
+    [ObservableProperty]
+    [NotifyPropertyChangedFor(nameof(IsRunning))]
+    public partial InstanceState State { get; set; }
+
+    public bool IsRunning => State == InstanceState.Running;
+
+    public void Receive(InstanceStateChangedMessage message)
+    {
+        if (message.Key != Basic.Key) return;
+        Dispatcher.UIThread.Post(() => State = message.State);
+    }
+
+    [RelayCommand(AllowConcurrentExecutions = true)]
+    private Task Play() => _actions.PlayAsync(Basic.Key);
+
+    [RelayCommand]
+    private Task ExportModpack() => _actions.ExportAsync(Basic.Key);
+
+    [RelayCommand]
+    private Task OpenFolder() => _actions.OpenFolderAsync(Basic.Key);
+}
