@@ -62,18 +62,16 @@ namespace CompiledAvaloniaXaml
 
                 var startStop = new GradientStop();
                 startStop.SetValue(GradientStop.OffsetProperty, 0d, BindingPriority.Template);
-                var startColor = CreateBinding(XamlIlHelpers.inv());
+                var startColor = CreateBinding(cover, XamlIlHelpers.inv());
                 // Anchors the binding to the cover border so it can resolve its data context, as a
-                // brush and its stops are not in the visual tree; the reference is weak so the
-                // stop does not keep the cover alive.
-                startColor.DefaultAnchor = new WeakReference(cover);
+                // brush and its stops are not in the visual tree; the stop belongs to the cover's
+                // brush, so holding the cover keeps nothing alive longer than the cover itself.
                 startStop.Bind(GradientStop.ColorProperty, startColor);
                 gradient.GradientStops.Add(startStop);
 
                 var endStop = new GradientStop();
                 endStop.SetValue(GradientStop.OffsetProperty, 1d, BindingPriority.Template);
-                var endColor = CreateBinding(XamlIlHelpers.inx());
-                endColor.DefaultAnchor = new WeakReference(cover);
+                var endColor = CreateBinding(cover, XamlIlHelpers.inx());
                 endStop.Bind(GradientStop.ColorProperty, endColor);
                 gradient.GradientStops.Add(endStop);
 
@@ -167,6 +165,19 @@ namespace CompiledAvaloniaXaml
 
                 return background;
             }
+
+            /// <summary>
+            /// A binding for an element outside the visual tree (a gradient stop): the path starts
+            /// at the DataContext of <paramref name="anchor" />.
+            /// </summary>
+            private static CompiledBinding CreateBinding(StyledElement anchor, IPropertyInfo property) =>
+                new(new CompiledBindingPathBuilder()
+                    .Property(StyledElement.DataContextProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
+                    .Property(property, PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
+                    .Build())
+                {
+                    Source = anchor
+                };
 
             private static CompiledBindingExtension CreateBinding(IPropertyInfo property) =>
                 new CompiledBindingExtension(new CompiledBindingPathBuilder()

@@ -13,7 +13,7 @@ namespace CompiledAvaloniaXaml
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     public partial class CompiledTemplates
     {
-        private class DateRangePickerThemeBuilder
+        private partial class DateRangePickerThemeBuilder
         {
             public static object BuildTemplate(IServiceProvider serviceProvider)
             {
@@ -35,7 +35,7 @@ namespace CompiledAvaloniaXaml
                     // A resource can resolve to a binding instead of a value; such results must be
                     // bound, because storing the binding object as a plain value would not apply
                     // it.
-                    if (value is IBinding binding)
+                    if (value is BindingBase binding)
                         target.Bind(property, binding);
                     else
                         target.SetValue(property, value, priority);

@@ -77,14 +77,14 @@ namespace CompiledAvaloniaXaml
                 content.Children.Add(idle);
 
                 var building = new Panel();
-                building.Children.Add(CreateButton(context, "PART_AbortButton", "Danger", LaunchBar.AbortCommandProperty, Symbol.GameOff, "Abort"));
+                building.Children.Add(CreateButton(context, "PART_AbortButton", "Danger", LaunchBar.AbortCommandProperty, Symbol.Stop, "Abort"));
                 building.Children.Add(CreateStateText(context, "PART_BuildingText", "Building..."));
                 building.Children.Add(CreateBackgroundIcon(context, "PART_BuildingIcon", Symbol.AnimalRabbit));
                 content.Children.Add(building);
 
                 var running = new Panel();
                 // A null class leaves the dashboard button with the default button look.
-                running.Children.Add(CreateButton(context, "PART_DashboardButton", null, LaunchBar.DashboardCommandProperty, Symbol.GameObject, "Dashboard"));
+                running.Children.Add(CreateButton(context, "PART_DashboardButton", null, LaunchBar.DashboardCommandProperty, Symbol.Games, "Dashboard"));
                 running.Children.Add(CreateStateText(context, "PART_RunningText", "Running..."));
                 running.Children.Add(CreateBackgroundIcon(context, "PART_RunningIcon", Symbol.AnimalRabbit));
                 content.Children.Add(running);

@@ -337,16 +337,16 @@ namespace CompiledAvaloniaXaml
                 BindPath(tagList, ItemsControl.ItemsSourceProperty, CompiledPath(XamlIlHelpers.isd()));
                 tagList.SetValue(ItemsControl.ItemsPanelProperty, (ITemplate<Panel>)new ItemsPanelTemplate
                 {
-                    // The items panel and the item template are built lazily by Build_3 and
-                    // Build_4 with this same context, so each tag is made only when the list
-                    // creates its containers.
-                    Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&Build_3, context)
+                    // The items panel and the item template are built lazily (a horizontal row
+                    // and a tag chip of the package-card parts) with this same context, so each
+                    // tag is made only when the list creates its containers.
+                    Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildHorizontalPanel, context)
                 }, BindingPriority.Template);
                 var tagTemplate = new DataTemplate();
                 context.PushParent(tagTemplate);
                 // The data type is string, so the template only applies to items that are strings.
                 tagTemplate.DataType = typeof(string);
-                tagTemplate.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&Build_4, context);
+                tagTemplate.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildLabelTag, context);
                 context.PopParent();
                 tagList.SetValue(ItemsControl.ItemTemplateProperty, tagTemplate, BindingPriority.Template);
                 context.PopParent();

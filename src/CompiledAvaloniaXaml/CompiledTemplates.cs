@@ -33,13 +33,13 @@ namespace CompiledAvaloniaXaml
                 theme.Add(new Setter(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center));
                 theme.Add(new Setter(TemplatedControl.PaddingProperty, Resource("DateRangePickerPadding")));
 
-                // The template content is deferred: Build_4 runs once per templated control, so
-                // each instance gets its own visual tree. Passing it as a function pointer is why
-                // this method is unsafe.
+                // The template content is deferred: BuildTemplate runs once per templated control,
+                // so each instance gets its own visual tree. Passing it as a function pointer is
+                // why this method is unsafe.
                 var template = new ControlTemplate
                 {
                     Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(
-                        (nint)(delegate*<IServiceProvider, object>)&Build_4, serviceProvider)
+                        (nint)(delegate*<IServiceProvider, object>)&BuildTemplate, serviceProvider)
                 };
                 theme.Add(new Setter(TemplatedControl.TemplateProperty, template));
 

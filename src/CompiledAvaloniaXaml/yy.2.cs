@@ -272,10 +272,12 @@ namespace CompiledAvaloniaXaml
                 // errors.
                 installButton.Bind(Button.CommandProperty,
                     new CompiledBinding(new CompiledBindingPathBuilder()
-                        .Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0)
+                        // The page and its model are joined by the page's own issue; until then the
+                        // path climbs to the nearest page and reads the command by name from its
+                        // DataContext, which is the same step inside MarketplaceModpacksPage.
+                        .Ancestor(typeof(global::Huskui.Avalonia.Controls.Page), 0)
                         .Property(StyledElement.DataContextProperty,
                             PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
-                        .TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>()
                         .Property(XamlIlHelpers.iqb(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build())
                     {

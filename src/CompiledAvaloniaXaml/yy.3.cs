@@ -626,19 +626,19 @@ namespace CompiledAvaloniaXaml
                                                             context.PushParent(__template_0);
                                                             __template_0.DataType = typeof(string);
                                                             // The item template's content is built lazily
-                                                            // through Build_5, once for each tag string, rather
+                                                            // as a tag chip, once for each tag string, rather
                                                             // than now. DataType is string, so Tags is expected
                                                             // to hold strings. Items of another type would not
                                                             // match this template.
-                                                            __template_0.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&Build_5, (global::System.IServiceProvider)context);
+                                                            __template_0.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildLabelTag, (global::System.IServiceProvider)context);
                                                             context.PopParent();
                                                             __element_31.SetValue(global::Avalonia.Controls.ItemsControl.ItemTemplateProperty, __template_0, global::Avalonia.Data.BindingPriority.Template);
                                                             __element_31.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate()
                                                             {
                                                                 // The items panel content is likewise deferred, to
-                                                                // Build_6, and is created when the ItemsControl
+                                                                // a horizontal row, created when the ItemsControl
                                                                 // first needs a panel.
-                                                                Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&Build_6, (global::System.IServiceProvider)context),
+                                                                Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildHorizontalPanel, (global::System.IServiceProvider)context),
                                                             }, global::Avalonia.Data.BindingPriority.Template);
                                                             context.PopParent();
                                                         }
@@ -669,8 +669,8 @@ namespace CompiledAvaloniaXaml
                                                             // Content is bound to Version, and the two
                                                             // DataTemplates added next pick the visual by
                                                             // runtime type. An InstancePackageVersionModel is
-                                                            // built by Build_7 and an
-                                                            // InstancePackageUnspecifiedVersionModel by Build_8.
+                                                            // shown as its version text and an
+                                                            // InstancePackageUnspecifiedVersionModel as the auto tag.
                                                             // A Version of any other type matches neither
                                                             // template here, so lookup continues further up the
                                                             // tree.
@@ -689,14 +689,14 @@ namespace CompiledAvaloniaXaml
                                                             // inheritance, this order decides which template
                                                             // wins.
                                                             __template_1.DataType = typeof(global::Polymerium.Avalonia.Models.InstancePackageVersionModel);
-                                                            __template_1.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&Build_7, (global::System.IServiceProvider)context);
+                                                            __template_1.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildVersionText, (global::System.IServiceProvider)context);
                                                             context.PopParent();
                                                             __collection_1.Add(__template_1);
                                                             var __collection_2 = ((global::Avalonia.Controls.Control)__element_33).DataTemplates;
                                                             var __template_2 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
                                                             context.PushParent(__template_2);
                                                             __template_2.DataType = typeof(global::Polymerium.Avalonia.Models.InstancePackageUnspecifiedVersionModel);
-                                                            __template_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&Build_8, (global::System.IServiceProvider)context);
+                                                            __template_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildAutoVersionTag, (global::System.IServiceProvider)context);
                                                             context.PopParent();
                                                             __collection_2.Add(__template_2);
                                                             // This pop matches the push for the version control,

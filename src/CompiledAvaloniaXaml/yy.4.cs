@@ -85,7 +85,7 @@ namespace CompiledAvaloniaXaml
                 // The Idle style applies while State equals InstanceState.Idle. Its nested
                 // selectors start with Nesting, so they only reach parts inside this control's own
                 // template.
-                idleRoot.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting(), global::Polymerium.Avalonia.Controls.LaunchBar.StateProperty, global::TridentCore.Abstractions.InstanceState.Idle);
+                idleRoot.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting(null), global::Polymerium.Avalonia.Controls.LaunchBar.StateProperty, global::TridentCore.Abstractions.InstanceState.Idle);
                 global::Avalonia.Styling.Style idleStyle = idleRoot;
                 global::Avalonia.Styling.Style idleBackgroundOwner = idleRoot;
                 global::Avalonia.Styling.Style idleBackground = new global::Avalonia.Styling.Style();
@@ -94,7 +94,7 @@ namespace CompiledAvaloniaXaml
                 // This matches only a Rectangle named PART_Background inside the template.
                 // Changing either the element type or the name in the template silently drops the
                 // fill.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Shapes.Rectangle)), "PART_Background");
                 global::Avalonia.Styling.Style idleBackgroundTarget = style;
                 global::Avalonia.Styling.Setter nestedSetter = new global::Avalonia.Styling.Setter();
@@ -173,7 +173,7 @@ namespace CompiledAvaloniaXaml
                 // Idle: the idle icon rests at its slot (Y0). The building icon sits 64 px above
                 // (Y-64), and the running icon sits 64 px to the right (X64), so clipping hides
                 // both.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_IdleIcon");
                 global::Avalonia.Styling.Style idleIdleIconTarget = style;
                 global::Avalonia.Styling.Setter idleIdleIconSetter = new global::Avalonia.Styling.Setter();
@@ -192,7 +192,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style idleBuildingIcon = new global::Avalonia.Styling.Style();
                 style = idleBuildingIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_BuildingIcon");
                 global::Avalonia.Styling.Style idleBuildingIconTarget = style;
                 global::Avalonia.Styling.Setter idleBuildingIconSetter = new global::Avalonia.Styling.Setter();
@@ -211,7 +211,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style idleRunningIcon = new global::Avalonia.Styling.Style();
                 style = idleRunningIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_RunningIcon");
                 global::Avalonia.Styling.Style idleRunningIconTarget = style;
                 global::Avalonia.Styling.Setter idleRunningIconSetter = new global::Avalonia.Styling.Setter();
@@ -231,7 +231,7 @@ namespace CompiledAvaloniaXaml
                 style = idleBuildingText;
                 ctx.PushParent(style);
                 // Both status captions are lifted 48 px while idle, leaving no caption visible.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_BuildingText");
                 global::Avalonia.Styling.Style idleBuildingTextTarget = style;
                 global::Avalonia.Styling.Setter idleBuildingTextSetter = new global::Avalonia.Styling.Setter();
@@ -250,7 +250,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style idleRunningText = new global::Avalonia.Styling.Style();
                 style = idleRunningText;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_RunningText");
                 global::Avalonia.Styling.Style idleRunningTextTarget = style;
                 global::Avalonia.Styling.Setter idleRunningTextSetter = new global::Avalonia.Styling.Setter();
@@ -271,7 +271,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // Idle shows only the play button at Y0. Abort and dashboard are pushed 48 px
                 // down, out of the clipped area.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_PlayButton");
                 global::Avalonia.Styling.Style idlePlayButtonTarget = style;
                 global::Avalonia.Styling.Setter idlePlayButtonSetter = new global::Avalonia.Styling.Setter();
@@ -290,7 +290,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style idleAbortButton = new global::Avalonia.Styling.Style();
                 style = idleAbortButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_AbortButton");
                 global::Avalonia.Styling.Style idleAbortButtonTarget = style;
                 global::Avalonia.Styling.Setter idleAbortButtonSetter = new global::Avalonia.Styling.Setter();
@@ -310,7 +310,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style idleDashboardButton = new global::Avalonia.Styling.Style();
                 style = idleDashboardButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_DashboardButton");
                 global::Avalonia.Styling.Style idleDashboardButtonTarget = style;
                 global::Avalonia.Styling.Setter idleDashboardButtonSetter = new global::Avalonia.Styling.Setter();
@@ -334,14 +334,14 @@ namespace CompiledAvaloniaXaml
                 style = deployingRoot;
                 ctx.PushParent(style);
                 // The Deploying style applies while State equals InstanceState.Deploying.
-                style.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting()
+                style.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting(null)
                                                                                ,global::Polymerium.Avalonia.Controls.LaunchBar.StateProperty, global::TridentCore.Abstractions.InstanceState.Deploying);
                 global::Avalonia.Styling.Style deployingStyle = style;
                 global::Avalonia.Styling.Style deployingBackgroundOwner = style;
                 global::Avalonia.Styling.Style deployingBackground = new global::Avalonia.Styling.Style();
                 style = deployingBackground;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Shapes.Rectangle)), "PART_Background");
                 global::Avalonia.Styling.Style deployingBackgroundTarget = style;
                 // Animations on this style run only while both the Deploying selector and the
@@ -460,7 +460,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // Deploying: the idle icon is pushed 64 px up, out of view, and the building icon
                 // drops into its slot (Y0). The running icon stays 64 px to the right.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_IdleIcon");
                 global::Avalonia.Styling.Style deployingIdleIconTarget = style;
                 global::Avalonia.Styling.Setter deployingIdleIconSetter = new global::Avalonia.Styling.Setter();
@@ -479,7 +479,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style deployingBuildingIcon = new global::Avalonia.Styling.Style();
                 style = deployingBuildingIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_BuildingIcon");
                 global::Avalonia.Styling.Style deployingBuildingIconTarget = style;
                 global::Avalonia.Styling.Setter deployingBuildingIconSetter = new global::Avalonia.Styling.Setter();
@@ -498,7 +498,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style deployingRunningIcon = new global::Avalonia.Styling.Style();
                 style = deployingRunningIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_RunningIcon");
                 global::Avalonia.Styling.Style deployingRunningIconTarget = style;
                 global::Avalonia.Styling.Setter deployingRunningIconSetter = new global::Avalonia.Styling.Setter();
@@ -519,7 +519,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // Only the building caption shows while deploying. The running caption stays 48 px
                 // up.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_BuildingText");
                 global::Avalonia.Styling.Style deployingBuildingTextTarget = style;
                 global::Avalonia.Styling.Setter deployingBuildingTextSetter = new global::Avalonia.Styling.Setter();
@@ -538,7 +538,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style deployingRunningText = new global::Avalonia.Styling.Style();
                 style = deployingRunningText;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_RunningText");
                 global::Avalonia.Styling.Style deployingRunningTextTarget = style;
                 global::Avalonia.Styling.Setter deployingRunningTextSetter = new global::Avalonia.Styling.Setter();
@@ -559,7 +559,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // While deploying, the play button drops 48 px out of view and the abort button
                 // rises to Y0. The dashboard button stays hidden.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_PlayButton");
                 global::Avalonia.Styling.Style deployingPlayButtonTarget = style;
                 global::Avalonia.Styling.Setter deployingPlayButtonSetter = new global::Avalonia.Styling.Setter();
@@ -578,7 +578,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style deployingAbortButton = new global::Avalonia.Styling.Style();
                 style = deployingAbortButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_AbortButton");
                 global::Avalonia.Styling.Style deployingAbortButtonTarget = style;
                 global::Avalonia.Styling.Setter deployingAbortButtonSetter = new global::Avalonia.Styling.Setter();
@@ -596,7 +596,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style deployingDashboardButton = new global::Avalonia.Styling.Style();
                 style = deployingDashboardButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_DashboardButton");
                 global::Avalonia.Styling.Style deployingDashboardButtonTarget = style;
                 global::Avalonia.Styling.Setter deployingDashboardButtonSetter = new global::Avalonia.Styling.Setter();
@@ -618,14 +618,14 @@ namespace CompiledAvaloniaXaml
                 style = runningRoot;
                 ctx.PushParent(style);
                 // The Running style applies while State equals InstanceState.Running.
-                style.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting()
+                style.Selector = global::Avalonia.Styling.Selectors.PropertyEquals(global::Avalonia.Styling.Selectors.Nesting(null)
                                                                                ,global::Polymerium.Avalonia.Controls.LaunchBar.StateProperty, global::TridentCore.Abstractions.InstanceState.Running);
                 global::Avalonia.Styling.Style runningStyle = style;
                 global::Avalonia.Styling.Style runningBackgroundOwner = style;
                 global::Avalonia.Styling.Style runningBackground = new global::Avalonia.Styling.Style();
                 style = runningBackground;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Shapes.Rectangle)), "PART_Background");
                 global::Avalonia.Styling.Style runningBackgroundTarget = style;
                 global::System.Collections.Generic.IList<global::Avalonia.Animation.IAnimation> runningAnimations = style.Animations;
@@ -733,7 +733,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // Running: the idle and building icons are both 64 px up, and the running icon
                 // slides in from X64 to X0. It is the only part that moves horizontally.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_IdleIcon");
                 global::Avalonia.Styling.Style runningIdleIconTarget = style;
                 global::Avalonia.Styling.Setter runningIdleIconSetter = new global::Avalonia.Styling.Setter();
@@ -752,7 +752,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style runningBuildingIcon = new global::Avalonia.Styling.Style();
                 style = runningBuildingIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_BuildingIcon");
                 global::Avalonia.Styling.Style runningBuildingIconTarget = style;
                 global::Avalonia.Styling.Setter runningBuildingIconSetter = new global::Avalonia.Styling.Setter();
@@ -771,7 +771,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style runningRunningIcon = new global::Avalonia.Styling.Style();
                 style = runningRunningIcon;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::FluentIcons.Avalonia.SymbolIcon)), "PART_RunningIcon");
                 global::Avalonia.Styling.Style runningRunningIconTarget = style;
                 global::Avalonia.Styling.Setter runningRunningIconSetter = new global::Avalonia.Styling.Setter();
@@ -790,7 +790,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style runningBuildingText = new global::Avalonia.Styling.Style();
                 style = runningBuildingText;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_BuildingText");
                 global::Avalonia.Styling.Style runningBuildingTextTarget = style;
                 global::Avalonia.Styling.Setter runningBuildingTextSetter = new global::Avalonia.Styling.Setter();
@@ -810,7 +810,7 @@ namespace CompiledAvaloniaXaml
                 style = runningRunningText;
                 ctx.PushParent(style);
                 // Only the running caption shows (Y0). The building caption goes back up 48 px.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.TextBlock)), "PART_RunningText");
                 global::Avalonia.Styling.Style runningRunningTextTarget = style;
                 global::Avalonia.Styling.Setter runningRunningTextSetter = new global::Avalonia.Styling.Setter();
@@ -831,7 +831,7 @@ namespace CompiledAvaloniaXaml
                 ctx.PushParent(style);
                 // While running, play and abort are both 48 px down and the dashboard button takes
                 // the slot at Y0.
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_PlayButton");
                 global::Avalonia.Styling.Style runningPlayButtonTarget = style;
                 global::Avalonia.Styling.Setter runningPlayButtonSetter = new global::Avalonia.Styling.Setter();
@@ -850,7 +850,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style runningAbortButton = new global::Avalonia.Styling.Style();
                 style = runningAbortButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_AbortButton");
                 global::Avalonia.Styling.Style runningAbortButtonTarget = style;
                 global::Avalonia.Styling.Setter runningAbortButtonSetter = new global::Avalonia.Styling.Setter();
@@ -868,7 +868,7 @@ namespace CompiledAvaloniaXaml
                 global::Avalonia.Styling.Style runningDashboardButton = new global::Avalonia.Styling.Style();
                 style = runningDashboardButton;
                 ctx.PushParent(style);
-                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting())
+                style.Selector = global::Avalonia.Styling.Selectors.Name(global::Avalonia.Styling.Selectors.OfType(global::Avalonia.Styling.Selectors.Template(global::Avalonia.Styling.Selectors.Nesting(null))
                                                                                ,typeof(global::Avalonia.Controls.Button)), "PART_DashboardButton");
                 global::Avalonia.Styling.Style runningDashboardButtonTarget = style;
                 global::Avalonia.Styling.Setter runningDashboardButtonSetter = new global::Avalonia.Styling.Setter();

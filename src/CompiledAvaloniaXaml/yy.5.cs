@@ -52,9 +52,9 @@ namespace CompiledAvaloniaXaml
                 thumbnail.SetValue(Visual.ClipToBoundsProperty, true, BindingPriority.Template);
                 BindResource(thumbnail, Border.CornerRadiusProperty, "SmallCornerRadius");
                 var thumbnailBrush = new ImageBrush();
-                // The brush is not in the visual tree, so the border is passed as the anchor. The
+                // The brush is not in the visual tree, so the border is the binding's source. The
                 // binding then resolves Thumbnail against the border's DataContext.
-                thumbnailBrush.Bind(ImageBrushLoader.SourceProperty, new Binding("Thumbnail"), thumbnail);
+                thumbnailBrush.Bind(ImageBrushLoader.SourceProperty, new Binding("DataContext.Thumbnail") { Source = thumbnail });
                 // UniformToFill crops instead of letterboxing, and ClipToBounds keeps the cropped
                 // image inside the rounded corners.
                 thumbnailBrush.SetValue(TileBrush.StretchProperty, Stretch.UniformToFill, BindingPriority.Template);
@@ -114,11 +114,12 @@ namespace CompiledAvaloniaXaml
                 tags.Bind(Visual.IsVisibleProperty, OwnerBinding("Tags.Count", NumberConverters.IsNonZero));
                 tags.Bind(ItemsControl.ItemsSourceProperty, OwnerBinding("Tags"));
                 tags.SetValue(ItemsControl.ItemsPanelProperty,
-                    new FuncTemplate<Panel>(() => (Panel)Build_4(serviceProvider)), BindingPriority.Template);
+                    new FuncTemplate<Panel>(() => (Panel)XamlClosure_16.Build_4(serviceProvider)), BindingPriority.Template);
                 // The item template is typed for strings, so each tag is expected to be a string.
-                // Every item gets a fresh control from Build_5.
+                // Every item gets a fresh control from Build_5 (the tag row and tag chip of the
+                // modpack list card have this shape).
                 tags.SetValue(ItemsControl.ItemTemplateProperty,
-                    new FuncDataTemplate<string>((item, scope) => (Control)Build_5(serviceProvider)),
+                    new FuncDataTemplate<string>((item, scope) => (Control)XamlClosure_16.Build_5(serviceProvider)),
                     BindingPriority.Template);
                 ((ISupportInitialize)tags).EndInit();
 
@@ -153,7 +154,7 @@ namespace CompiledAvaloniaXaml
                 noteText.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 // The note and the "no note" hint share column 0. A null note and an empty string
                 // both count as missing, so the hint shows and this block hides.
-                noteText.Bind(Visual.IsVisibleProperty, OwnerBinding("Note", StringConverters.IsNotNullOrEmpty));
+                noteText.Bind(Visual.IsVisibleProperty, OwnerBinding("Note", global::Avalonia.Data.Converters.StringConverters.IsNotNullOrEmpty));
                 BindResource(noteText, TextBlock.FontSizeProperty, "SmallFontSize");
                 BindResource(noteText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
                 noteText.Bind(TextBlock.TextProperty, OwnerBinding("Note"));
@@ -167,7 +168,7 @@ namespace CompiledAvaloniaXaml
                 noNoteText.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 // Mirror of the note visibility test above; both must use the same definition of
                 // empty.
-                noNoteText.Bind(Visual.IsVisibleProperty, OwnerBinding("Note", StringConverters.IsNullOrEmpty));
+                noNoteText.Bind(Visual.IsVisibleProperty, OwnerBinding("Note", global::Avalonia.Data.Converters.StringConverters.IsNullOrEmpty));
                 BindResource(noNoteText, TextBlock.FontSizeProperty, "SmallFontSize");
                 BindResource(noNoteText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
                 SetMarkupValue(noNoteText, TextBlock.TextProperty,

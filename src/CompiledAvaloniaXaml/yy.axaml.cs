@@ -329,8 +329,9 @@ namespace CompiledAvaloniaXaml;
                 // MarketplaceModpacksPage ancestor, reads its DataContext, casts it to
                 // MarketplaceModpacksPageModel and then takes the iqb path. The card must
                 // therefore be inside that page whose data context is that model, or the path
-                // fails.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // fails. (Until the page's issue joins the page and its model, the path climbs to
+                // the nearest page and reads iqb by name from its DataContext.)
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Huskui.Avalonia.Controls.Page), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 // With a null fallback, a failed ancestor or cast leaves the button without a
                 // command, so clicking it runs nothing instead of raising an error.
                 ext6.FallbackValue = null;
@@ -534,8 +535,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue((IServiceProvider)context11);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 itemsControl9.Bind((global::Avalonia.AvaloniaProperty)prop8, (global::Avalonia.Data.BindingBase)binding6);
-                // The tooltip's panel comes from Build_8, and the inline list's panel from
-                // Build_10. The template defers creation, so each list gets a new panel when it is
+                // The tooltip's panel comes from Build_8, and the inline list's panel too (both
+                // wrap). The template defers creation, so each list gets a new panel when it is
                 // realized instead of sharing one instance.
                 itemsControl8.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl10 = itemsControl8;
@@ -546,26 +547,26 @@ namespace CompiledAvaloniaXaml;
                 // DataType is String, so this template is chosen only for string items. An item of
                 // another type falls back to the default presentation.
                 _18.DataType = typeof(global::System.String);
-                // Build_9 builds each tooltip entry on demand. The two lists use separate item
-                // templates, Build_9 here and Build_11 below, so tags can look different in the
-                // tooltip and on the card.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_9), (global::System.IServiceProvider)__xamlIlAvares);
+                // Build_5 builds each tooltip entry on demand. The two lists use separate item
+                // template instances, this one and the one below, both built by Build_5 (the tag
+                // chip of the list card), so the tags look the same in the tooltip and on the card.
+                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl10.SetValue(prop9, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_17).EndInit();
-                // Build_10 supplies the inline list's panel. It is set after the tooltip is
+                // Build_8 supplies the inline list's panel as well. It is set after the tooltip is
                 // finished so that the tooltip's push and pop pair is already closed.
-                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_10), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
+                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl11 = itemsControl3;
                 global::Avalonia.StyledProperty<global::Avalonia.Controls.Templates.IDataTemplate?> prop10 = global::Avalonia.Controls.ItemsControl.ItemTemplateProperty;
                 global::Avalonia.Markup.Xaml.Templates.DataTemplate dataTemplate2 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
                 _18 = dataTemplate2;
                 __xamlIlAvares.PushParent(_18);
                 _18.DataType = typeof(global::System.String);
-                // Build_11 builds each inline tag. It applies only to string items, the same as
+                // Build_5 builds each inline tag. It applies only to string items, the same as
                 // the tooltip template.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_11), (global::System.IServiceProvider)__xamlIlAvares);
+                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl11.SetValue(prop10, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();

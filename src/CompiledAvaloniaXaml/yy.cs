@@ -67,7 +67,8 @@ namespace CompiledAvaloniaXaml {
                 // source comes from the IconSource binding and is loaded asynchronously.
                 SetTemplateValue(icon, Border.CornerRadiusProperty, ProvideResource(serviceProvider, "SmallCornerRadius"));
                 ImageBrush iconBrush = new ImageBrush();
-                iconBrush.Bind(global::AsyncImageLoader.ImageBrushLoader.SourceProperty, new Binding("IconSource"));
+                // The brush has no DataContext of its own, so the icon border is the binding's source.
+                iconBrush.Bind(global::AsyncImageLoader.ImageBrushLoader.SourceProperty, new Binding("DataContext.IconSource") { Source = icon });
                 icon.SetValue(Border.BackgroundProperty, iconBrush, BindingPriority.Template);
 
                 TextBlock title = new TextBlock();
@@ -163,7 +164,7 @@ namespace CompiledAvaloniaXaml {
             /// store the binding object itself as the value.
             /// </summary>
             private static void SetTemplateValue(AvaloniaObject target, AvaloniaProperty property, object value) {
-                if (value is IBinding binding)
+                if (value is BindingBase binding)
                     target.Bind(property, binding);
                 else
                     target.SetValue(property, value, BindingPriority.Template);

@@ -1,7 +1,10 @@
 using System;
 using Avalonia;
+using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
+using Avalonia.Markup.Xaml.XamlIl.Runtime;
+using Avalonia.Media;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia.Services;
 
@@ -9,7 +12,34 @@ namespace Polymerium.Avalonia;
 
 public partial class App : Application
 {
-    public override void Initialize() => AvaloniaXamlLoader.Load(this);
+    public override void Initialize()
+    {
+        AvaloniaXamlLoader.Load(this);
+        LoadCompiledResources();
+    }
+
+    /// <summary>
+    /// The control themes and styles that exist only as compiled XAML in src/CompiledAvaloniaXaml:
+    /// each control theme under the key its control or view looks it up by, the BlurBackdrop
+    /// dictionary and the Addons styles (window font, text box menu, code fonts, dialog and switch
+    /// texts). The window font is the MainFontFamily resource, the theme's font until a setting
+    /// replaces it.
+    /// </summary>
+    private void LoadCompiledResources()
+    {
+        var services = XamlIlRuntimeHelpers.CreateRootServiceProviderV3(null);
+        var themes = new ResourceDictionary();
+        CompiledAvaloniaXaml.yy.PopulateThemes(services, themes);
+        CompiledAvaloniaXaml.CompiledTemplates.PopulateThemes(services, themes);
+        Resources.MergedDictionaries.Add(themes);
+        Resources.MergedDictionaries.Add(CompiledAvaloniaXaml.yy.myl(services));
+        if (!Resources.ContainsKey("MainFontFamily"))
+            Resources["MainFontFamily"] =
+                TryGetResource("ContentControlThemeFontFamily", ActualThemeVariant, out var font) && font is FontFamily
+                    ? font
+                    : FontFamily.Default;
+        Styles.Add(CompiledAvaloniaXaml.yy.myj(services));
+    }
 
     public override void OnFrameworkInitializationCompleted()
     {

@@ -11,7 +11,7 @@ using Huskui.Avalonia.Controls;
 namespace Polymerium.Avalonia.Controls;
 
 [PseudoClasses(":active")]
-public class InstancePackageButton : TemplatedControl
+public partial class InstancePackageButton : TemplatedControl
 {
     /// <summary>
     /// Defaults to -1 rather than 0, so an unset status can be told apart from any status of zero
@@ -56,18 +56,30 @@ public class InstancePackageButton : TemplatedControl
         set => SetValue(StatusProperty, value);
     }
 
+    /// <summary>
+    /// Bound by the danger-styled remove button in the failed-load layout; it receives the same
+    /// data context as its parameter.
+    /// </summary>
     public ICommand? RemoveCommand
     {
         get => GetValue(RemoveCommandProperty);
         set => SetValue(RemoveCommandProperty, value);
     }
 
+    /// <summary>
+    /// Bound by the edit-preferences button in the failed-load layout; it receives the same data
+    /// context as its parameter.
+    /// </summary>
     public ICommand? EditCommand
     {
         get => GetValue(EditCommandProperty);
         set => SetValue(EditCommandProperty, value);
     }
 
+    /// <summary>
+    /// Bound by the retry button shown after a failed load, found via an ancestor lookup from
+    /// inside the template, with the item's data context passed as the command parameter.
+    /// </summary>
     public ICommand? RefreshCommand
     {
         get => GetValue(RefreshCommandProperty);

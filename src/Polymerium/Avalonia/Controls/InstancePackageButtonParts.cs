@@ -11,6 +11,10 @@ using Irihi.Lingua.Extensions;
 
 namespace Polymerium.Avalonia.Controls;
 
+/// <summary>
+/// Small templates of package and entry cards, built per item by the compiled templates that name
+/// them (each takes the template's service provider, as a compiled builder does).
+/// </summary>
 internal static class InstancePackageButtonParts
 {
     /// <summary>
@@ -20,7 +24,7 @@ internal static class InstancePackageButtonParts
     private static object? FindResource(string key) =>
         Application.Current?.TryFindResource(key, out var value) == true ? value : null;
 
-    public static Control BuildLabelTag()
+    public static Control BuildLabelTag(IServiceProvider services)
     {
         var text = new TextBlock();
         // An empty-path binding shows the DataContext itself, so the tag displays whatever item it
@@ -29,10 +33,10 @@ internal static class InstancePackageButtonParts
         return new Tag { Content = text };
     }
 
-    public static Control BuildHorizontalPanel() =>
+    public static Control BuildHorizontalPanel(IServiceProvider services) =>
         new StackPanel { Orientation = Orientation.Horizontal, Spacing = 4 };
 
-    public static Control BuildVersionText()
+    public static Control BuildVersionText(IServiceProvider services)
     {
         var text = new TextBlock();
         if (FindResource("ControlStrongFontWeight") is FontWeight weight)

@@ -5,9 +5,7 @@ using Avalonia.Controls.Metadata;
 using Avalonia.Media;
 using Avalonia.Styling;
 using Huskui.Avalonia.Controls;
-using Huskui.Avalonia.Primitives;
 using Polymerium.App.Facilities;
-using Polymerium.Trident.Views.Controls;
 
 namespace Polymerium.App.Views.Controls;
 
@@ -15,7 +13,7 @@ namespace Polymerium.App.Views.Controls;
 /// The theme's styles can key on :active; this only declares the pseudo-class, and nothing shown
 /// here sets it.
 /// </summary>
-[PseudoClasses(PseudoClasses.Active)]
+[PseudoClasses(Huskui.Avalonia.Primitives.PseudoClasses.Active)]
 public class InstanceEntryButton : Button
 {
     public static readonly StyledProperty<string> TitleProperty =
