@@ -1,8 +1,6 @@
 using System;
-using Avalonia;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
-using Avalonia.Markup.Xaml;
 
 namespace Polymerium.Avalonia.Converters;
 
@@ -11,31 +9,9 @@ namespace Polymerium.Avalonia.Converters;
 /// (ResourceKind_Mod) or else Enum_Member (Enum_On), the member name where neither exists, and
 /// FallbackValue where the binding gives nothing.
 /// </summary>
-public class LocalizedEnumExtension(BindingBase binding) : MarkupExtension
+public class LocalizedEnumExtension(BindingBase binding) : LocalizedKeyExtension(binding)
 {
-    public object? FallbackValue { get; set; }
-
-    public override object ProvideValue(IServiceProvider serviceProvider) =>
-        binding switch
-        {
-            Binding plain => With(plain),
-            CompiledBinding compiled => With(compiled),
-            _ => binding
-        };
-
-    private BindingBase With(Binding plain)
-    {
-        plain.Converter = EnumToText;
-        plain.FallbackValue = plain.TargetNullValue = FallbackValue ?? AvaloniaProperty.UnsetValue;
-        return plain;
-    }
-
-    private BindingBase With(CompiledBinding compiled)
-    {
-        compiled.Converter = EnumToText;
-        compiled.FallbackValue = compiled.TargetNullValue = FallbackValue ?? AvaloniaProperty.UnsetValue;
-        return compiled;
-    }
+    protected override IValueConverter Converter => EnumToText;
 
     private static readonly IValueConverter EnumToText = new FuncValueConverter<object?, string?>(value =>
         value switch

@@ -15,6 +15,9 @@ public class LocalizedKeyExtension(BindingBase binding) : MarkupExtension
 {
     public object? FallbackValue { get; set; }
 
+    /// <summary>Turns the bound value into the text shown.</summary>
+    protected virtual IValueConverter Converter => KeyToText;
+
     public override object ProvideValue(IServiceProvider serviceProvider) =>
         binding switch
         {
@@ -25,14 +28,14 @@ public class LocalizedKeyExtension(BindingBase binding) : MarkupExtension
 
     private BindingBase With(Binding plain)
     {
-        plain.Converter = KeyToText;
+        plain.Converter = Converter;
         plain.FallbackValue = plain.TargetNullValue = FallbackValue ?? AvaloniaProperty.UnsetValue;
         return plain;
     }
 
     private BindingBase With(CompiledBinding compiled)
     {
-        compiled.Converter = KeyToText;
+        compiled.Converter = Converter;
         compiled.FallbackValue = compiled.TargetNullValue = FallbackValue ?? AvaloniaProperty.UnsetValue;
         return compiled;
     }
