@@ -272,12 +272,10 @@ namespace CompiledAvaloniaXaml
                 // errors.
                 installButton.Bind(Button.CommandProperty,
                     new CompiledBinding(new CompiledBindingPathBuilder()
-                        // The page and its model are joined by the page's own issue; until then the
-                        // path climbs to the nearest page and reads the command by name from its
-                        // DataContext, which is the same step inside MarketplaceModpacksPage.
-                        .Ancestor(typeof(global::Huskui.Avalonia.Controls.Page), 0)
+                        .Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0)
                         .Property(StyledElement.DataContextProperty,
                             PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
+                        .TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>()
                         .Property(XamlIlHelpers.iqb(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build())
                     {

@@ -329,9 +329,8 @@ namespace CompiledAvaloniaXaml;
                 // MarketplaceModpacksPage ancestor, reads its DataContext, casts it to
                 // MarketplaceModpacksPageModel and then takes the iqb path. The card must
                 // therefore be inside that page whose data context is that model, or the path
-                // fails. (Until the page's issue joins the page and its model, the path climbs to
-                // the nearest page and reads iqb by name from its DataContext.)
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Huskui.Avalonia.Controls.Page), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // fails.
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 // With a null fallback, a failed ancestor or cast leaves the button without a
                 // command, so clicking it runs nothing instead of raising an error.
                 ext6.FallbackValue = null;

@@ -59,6 +59,8 @@ public partial class App : Application
             .AddSingleton<InstanceStore>()
             .AddSingleton<InstanceLauncher>()
             .AddSingleton<InstanceActions>()
+            .AddSingleton<RecipeStore>()
+            .AddSingleton<RecipeActions>()
             .AddSingleton<MainWindow>()
             .BuildServiceProvider();
 }

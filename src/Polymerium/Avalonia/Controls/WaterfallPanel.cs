@@ -7,6 +7,10 @@ namespace Polymerium.Avalonia.Controls;
 
 public partial class WaterfallPanel : Panel
 {
+    public static readonly StyledProperty<double> ColumnWidthProperty;
+
+    public static readonly StyledProperty<double> SpacingProperty;
+
     public double ColumnWidth
     {
         get => GetValue(ColumnWidthProperty);
@@ -23,6 +27,7 @@ public partial class WaterfallPanel : Panel
     {
         ColumnWidthProperty = AvaloniaProperty.Register<WaterfallPanel, double>(nameof(ColumnWidth), 200);
         SpacingProperty = AvaloniaProperty.Register<WaterfallPanel, double>(nameof(Spacing), 10);
+        AffectsMeasure<WaterfallPanel>(ColumnWidthProperty, SpacingProperty);
     }
 
     protected override Size MeasureOverride(Size availableSize)
@@ -34,10 +39,7 @@ public partial class WaterfallPanel : Panel
 
         if (count == 0 || columnWidth <= 0) return new Size(0, 0);
 
-        // Columns that fit including gaps: n columns need n*width + (n-1)*spacing, so add one
-        // spacing before dividing. Width 620, column 200, spacing 10 gives floor(630/210) = 3. At
-        // least one column even when too narrow, so infinite width yields a huge count.
-        var columnCount = Math.Max(1, (int)Math.Floor((availableSize.Width + spacing) / (columnWidth + spacing)));
+        var columnCount = ColumnCountOf(availableSize.Width, columnWidth, spacing, count);
         var columnHeights = new double[columnCount];
 
         for (var index = 0; index < count; index++)
@@ -73,7 +75,7 @@ public partial class WaterfallPanel : Panel
 
         // Must repeat the measure pass formula exactly, or children land in columns other than the
         // ones their heights were summed for.
-        var columnCount = Math.Max(1, (int)Math.Floor((finalSize.Width + spacing) / (columnWidth + spacing)));
+        var columnCount = ColumnCountOf(finalSize.Width, columnWidth, spacing, count);
         var columnHeights = new double[columnCount];
 
         for (var index = 0; index < count; index++)
@@ -99,4 +101,13 @@ public partial class WaterfallPanel : Panel
 
         return finalSize;
     }
+
+    /// <summary>
+    /// Columns that fit including gaps: n columns need n*width + (n-1)*spacing, so add one spacing
+    /// before dividing. Width 620, column 200, spacing 10 gives floor(630/210) = 3. At least one
+    /// column even when too narrow, and never more than there are children, so an infinite width
+    /// lays all children out in one row.
+    /// </summary>
+    private static int ColumnCountOf(double width, double columnWidth, double spacing, int count) =>
+        Math.Clamp((int)Math.Min(count, Math.Floor((width + spacing) / (columnWidth + spacing))), 1, count);
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CommunityToolkit.Mvvm.ComponentModel;
+using Humanizer;
 using TridentCore.Abstractions.Repositories.Resources;
 
 namespace Polymerium.Avalonia.Models;
@@ -12,6 +13,10 @@ public class ExhibitModel(Project project) : ObservableObject
     public string ProjectId => project.ProjectId;
     public string ProjectName => project.Name;
     public string Author => project.Author;
+
+    /// <summary>The account the project is published under in its repository: its author.</summary>
+    public string Namespace => project.Author;
+
     public string Summary => project.Summary;
     public Uri? Thumbnail => project.Thumbnail;
 
@@ -20,7 +25,16 @@ public class ExhibitModel(Project project) : ObservableObject
 
     public ResourceKind Kind => project.Kind;
     public ulong DownloadCount => project.DownloadCount;
-    public DateTimeOffset UpdatedAt => project.UpdatedAt;
+
+    /// <summary>The download count in short form (48.2k).</summary>
+    public string Downloads => ((double)project.DownloadCount).ToMetric(decimals: 1);
+
+    /// <summary>How long ago the project was last updated (2 months ago).</summary>
+    public string UpdatedAt => project.UpdatedAt.Humanize();
+
+    /// <summary>When the project was last updated, in local time.</summary>
+    public DateTimeOffset UpdatedAtRaw => project.UpdatedAt.ToLocalTime();
+
     public IReadOnlyList<string> Tags => project.Tags;
 
     public bool IsFavorite

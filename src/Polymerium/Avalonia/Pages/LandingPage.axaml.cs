@@ -1,27 +1,20 @@
-using Avalonia.Media.Imaging;
-using AvaloniaGraph.GraphPanel.Renderers;
-using Humanizer.Localisation;
+using System.ComponentModel.Design;
 using Huskui.Avalonia.Controls;
-using Huskui.Avalonia.Models;
-using NeoSmart.Caching.Sqlite;
-using Polymerium.Avalonia.Controls.PackagerCards;
-using Polymerium.Avalonia.Models;
-using Polymerium.Avalonia.ViewModels.Pages;
-using System.Collections.Immutable;
-
-using Tomlyn.Syntax;
 
 namespace Polymerium.Avalonia.Pages;
 
 public partial class LandingPage : Page
 {
     /// <summary>
-    /// Code-behind for the landing page; all layout and bindings come from the paired XAML, so this
-    /// class holds no logic.
+    /// Code-behind for the landing page; there is no paired XAML, the whole tree is built in code by
+    /// Populate, and the page model comes from NavigationService as the DataContext.
     /// </summary>
     public LandingPage()
     {
-        // Loads the XAML layout; named controls stay null until this runs.
+        // Builds the page tree in code; there is no XAML to load.
         InitializeComponent();
     }
+
+    /// <summary>Stands in for the generated loader: the translations need no services, so an empty container serves.</summary>
+    private void InitializeComponent() => Populate(new ServiceContainer(), this);
 }

@@ -252,7 +252,7 @@ namespace Polymerium.Avalonia.Pages
             var newsContainer = new LazyContainer { MinHeight = 220 };
             newsContainer.Bind(LazyContainer.SourceProperty, new Binding("MinecraftNewsLazyList"));
             newsContainer.SourceTemplate =
-                new FuncDataTemplate<IList>((_, _) => (Control)BuildNewsTemplate(serviceProvider));
+                new FuncDataTemplate<IList>((_, _) => (Control)BuildNewsItemsControl(serviceProvider));
 
             var faultCard = new Card { MinHeight = 220 };
             var faultPanel = new StackPanel
@@ -279,7 +279,7 @@ namespace Polymerium.Avalonia.Pages
                 RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(LandingPage) }
             });
             SetResource(page, retryButton, Button.ThemeProperty, "OutlineButtonTheme");
-            var retryLabel = new IconLabel { Icon = Symbol.Redo };
+            var retryLabel = new IconLabel { Icon = Symbol.ArrowRedo };
             Apply(retryLabel, IconLabel.TextProperty,
                 new TranslateExtension(LanguageManager.Keys.LandingPage_RetryButtonText).ProvideValue(serviceProvider));
             retryButton.Content = retryLabel;

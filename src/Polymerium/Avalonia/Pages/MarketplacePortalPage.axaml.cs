@@ -1,4 +1,3 @@
-using Avalonia.Controls;
 using Huskui.Avalonia.Controls;
 
 namespace Polymerium.Avalonia.Pages;

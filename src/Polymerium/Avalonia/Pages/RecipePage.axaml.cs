@@ -1,5 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
@@ -10,6 +11,7 @@ using Huskui.Avalonia.Controls;
 using Irihi.Lingua.Extensions;
 using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Converters;
+using Page = Huskui.Avalonia.Controls.Page;
 using Symbol = FluentIcons.Common.Symbol;
 
 namespace Polymerium.Avalonia.Pages;
@@ -103,12 +105,16 @@ public partial class RecipePage : Page
 
     /// <summary>
     /// The templates are static and shared, so commands can't come from the item's own context;
-    /// this walks up to the enclosing RecipePage and binds to its DataContext.
+    /// this walks up to the enclosing RecipePage and binds to its DataContext. It walks the logical
+    /// tree, which leads out of the context menu's popup to the button and on to the page.
     /// </summary>
     private static Binding PageModelBinding(string commandName) =>
         new($"DataContext.{commandName}")
         {
-            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(RecipePage) }
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
+            {
+                AncestorType = typeof(RecipePage), Tree = TreeType.Logical
+            }
         };
 
     private static SymbolIcon CreateIcon(Symbol symbol)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 
@@ -26,5 +27,11 @@ public class ConfigurationService
     {
         /// <summary>Set once the first-run introduction has been finished or skipped.</summary>
         public bool IsOobeFinished { get; set; }
+
+        /// <summary>The marketplace's result layout: 0 a list, 1 a grid.</summary>
+        public int MarketplaceLayoutIndex { get; set; }
+
+        /// <summary>The projects marked as favourites, as "label/projectId".</summary>
+        public List<string> FavoriteProjects { get; set; } = [];
     }
 }

@@ -55,6 +55,13 @@ public class InstanceStore
 
     public bool Contains(string key) => _profiles.ContainsKey(key);
 
+    /// <summary>Deletes the instance's folder and forgets the instance.</summary>
+    public void Remove(string key)
+    {
+        if (Directory.Exists(FolderOf(key))) Directory.Delete(FolderOf(key), true);
+        _profiles.Remove(key);
+    }
+
     public static string FolderOf(string key) => Path.Combine(Root, key);
     public static string BuildFolderOf(string key) => Path.Combine(Root, key, "build");
     public static string ImportFolderOf(string key) => Path.Combine(Root, key, "import");

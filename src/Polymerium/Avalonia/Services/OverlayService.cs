@@ -4,7 +4,7 @@ using Huskui.Avalonia.Controls;
 namespace Polymerium.Avalonia.Services;
 
 /// <summary>
-/// Shows modals, dialogs and sidebars over the main window.
+/// Shows modals, dialogs, sidebars and toasts over the main window.
 /// </summary>
 public class OverlayService
 {
@@ -15,6 +15,8 @@ public class OverlayService
     public void PopModal(Modal modal) => _host?.Pop(modal);
 
     public void PopSidebar(Sidebar sidebar) => _host?.Pop(sidebar);
+
+    public void PopToast(Toast toast) => _host?.Pop(toast);
 
     /// <summary>True when the dialog was confirmed with a Result it accepts.</summary>
     public Task<bool> PopDialog(Dialog dialog)

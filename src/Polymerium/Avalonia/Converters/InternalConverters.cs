@@ -1,0 +1,13 @@
+using Avalonia.Data.Converters;
+
+namespace Polymerium.Avalonia.Converters;
+
+/// <summary>The program's own small value converters.</summary>
+public static class InternalConverters
+{
+    private const double BytesPerGiB = 1024d * 1024 * 1024;
+
+    /// <summary>A size in bytes as GiB (1024³ bytes).</summary>
+    public static readonly IValueConverter UnsignedLongToGiBDoubleConverter =
+        new FuncValueConverter<ulong, double>(bytes => bytes / BytesPerGiB);
+}
