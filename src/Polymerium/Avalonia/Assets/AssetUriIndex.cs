@@ -10,4 +10,7 @@ namespace Polymerium.Avalonia.Assets;
 public static class AssetUriIndex
 {
     public static readonly Bitmap IconBitmap = new(AssetLoader.Open(new Uri("avares://Polymerium/Assets/Icon.png")));
+
+    /// <summary>The face shown for an account that has no face of its own (a blank placeholder).</summary>
+    public static readonly Uri SteveFaceImage = new("avares://Polymerium/Assets/Images/SteveFace.png");
 }

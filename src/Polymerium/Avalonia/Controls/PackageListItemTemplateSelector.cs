@@ -6,7 +6,7 @@ using Polymerium.Avalonia.Models;
 
 namespace Polymerium.Avalonia.Controls;
 
-public class PackageListItemTemplateSelector : ITemplateSelector
+public class PackageListItemTemplateSelector : IDataTemplate
 {
     /// <summary>
     /// Either template may be left null; Select then returns null for that item type.
@@ -26,4 +26,10 @@ public class PackageListItemTemplateSelector : ITemplateSelector
                 _ => throw new NotSupportedException()
             }
         )!;
+
+    // Avalonia 12 has no template selector interface: the selector is the list's data template
+    // itself, building each item with the template that Select picks for it.
+    public bool Match(object? data) => data is PackageListItemBase.Header or PackageListItemBase.Entry;
+
+    public Control? Build(object? param) => Select(param, null!)?.Build(param);
 }

@@ -7,6 +7,10 @@ namespace Polymerium.Avalonia.Controls;
 
 public partial class SettingsEntry : ItemsControl
 {
+    public static readonly StyledProperty<Symbol> IconProperty;
+    public static readonly StyledProperty<string> TitleProperty;
+    public static readonly StyledProperty<string> SummaryProperty;
+
     public Symbol Icon
     {
         get => GetValue(IconProperty);

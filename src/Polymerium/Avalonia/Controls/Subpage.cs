@@ -10,6 +10,20 @@ namespace Polymerium.Avalonia.Controls;
 /// </summary>
 public class Subpage : Page
 {
+    /// <summary>The subpage's bar of counts and actions, shown as the page's header.</summary>
+    public object? NavBar
+    {
+        get => Header;
+        set => Header = value;
+    }
+
+    /// <summary>The subpage's body (a view, not a brush), shown as the page's content.</summary>
+    public new object? Background
+    {
+        get => Content;
+        set => Content = value;
+    }
+
     public virtual void OnNavigatedTo(object parameter) { }
 
     public virtual void OnNavigatedFrom() { }

@@ -10,4 +10,7 @@ public static class InternalConverters
     /// <summary>A size in bytes as GiB (1024³ bytes).</summary>
     public static readonly IValueConverter UnsignedLongToGiBDoubleConverter =
         new FuncValueConverter<ulong, double>(bytes => bytes / BytesPerGiB);
+
+    /// <summary>A ratio (0 to 1) as a percentage (0 to 100).</summary>
+    public static readonly IValueConverter RatioToPercent = new FuncValueConverter<double, double>(ratio => ratio * 100);
 }

@@ -24,6 +24,9 @@ public class InstanceProfile
     public List<string> Tags { get; set; } = [];
     public bool IsPinned { get; set; }
 
+    /// <summary>The type names of the widgets pinned to the instance's home page.</summary>
+    public List<string> PinnedWidgets { get; set; } = [];
+
     /// <summary>The thumbnail's file name in the instance folder.</summary>
     public string? Thumbnail { get; set; }
 

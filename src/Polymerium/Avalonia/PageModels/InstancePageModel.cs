@@ -38,6 +38,8 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
     public static List<InstanceSubpageEntry> Subpages { get; } =
     [
         new("InstanceHomePage", LanguageManager.Keys.AppMenu_HomeText, Symbol.Home),
+        new("InstanceActivitiesPage", LanguageManager.Keys.InstanceActivitiesPage_StatisticsTabText, Symbol.DataUsage),
+        new("InstanceWidgetsPage", LanguageManager.Keys.SettingsPage_ToolsGroupTitle, Symbol.GridDots),
         new("InstanceSetupPage", LanguageManager.Keys.MainWindow_SetupMenuText, Symbol.Toolbox),
         new("InstanceFilesPage", LanguageManager.Keys.InstanceWorkspacePage_FilesTabText, Symbol.Folder),
         new("InstanceStoragePage", LanguageManager.Keys.AppMenu_StorageText, Symbol.Storage),

@@ -9,7 +9,9 @@ using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
+using Avalonia.Input;
 using Avalonia.Layout;
+using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Media;
 using Avalonia.Media.Transformation;
 using Avalonia.Styling;
@@ -22,6 +24,9 @@ using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Converters;
 using Polymerium.Avalonia.Models;
 using TridentCore.Abstractions.Repositories.Resources;
+using ObjectConverters = Avalonia.Data.Converters.ObjectConverters;
+using StringConverters = Avalonia.Data.Converters.StringConverters;
+using TextBox = Avalonia.Controls.TextBox;
 
 #endregion
 
@@ -56,12 +61,13 @@ public partial class ExplorerPage : ScopedPage
         // These entries must exist before CreatePendingSidebar runs. CreatePendingSection reads
         // "ExhibitModelTemplate" through Resource at construction time, and a missing key would
         // leave the pending lists without an item template.
-        Resources["ExhibitPackageButtonFlyout"] = CreateExhibitPackageButtonFlyout();
-        Resources["ExhibitPendingPackageButtonFlyout"] = CreateExhibitPendingPackageButtonFlyout();
-        Resources["ExhibitModelTemplate"] = CreateExhibitModelTemplate();
+        Resources["ExhibitPackageButtonFlyout"] = Resources["ExhibitMenuFlyout"];
+        // The flyout's StaticResource lookups need a XAML root provider, which reaches the application's resources.
+        Resources["ExhibitPendingPackageButtonFlyout"] = BuildEntryMenuFlyout(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(null));
+        Resources["ExhibitModelTemplate"] = CreatePendingPackageTemplate();
         // Lets any Symbol value placed as content, such as a target's icon, render through
-        // BuildSymbolView instead of as plain text.
-        DataTemplates.Add(new FuncDataTemplate<Symbol>((_, _) => BuildSymbolView()));
+        // the symbol template instead of as plain text.
+        DataTemplates.Add(CreateSymbolTemplate());
 
         // Columns hold the pending sidebar, a vertical divider and the main area. Rows hold the
         // header, a divider and the results. The sidebar and the vertical divider span all three
@@ -139,17 +145,17 @@ public partial class ExplorerPage : ScopedPage
         // places both in order, so each section stays as a heading followed by its items.
         var pendingList = new StackPanel { Spacing = 8 };
         pendingList.Children.AddRange(CreatePendingSection(new TranslateExtension(LanguageManager.Keys
-                                                              .ExplorerPage_AddLabelText),
+                                                              .ExhibitPackageModal_AddingVersionTagText),
                                                           "AddedPackages",
-                                                          BuildAddedItemsPanel));
+                                                          CreateStackPanelTemplate()));
         pendingList.Children.AddRange(CreatePendingSection(new TranslateExtension(LanguageManager.Keys
-                                                              .ExplorerPage_ModifyLabelText),
+                                                              .ExhibitPackageModal_ModifyingTagText),
                                                           "ModifiedPackages",
-                                                          BuildModifiedItemsPanel));
+                                                          CreateStackPanelTemplate()));
         pendingList.Children.AddRange(CreatePendingSection(new TranslateExtension(LanguageManager.Keys
-                                                              .ExplorerPage_RemoveLabelText),
+                                                              .ExhibitPackageModal_RemovingTagText),
                                                           "RemovedPackages",
-                                                          BuildRemovedItemsPanel));
+                                                          CreateStackPanelTemplate()));
         sidebar.Children.Add(new ScrollViewer
         {
             [Grid.RowProperty] = 1, Padding = new Thickness(12, 0), Content = pendingList
@@ -173,7 +179,8 @@ public partial class ExplorerPage : ScopedPage
                 [!SplitButton.CommandProperty] = new Binding("ApplyCommand"),
                 Flyout = new MenuFlyout
                 {
-                    [!MenuFlyout.ItemsSourceProperty] = new Binding("Targets"),
+                    // A flyout has no DataContext of its own, so the targets are read through the page.
+                    [!MenuFlyout.ItemsSourceProperty] = new Binding("DataContext.Targets") { Source = this },
                     ItemContainerTheme = new ControlTheme(typeof(MenuItem))
                     {
                         BasedOn = Resource(typeof(MenuItem)) as ControlTheme,
@@ -183,7 +190,7 @@ public partial class ExplorerPage : ScopedPage
                             new Setter(MenuItem.IconProperty, new Binding("Icon")),
                             new Setter(MenuItem.HeaderProperty, new Binding("Header")),
                             new Setter(MenuItem.HeaderTemplateProperty,
-                                       new FuncDataTemplate<string>((_, _) => BuildTargetHeaderView()))
+                                       CreateLocalizedKeyTemplate())
                         }
                     }
                 },
@@ -246,7 +253,7 @@ public partial class ExplorerPage : ScopedPage
     /// item list overlap. collectionPath must name a collection on the data context that has a
     /// Count.
     /// </summary>
-    private Control[] CreatePendingSection(TranslateExtension title, string collectionPath, Func<Panel> itemsPanel)
+    private Control[] CreatePendingSection(TranslateExtension title, string collectionPath, ITemplate<Panel?> itemsPanel)
     {
         var titleText = new TextBlock();
         Translate(titleText, TextBlock.TextProperty, title);
@@ -286,7 +293,7 @@ public partial class ExplorerPage : ScopedPage
                         ClipToBounds = false,
                         [ItemsControl.ItemTemplateProperty] = Resource("ExhibitModelTemplate"),
                         [!ItemsControl.ItemsSourceProperty] = new Binding(collectionPath),
-                        ItemsPanel = new FuncTemplate<Panel?>(itemsPanel)
+                        ItemsPanel = itemsPanel
                     }
                 }
             }
@@ -422,7 +429,7 @@ public partial class ExplorerPage : ScopedPage
                     Setters = { new Setter(Layoutable.MarginProperty, new Thickness(0)) }
                 }
             },
-            ItemTemplate = new FuncDataTemplate<RepositoryBasicModel>((_, _) => BuildRepositoryView())
+            ItemTemplate = CreateNameTemplate()
         });
 
         return header;
@@ -600,7 +607,7 @@ public partial class ExplorerPage : ScopedPage
                         [!SelectingItemsControl.SelectedItemProperty] =
                             new Binding("SelectedKind") { Mode = BindingMode.TwoWay },
                         [StyledElement.ThemeProperty] = Resource("SegmentedTabStripTheme"),
-                        ItemTemplate = new FuncDataTemplate<ResourceKind>((_, _) => BuildResourceKindView())
+                        ItemTemplate = CreateLocalizedEnumTemplate()
                     }
                 }
             }
@@ -674,7 +681,7 @@ public partial class ExplorerPage : ScopedPage
                 {
                     Padding = new Thickness(12),
                     [!ItemsControl.ItemsSourceProperty] = new Binding("Exhibits"),
-                    ItemsPanel = new FuncTemplate<Panel?>(BuildExhibitItemsPanel),
+                    ItemsPanel = CreateWrapPanelTemplate(),
                     PendingContent = new StackPanel
                     {
                         Margin = new Thickness(36),
@@ -695,7 +702,7 @@ public partial class ExplorerPage : ScopedPage
                             fetchingText
                         }
                     },
-                    ItemTemplate = new FuncDataTemplate<ExhibitModel>((_, _) => BuildExhibitView()),
+                    ItemTemplate = CreatePackageTemplate(),
                     ItemContainerTheme = new ControlTheme(typeof(ContentPresenter))
                     {
                         Setters =
@@ -729,12 +736,12 @@ public partial class ExplorerPage : ScopedPage
         SetProvided(target, property, extension.ProvideValue(EmptyServices));
 
     /// <summary>
-    /// A provided IBinding is attached so the text follows language changes. Any other result is
+    /// A provided BindingBase is attached so the text follows language changes. Any other result is
     /// set once as a fixed value.
     /// </summary>
     private static void SetProvided(AvaloniaObject target, AvaloniaProperty property, object? value)
     {
-        if (value is IBinding binding)
+        if (value is BindingBase binding)
             target.Bind(property, binding);
         else
             target.SetValue(property, value);

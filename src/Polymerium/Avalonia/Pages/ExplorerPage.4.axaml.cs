@@ -129,7 +129,11 @@ public partial class ExplorerPage : ScopedPage
     private static Binding CreatePageModelBinding(string commandName) =>
         new($"DataContext.{commandName}")
         {
-            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(ExplorerPage) },
+            // The flyout's popup is a visual root of its own; only the logical tree leads back to the page.
+            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
+            {
+                AncestorType = typeof(ExplorerPage), Tree = TreeType.Logical
+            },
             FallbackValue = null
         };
 

@@ -13,16 +13,13 @@ using Avalonia.Interactivity;
 using Avalonia.Reactive;
 using FluentIcons.Avalonia;
 using FluentIcons.Common;
-using Polymerium.Abstractions;
-using Polymerium.Abstractions.Resource;
-using Polymerium.Abstractions.ResourceManagers;
+using Huskui.Avalonia.Models;
 using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Converters;
-using Polymerium.Avalonia.Messages;
 using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Services;
-using TridentCore.Avalonia.Pref;
+using NavigationEventArgs = Huskui.Avalonia.Controls.NavigationEventArgs;
 
 namespace Polymerium.Avalonia.Pages;
 
@@ -30,35 +27,27 @@ public partial class ExplorerPage : ScopedPage
 {
     protected override async Task OnNavigatedToAsync(NavigationEventArgs e)
     {
-        // A null parameter becomes a placeholder UID so the query below still runs and finds
+        // A null parameter becomes a placeholder key so the lookup below still runs and finds
         // nothing, taking the missing-entry path.
-        var uid = e.Parameter?.ToString() ?? "@dead-code";
+        var key = e.Parameter?.ToString() ?? "@dead-code";
 
-        Dq.GetQuery<ExhibitModel>()
-            .Where(x => x.Uid == uid)
-            .Execute(out var exhibits);
-
-        // No matching exhibit means nothing to show: warn, go back to the dashboard and skip
+        // No instance with that key means nothing to show: warn, go back to the dashboard and skip
         // loading the view model.
-        if (exhibits.Length == 0)
+        if (DataContext is not ExplorerPageModel { Profile: not null } vm)
         {
-            Trace.TraceWarning("[Explorer] {0} {1}", "No exhibit with UID", uid);
-            _ = NavigationService.TryBackTo(typeof(DashboardPage));
+            Trace.TraceWarning("[Explorer] {0} {1}", "No instance with key", key);
+            _ = NavigationService.TryBackTo(typeof(LandingPage));
             return;
         }
-
-        var vm = ServiceProvider.GetSite<ExplorerPageModel>();
-        // The exhibit must be replaced before refreshing, since the refresh works from the current
-        // exhibit.
-        await vm.Exhibit.ReplaceAsync(exhibits[0]);
 
         await vm.RefreshAsync();
     }
 
     private void OnProjectLoadFailed(object? sender, EventArgs e)
     {
-        _ = NavigationService.TryBackTo(typeof(DashboardPage));
-        GlobalMessageHost.Push(new GeneralNotificationModel(Symbol.Warning, "{push.project.load_failed}"));
+        _ = NavigationService.TryBackTo(typeof(LandingPage));
+        Notification.PopMessage(LanguageManager.Instance.ExplorerPage_LoadProjectInformationDangerNotificationTitle.Current(),
+            (sender as ExplorerPageModel)?.LoadFailure ?? string.Empty, GrowlLevel.Warning);
     }
 
     /// <summary>
@@ -67,32 +56,14 @@ public partial class ExplorerPage : ScopedPage
     /// </summary>
     protected override void OnLoaded(RoutedEventArgs e)
     {
-        var vm = ServiceProvider.GetSite<ExplorerPageModel>();
-        vm.LoadFailed += OnProjectLoadFailed;
-        vm.Project.AddObserver(SetupDescription);
+        if (DataContext is ExplorerPageModel vm) vm.LoadFailed += OnProjectLoadFailed;
         base.OnLoaded(e);
     }
 
     protected override void OnUnloaded(RoutedEventArgs e)
     {
-        var vm = ServiceProvider.GetSite<ExplorerPageModel>();
-        vm.LoadFailed -= OnProjectLoadFailed;
-        vm.Project.RemoveObserver(SetupDescription);
+        if (DataContext is ExplorerPageModel vm) vm.LoadFailed -= OnProjectLoadFailed;
         base.OnUnloaded(e);
-    }
-
-    /// <summary>
-    /// A null project keeps the instruction guide shown; once a project exists the guide is
-    /// dismissed. Both calls are not awaited.
-    /// </summary>
-    private void SetupDescription(InstanceModel? model)
-    {
-        // Only acts when hosted in the main window with its expected model; otherwise does
-        // nothing.
-        if (TopLevel.GetTopLevel(this) is not MainWindow mainWindow) return;
-        if (mainWindow.DataContext is not MainWindowModel vm) return;
-        if (model is null) _ = vm.Gallery.ShowAndWaitAsync(GalleryRepository.INSTRUCTION);
-        else _ = vm.Gallery.DismissAsync(GalleryRepository.INSTRUCTION);
     }
 
     private IDataTemplate CreatePendingPackageTemplate() =>
@@ -127,7 +98,7 @@ public partial class ExplorerPage : ScopedPage
     }
 
     private IDataTemplate CreateSymbolTemplate() =>
-        new FuncDataTemplate<object>((_, _) =>
+        new FuncDataTemplate<Symbol>((_, _) =>
         {
             var icon = new SymbolIcon();
             if (this.FindResource("MediumFontSize") is double size)
@@ -168,7 +139,7 @@ public partial class ExplorerPage : ScopedPage
         new FuncDataTemplate<object>((_, _) =>
         {
             var text = new TextBlock();
-            text.Bind(TextBlock.TextProperty, new Binding("Name"));
+            text.Bind(TextBlock.TextProperty, new Binding("DisplayName"));
             return text;
         });
 
@@ -178,7 +149,7 @@ public partial class ExplorerPage : ScopedPage
     /// </summary>
     private static void ApplyText(TextBlock text, object? value)
     {
-        if (value is IBinding binding)
+        if (value is BindingBase binding)
             text.Bind(TextBlock.TextProperty, binding);
         else
             text.Text = value?.ToString();

@@ -1,6 +1,7 @@
 using Avalonia.Controls;
+using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia.Controls;
-using Polymerium.Avalonia.Views.Explorers;
+using Polymerium.Avalonia.Services;
 
 namespace Polymerium.Avalonia.Pages;
 
@@ -10,5 +11,17 @@ public partial class ExplorerPage : ScopedPage
     {
         // Named controls from the markup stay unset until this call completes.
         InitializeComponent();
+        BuildLayout();
     }
+
+    /// <summary>The program's navigation creates the page with the services its code-behind uses.</summary>
+    [ActivatorUtilitiesConstructor]
+    public ExplorerPage(NavigationService navigation, NotificationService notification) : this()
+    {
+        NavigationService = navigation;
+        Notification = notification;
+    }
+
+    private NavigationService NavigationService { get; } = null!;
+    private NotificationService Notification { get; } = null!;
 }

@@ -35,9 +35,9 @@ public partial class InstanceFilesPage : Subpage
         // UniformToFill crops the thumbnail to fill the square 82 by 82 box without distortion;
         // the border's corner radius frames it.
         var thumbnailBrush = new ImageBrush { Stretch = Stretch.UniformToFill };
-        // The image source binding uses the thumbnail border as its anchor, since the brush is not
+        // The image source binding reads the thumbnail border's DataContext, since the brush is not
         // a control and cannot take the DataContext itself.
-        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("Thumbnail"), thumbnail);
+        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Thumbnail") { Source = thumbnail });
         thumbnail.Background = thumbnailBrush;
         header.Children.Add(thumbnail);
 

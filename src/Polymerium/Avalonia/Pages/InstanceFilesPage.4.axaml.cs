@@ -106,7 +106,8 @@ public partial class InstanceFilesPage : Subpage
         Grid.SetColumn(iconBorder, 0);
         BindResource(iconBorder, Border.CornerRadiusProperty, "SmallCornerRadius");
         var iconBrush = new ImageBrush { Stretch = Stretch.Uniform };
-        iconBrush.Bind(ImageBrush.SourceProperty, new Binding("Icon"));
+        // A brush is not a control and has no DataContext: the binding reads the one of the border it paints.
+        iconBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Icon") { Source = iconBorder });
         iconBorder.Background = iconBrush;
         header.Children.Add(iconBorder);
 
@@ -224,11 +225,4 @@ public partial class InstanceFilesPage : Subpage
         else
             target.SetValue(property, value);
     }
-
-    /// <summary>
-    /// The resource is bound through an observable rather than read once, so the value follows
-    /// theme or resource changes after the control is built.
-    /// </summary>
-    private static void BindResource(Control target, AvaloniaProperty property, string key) =>
-        target.Bind(property, target.GetResourceObservable(key));
 }

@@ -27,8 +27,9 @@ public partial class InstanceFilesPage : Subpage
         var root = new Grid { ColumnDefinitions = new ColumnDefinitions("Auto,*"), ColumnSpacing = 12d };
 
         var thumbnailBrush = new ImageBrush { Stretch = Stretch.Uniform };
-        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("Thumbnail"));
         var thumbnail = new Border { Width = 48d, Height = 48d, Background = thumbnailBrush };
+        // A brush is not a control and has no DataContext: the binding reads the one of the border it paints.
+        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Thumbnail") { Source = thumbnail });
         // Resource lookups go through observables so the values follow theme or resource changes
         // instead of being read once at build time.
         thumbnail.Bind(Border.CornerRadiusProperty, thumbnail.GetResourceObservable("SmallCornerRadius"));

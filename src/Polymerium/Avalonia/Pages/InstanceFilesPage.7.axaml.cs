@@ -31,7 +31,8 @@ public partial class InstanceFilesPage : Subpage
         Grid.SetColumn(thumbnail, 0);
         Apply(thumbnail, Border.CornerRadiusProperty, Resource("MediumCornerRadius", services));
         var thumbnailBrush = new ImageBrush();
-        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("Thumbnail"));
+        // A brush is not a control and has no DataContext: the binding reads the one of the border it paints.
+        thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Thumbnail") { Source = thumbnail });
         // Uniform keeps the thumbnail's aspect ratio inside the 82 by 82 square, leaving empty
         // space on the shorter side.
         thumbnailBrush.Stretch = Stretch.Uniform;
@@ -201,21 +202,6 @@ public partial class InstanceFilesPage : Subpage
     }
 
     /// <summary>
-    /// Command bindings climb to the enclosing InstanceFilesPage and read its DataContext, because
-    /// the item's own DataContext is the pack, not the page view model. FallbackValue null leaves
-    /// the button without a command while no ancestor page is found.
-    /// </summary>
-    private static Binding PageCommand(string command) =>
-        new($"DataContext.{command}")
-        {
-            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
-            {
-                AncestorType = typeof(InstanceFilesPage)
-            },
-            FallbackValue = null
-        };
-
-    /// <summary>
     /// Label cells always go in column 0 and values in column 1 of the details grid.
     /// </summary>
     private static TextBlock DetailLabel(string text, int row, IServiceProvider services)
@@ -247,9 +233,10 @@ public partial class InstanceFilesPage : Subpage
     /// <summary>
     /// Translate and StaticResource markup extensions may hand back a binding rather than a plain
     /// value, so it must be attached with Bind; SetValue would store the binding object itself as
-    /// the property value.
+    /// the property value. The calls here go to Apply (InstanceFilesPage.8), which also binds an
+    /// observable, as the translations are.
     /// </summary>
-    private static void Apply(AvaloniaObject target, AvaloniaProperty property, object? value)
+    private static void ApplyBindingOrValue(AvaloniaObject target, AvaloniaProperty property, object? value)
     {
         if (value is BindingBase binding)
         {

@@ -126,21 +126,6 @@ public partial class InstanceFilesPage : Subpage
         };
 
     /// <summary>
-    /// Resolves the command on the page's DataContext rather than the entry's, since the entry
-    /// models don't hold these commands. FallbackValue null leaves the button without a command
-    /// until the page ancestor is found.
-    /// </summary>
-    private static Binding PageCommand(string name) =>
-        new($"DataContext.{name}")
-        {
-            RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
-            {
-                AncestorType = typeof(InstanceFilesPage)
-            },
-            FallbackValue = null
-        };
-
-    /// <summary>
     /// Falls back to UnsetValue when there is no application or the key is missing, so Apply leaves
     /// the property at its default instead of setting null.
     /// </summary>

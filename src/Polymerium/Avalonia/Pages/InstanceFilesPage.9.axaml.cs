@@ -1,3 +1,4 @@
+using System;
 using Avalonia;
 using Avalonia.Animation;
 using Avalonia.Animation.Easings;

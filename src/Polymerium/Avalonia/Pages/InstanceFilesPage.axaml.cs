@@ -1,8 +1,10 @@
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
+using Avalonia.Controls.Templates;
 using Avalonia.Input;
 using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
 using FluentIcons.Common;
 using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Controls.DataTemplates;
@@ -12,6 +14,8 @@ namespace Polymerium.Avalonia.Pages;
 
 public partial class InstanceFilesPage : Subpage
 {
+    private static readonly System.Uri RowTemplate = new("avares://Polymerium/Polymerium/Avalonia/Pages/InstanceFilesPage.2.axaml");
+
     /// <summary>
     /// Holds no logic of its own; layout, bindings and selection are declared in the XAML against
     /// InstanceFilesPageModel.
@@ -20,5 +24,7 @@ public partial class InstanceFilesPage : Subpage
     {
         // Loads the XAML; its controls and bindings exist only after this call.
         InitializeComponent();
+        // The file row (InstanceFilesPage.2.axaml) is the template of every InstanceFileRowEntry shown here.
+        DataTemplates.Add((IDataTemplate)AvaloniaXamlLoader.Load(RowTemplate));
     }
 }

@@ -44,9 +44,9 @@ public partial class InstanceFilesPage : Subpage
             Grid.SetColumn(icon, 0);
             icon.Bind(Border.CornerRadiusProperty, icon.GetResourceObservable("SmallCornerRadius"));
             var iconBrush = new ImageBrush();
-            // A brush is not in the visual tree, so the icon border is passed as the anchor that
-            // supplies the DataContext for the Icon binding.
-            iconBrush.Bind(ImageBrush.SourceProperty, new Binding("Icon"), icon);
+            // A brush is not in the visual tree, so the icon border is the binding's source, whose
+            // DataContext supplies the Icon.
+            iconBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Icon") { Source = icon });
             iconBrush.Stretch = Stretch.Uniform;
             icon.Background = iconBrush;
 

@@ -44,7 +44,8 @@ namespace Polymerium.Avalonia.Pages
                 // resource changes instead of being read once.
                 SetResource(thumbnail, Border.CornerRadiusProperty, "MediumCornerRadius");
                 var thumbnailBrush = new ImageBrush();
-                thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("Thumbnail"));
+                // A brush is not a control and has no DataContext: the binding reads the one of the border it paints.
+                thumbnailBrush.Bind(ImageBrush.SourceProperty, new Binding("DataContext.Thumbnail") { Source = thumbnail });
                 thumbnailBrush.Stretch = Stretch.Uniform;
                 thumbnail.Background = thumbnailBrush;
 

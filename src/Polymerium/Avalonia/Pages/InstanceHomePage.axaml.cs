@@ -9,6 +9,7 @@ using Avalonia.Controls.Templates;
 using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Media;
+using Avalonia.Styling;
 using Huskui.Avalonia.Controls;
 using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Widgets;
@@ -17,6 +18,85 @@ namespace Polymerium.Avalonia.Pages;
 
 public partial class InstanceHomePage : Subpage
 {
+    public InstanceHomePage()
+    {
+        InitializeComponent();
+        Content = BuildBody();
+    }
+
+    /// <summary>
+    /// The account the game is played as (a button that leads to the accounts page) beside the
+    /// launch bar, and below them the pinned widgets, each a card in the widget container.
+    /// </summary>
+    private Control BuildBody()
+    {
+        var account = new Button
+        {
+            Content = BuildAccountEntry(null!),
+            VerticalAlignment = VerticalAlignment.Center,
+            MinWidth = 180
+        };
+        if (Resources.TryGetResource("LeftGhostButtonTheme", null, out var theme) && theme is ControlTheme ghost)
+            account.Theme = ghost;
+        account.Bind(DataContextProperty, new Binding("Account"));
+        account.Bind(Button.CommandProperty, new Binding("DataContext.SelectAccountCommand") { Source = this });
+
+        var launch = new LaunchBar { HorizontalAlignment = HorizontalAlignment.Right, MinWidth = 280, MinHeight = 88 };
+        Grid.SetColumn(launch, 1);
+        launch.Bind(LaunchBar.StateProperty, new Binding("State"));
+        launch.Bind(LaunchBar.PlayCommandProperty, new Binding("PlayCommand"));
+        launch.Bind(LaunchBar.AbortCommandProperty, new Binding("AbortCommand"));
+        launch.Bind(LaunchBar.DashboardCommandProperty, new Binding("DashboardCommand"));
+
+        var widgets = new ItemsControl
+        {
+            VerticalAlignment = VerticalAlignment.Top,
+            ItemsPanel = WidgetsPanelTemplate,
+            ItemTemplate = new FuncDataTemplate<WidgetBase>((_, _) =>
+            {
+                var container = new ContentControl
+                {
+                    Template = WidgetContainerTemplate,
+                    ContentTemplate = WidgetCardTemplate,
+                    MinWidth = 156,
+                    MaxWidth = 460
+                };
+                container.Bind(ContentControl.ContentProperty, new Binding());
+                container.Bind(CornerRadiusProperty, container.GetResourceObservable("MediumCornerRadius"));
+                return container;
+            })
+        };
+        widgets.Bind(ItemsControl.ItemsSourceProperty, new Binding("PinnedWidgets"));
+
+        var scroller = new ScrollViewer
+        {
+            HorizontalScrollBarVisibility = ScrollBarVisibility.Auto,
+            VerticalScrollBarVisibility = ScrollBarVisibility.Disabled,
+            Content = widgets
+        };
+        Grid.SetRow(scroller, 1);
+
+        return new Grid
+        {
+            Margin = new Thickness(12),
+            RowDefinitions = new RowDefinitions("Auto,*"),
+            RowSpacing = 12,
+            Children =
+            {
+                new Card
+                {
+                    Content = new Grid
+                    {
+                        ColumnDefinitions = new ColumnDefinitions("*,Auto"),
+                        ColumnSpacing = 12,
+                        Children = { account, launch }
+                    }
+                },
+                scroller
+            }
+        };
+    }
+
     /// <summary>
     /// Templates are static and shared, so each builder must create fresh controls on every call.
     /// </summary>

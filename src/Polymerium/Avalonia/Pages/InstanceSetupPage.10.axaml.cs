@@ -12,7 +12,7 @@ namespace Polymerium.Avalonia.Pages;
 
 public partial class InstanceSetupPage : Subpage
 {
-    private class XamlClosure_110
+    private partial class XamlClosure_110
     {
         public static object? Build_11(IServiceProvider root) => BuildLocalizedLabel(root);
 

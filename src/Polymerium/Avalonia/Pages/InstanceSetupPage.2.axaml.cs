@@ -21,24 +21,20 @@ using TridentCore.Abstractions.Repositories.Resources;
 using CornerRadiusConverters = Huskui.Avalonia.Converters.CornerRadiusConverters;
 using HuskuiObjectConverters = Huskui.Avalonia.Converters.ObjectConverters;
 using NumberConverters = Huskui.Avalonia.Converters.NumberConverters;
+using TextBox = Avalonia.Controls.TextBox;
 
 namespace Polymerium.Avalonia.Pages;
 
 public partial class InstanceSetupPage : Polymerium.Avalonia.Controls.Subpage
 {
-    public InstanceSetupPage()
-    {
-        InitializeComponent();
-    }
-
     private void InitializeComponent()
     {
         Padding = new Thickness(0);
         ScrollViewer.SetVerticalScrollBarVisibility(this, ScrollBarVisibility.Disabled);
 
-        Resources.AddDeferred("InstancePackageButtonFlyout", _ => BuildInstancePackageButtonFlyout());
-        Resources.AddDeferred("GroupHeaderContextFlyout", _ => BuildGroupHeaderContextFlyout());
-        Resources.AddDeferred("PackageListItemTemplate", _ => BuildPackageListItemTemplate());
+        ((ResourceDictionary)Resources).AddDeferred("InstancePackageButtonFlyout", _ => BuildInstancePackageButtonFlyout());
+        ((ResourceDictionary)Resources).AddDeferred("GroupHeaderContextFlyout", _ => BuildGroupHeaderContextFlyout());
+        ((ResourceDictionary)Resources).AddDeferred("PackageListItemTemplate", _ => BuildPackageListItemTemplate());
 
         var container = new BusyContainer { PendingContent = BuildPendingCard(), Content = BuildSurface() };
         container.Bind(BusyContainer.IsBusyProperty,
@@ -616,7 +612,7 @@ public partial class InstanceSetupPage : Polymerium.Avalonia.Controls.Subpage
                                    Symbol.ArrowImport),
                     CreateMenuItem("ExportListCommand",
                                    LanguageManager.Keys.InstanceSetupPage_ExportListMenuText,
-                                   Symbol.ArrowExportLtr),
+                                   Symbol.ArrowExport),
                     new MenuItem { Header = "-" },
                     CreateMenuItem("BatchEnableCommand",
                                    LanguageManager.Keys.InstanceSetupPage_BatchEnableMenuText,

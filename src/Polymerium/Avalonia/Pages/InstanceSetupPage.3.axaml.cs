@@ -164,15 +164,16 @@ public partial class InstanceSetupPage : Subpage
 
     /// <summary>
     /// The flyout's DataContext is the row, so page commands are reached through the ancestor
-    /// InstanceSetupPage's DataContext. FallbackValue null leaves the item without a command when
-    /// no such ancestor or command exists.
+    /// InstanceSetupPage's DataContext. The flyout's popup is not in the page's visual tree, so
+    /// the search walks the logical tree, which leads from the popup to the row it was opened on.
+    /// FallbackValue null leaves the item without a command when no such ancestor or command exists.
     /// </summary>
     private static Binding CreatePageCommandBinding(string commandName) =>
         new($"DataContext.{commandName}")
         {
             RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
             {
-                AncestorType = typeof(InstanceSetupPage)
+                AncestorType = typeof(InstanceSetupPage), Tree = TreeType.Logical
             },
             FallbackValue = null
         };
@@ -192,16 +193,4 @@ public partial class InstanceSetupPage : Subpage
 
     private static object? FindStaticResource(IServiceProvider services, string key) =>
         new StaticResourceExtension(key).ProvideValue(services);
-
-    /// <summary>
-    /// Translate and FindStaticResource may return either a plain value or a binding, so the result
-    /// is bound when it is a BindingBase and set directly otherwise.
-    /// </summary>
-    private static void Assign(AvaloniaObject target, AvaloniaProperty property, object? value)
-    {
-        if (value is BindingBase binding)
-            target.Bind(property, binding);
-        else
-            target.SetValue(property, value);
-    }
 }

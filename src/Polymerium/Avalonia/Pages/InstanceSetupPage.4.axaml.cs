@@ -76,7 +76,7 @@ public partial class InstanceSetupPage : Controls.Subpage
 
         flyout.Items.Add(CreateGroupMenuItem(services,
             new TranslateExtension(LanguageManager.Keys.InstanceSetupPage_DisbandGroupMenuText),
-            Symbol.StreamUnbalanced, "DisbandGroupCommand"));
+            Symbol.Stream, "DisbandGroupCommand"));
 
         var remove = CreateGroupMenuItem(services,
             new TranslateExtension(LanguageManager.Keys.InstanceSetupPage_RemoveGroupMenuText),
@@ -95,13 +95,13 @@ public partial class InstanceSetupPage : Controls.Subpage
     {
         var item = new MenuItem();
         // Menu items sit in the flyout's popup, not the page's visual tree, so the command is
-        // found by walking up to the InstanceSetupPage and reading its DataContext; a null
-        // fallback leaves the item without a command until that ancestor resolves.
+        // found by walking up the logical tree to the InstanceSetupPage and reading its
+        // DataContext; a null fallback leaves the item without a command until that ancestor resolves.
         item.Bind(MenuItem.CommandProperty, new Binding($"DataContext.{command}")
         {
             RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor)
             {
-                AncestorType = typeof(InstanceSetupPage)
+                AncestorType = typeof(InstanceSetupPage), Tree = TreeType.Logical
             },
             FallbackValue = null
         });

@@ -32,7 +32,7 @@ public partial class InstanceSetupPage : Subpage
         Grid.SetColumn(indicator, 0);
         // The indicator follows Group.IsExpanded one way; the header's toggle command changes it,
         // never this binding.
-        indicator.Bind(SwitchContainer.ValueProperty, new Binding("Group.IsExpanded", BindingMode.OneWay));
+        indicator.Bind(SwitchContainer.ValueProperty, new Binding("Group.IsExpanded") { Mode = BindingMode.OneWay });
         // Case values are strings matched against the bool, so they must read exactly "True" and
         // "False".
         indicator.Cases.Add(new SwitchCase { Value = "True", Content = new SymbolIcon { Symbol = (Symbol)83 } });

@@ -51,22 +51,7 @@ public partial class InstanceSetupPage : Subpage
             ColumnSpacing = 8,
             Children =
             {
-                new Border
-                {
-                    // The thumbnail is a 32x32 brush, filled in asynchronously from Thumbnail
-                    // through ImageBrushLoader. UniformToFill fills the square without distortion,
-                    // cropping any part that overflows. The resource casts use "!", so each
-                    // looked-up resource must exist or the cast throws.
-                    [Grid.ColumnProperty] = 0,
-                    Width = 32,
-                    Height = 32,
-                    CornerRadius = (CornerRadius)this.FindResource("SmallCornerRadius")!,
-                    Background = new ImageBrush
-                    {
-                        [!ImageBrushLoader.SourceProperty] = new Binding("Thumbnail"),
-                        Stretch = Stretch.UniformToFill
-                    }
-                },
+                BuildModpackThumbnail(),
                 new TextBlock
                 {
                     [Grid.ColumnProperty] = 1,
@@ -107,4 +92,30 @@ public partial class InstanceSetupPage : Subpage
                 }
             }
         };
+
+    /// <summary>
+    /// The modpack's thumbnail; a brush has no DataContext of its own, so its source binding
+    /// reads the border's.
+    /// </summary>
+    private Border BuildModpackThumbnail()
+    {
+        var thumbnail = new Border
+        {
+            // The thumbnail is a 32x32 brush, filled in asynchronously from Thumbnail
+            // through ImageBrushLoader. UniformToFill fills the square without distortion,
+            // cropping any part that overflows. The resource casts use "!", so each
+            // looked-up resource must exist or the cast throws.
+            [Grid.ColumnProperty] = 0,
+            Width = 32,
+            Height = 32,
+            CornerRadius = (CornerRadius)this.FindResource("SmallCornerRadius")!,
+            Background = new ImageBrush
+            {
+                Stretch = Stretch.UniformToFill
+            }
+        };
+        ((ImageBrush)thumbnail.Background!).Bind(ImageBrushLoader.SourceProperty,
+                                                 new Binding("DataContext.Thumbnail") { Source = thumbnail });
+        return thumbnail;
+    }
 }

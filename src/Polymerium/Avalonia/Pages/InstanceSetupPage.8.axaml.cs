@@ -78,14 +78,14 @@ public partial class InstanceSetupPage : Subpage
 
         var tag = new Tag { VerticalAlignment = VerticalAlignment.Center };
         Grid.SetColumn(tag, 3);
-        BindResource(tag, Tag.CornerRadiusProperty, "SmallCornerRadius");
+        BindResource(tag, Huskui.Avalonia.Controls.Tag.CornerRadiusProperty, "SmallCornerRadius");
 
         var tagText = new TextBlock();
         var translated = new TranslateExtension(LanguageManager.Keys.InstanceSetupPage_RecipeGroupTagText)
            .ProvideValue(serviceProvider);
         // The translation may come back as a binding that updates with the language, or as a fixed
         // value; a binding is attached so the tag follows language changes.
-        if (translated is IBinding binding)
+        if (translated is BindingBase binding)
         {
             tagText.Bind(TextBlock.TextProperty, binding);
         }

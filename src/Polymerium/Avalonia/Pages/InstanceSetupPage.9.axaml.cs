@@ -87,7 +87,7 @@ public partial class InstanceSetupPage : Subpage
 
         var tag = new Tag { VerticalAlignment = VerticalAlignment.Center, Content = tagText };
         Grid.SetColumn(tag, 3);
-        BindResource(tag, Tag.CornerRadiusProperty, "SmallCornerRadius");
+        BindResource(tag, Huskui.Avalonia.Controls.Tag.CornerRadiusProperty, "SmallCornerRadius");
         grid.Children.Add(tag);
 
         return grid;

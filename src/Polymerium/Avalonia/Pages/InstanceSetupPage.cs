@@ -92,8 +92,10 @@ public partial class InstanceSetupPage : Subpage
             SetResource(thumbnail, Border.CornerRadiusProperty, "SmallCornerRadius");
             var thumbnailBrush = new ImageBrush { Stretch = Stretch.UniformToFill };
             // A null fallback leaves the brush without an image, so the 42x42 border stays blank
-            // until a thumbnail loads.
-            thumbnailBrush.Bind(ImageBrushLoader.SourceProperty, new Binding("Thumbnail") { FallbackValue = null });
+            // until a thumbnail loads. A brush has no DataContext of its own, so the binding reads
+            // the border's.
+            thumbnailBrush.Bind(ImageBrushLoader.SourceProperty,
+                                new Binding("DataContext.Thumbnail") { Source = thumbnail, FallbackValue = null });
             thumbnail.Background = thumbnailBrush;
             content.Children.Add(thumbnail);
 

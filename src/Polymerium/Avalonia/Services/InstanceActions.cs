@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Platform.Storage;
 using Huskui.Avalonia.Models;
@@ -23,8 +24,11 @@ public class InstanceActions(
 {
     private static LanguageManager Texts => LanguageManager.Instance;
 
-    /// <summary>Deploys and plays the instance as the default account; done when the game has exited.</summary>
-    public async Task PlayAsync(string key)
+    /// <summary>
+    /// Deploys and plays the instance as the default account; done when the game has exited.
+    /// Cancelling the token aborts the deployment silently.
+    /// </summary>
+    public async Task PlayAsync(string key, CancellationToken token = default)
     {
         if (launcher.StateOf(key) != InstanceState.Idle) return;
         if (accounts.Default is not { } account)
@@ -38,10 +42,13 @@ public class InstanceActions(
         accounts.Save();
         try
         {
-            var session = await launcher.PlayAsync(key, account);
+            var session = await launcher.PlayAsync(key, account, token);
             if (session.ExitCode != 0)
                 notification.PopMessage(Texts.MainWindow_InstanceCrashedDangerNotificationTitle.Current(),
                     Texts.MainWindow_InstanceCrashedDangerNotificationMessage.Current(), GrowlLevel.Danger);
+        }
+        catch (OperationCanceledException) when (token.IsCancellationRequested)
+        {
         }
         catch (Exception e) when (e is RepositoryException or IOException)
         {

@@ -143,8 +143,11 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
             _ => "mods"
         };
 
-    /// <summary>The game's command line: memory and JVM arguments, then the game's own arguments.</summary>
-    private static ProcessStartInfo StartInfoOf(InstanceProfile profile, string build, AccountModel account)
+    /// <summary>
+    /// The game's command line: memory and JVM arguments, then the game's own arguments; behind the
+    /// instance's command wrapper when it has one, with its Java home as JAVA_HOME.
+    /// </summary>
+    internal static ProcessStartInfo StartInfoOf(InstanceProfile profile, string build, AccountModel account)
     {
         var game = GamePath;
         var host = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location)!, "..", "..", "..",
@@ -170,7 +173,24 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
             info.ArgumentList.Add("--quickPlayMultiplayer");
             info.ArgumentList.Add(overrides.QuickConnect);
         }
-        return info;
+        // The game stand-in is no Java program, so the Java home reaches it as JAVA_HOME.
+        if (!string.IsNullOrWhiteSpace(overrides.JavaHome)) info.Environment["JAVA_HOME"] = overrides.JavaHome;
+        return string.IsNullOrWhiteSpace(overrides.CommandWrapper) ? info : Wrap(info, overrides.CommandWrapper);
+    }
+
+    /// <summary>The same command run through the wrapper: the wrapper's words, then the program and its arguments.</summary>
+    private static ProcessStartInfo Wrap(ProcessStartInfo info, string wrapper)
+    {
+        var words = wrapper.Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        var wrapped = new ProcessStartInfo(words[0])
+        {
+            WorkingDirectory = info.WorkingDirectory,
+            RedirectStandardOutput = info.RedirectStandardOutput,
+            RedirectStandardError = info.RedirectStandardError
+        };
+        foreach (var word in words.Skip(1).Append(info.FileName).Concat(info.ArgumentList)) wrapped.ArgumentList.Add(word);
+        foreach (var (name, value) in info.Environment) wrapped.Environment[name] = value;
+        return wrapped;
     }
 
     private static void Write(StreamWriter log, string? line)

@@ -37,6 +37,22 @@ public class NavigationService(IServiceProvider provider)
 
     public void GoBack() => _frame?.GoBack();
 
+    /// <summary>
+    /// Goes back through the Frame's history to the nearest page of the type; where none is left, navigates
+    /// to a new one. Returns whether such a page was found behind the current one.
+    /// </summary>
+    public bool TryBackTo(Type page)
+    {
+        if (_frame is null) return false;
+        while (_frame.CanGoBack)
+        {
+            _frame.GoBack();
+            if (_frame.Content?.GetType() == page) return true;
+        }
+        Navigate(page);
+        return false;
+    }
+
     public object CreatePage(Type page, object? parameter)
     {
         if (page == typeof(PageNotReachedPage) || !typeof(Page).IsAssignableFrom(page) || page.IsAbstract)

@@ -1,6 +1,5 @@
+using Avalonia.Markup.Xaml;
 using CommunityToolkit.Mvvm.Input;
-using FluentIcons.Common;
-using Huskui.Avalonia.Mvvm;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.Services;
@@ -12,7 +11,8 @@ public partial class DeveloperToolboxWidget
 {
     public DeveloperToolboxWidget()
     {
-        InitializeComponent();
+        // A widget is no control, so no InitializeComponent is generated for it: the XAML is loaded here.
+        AvaloniaXamlLoader.Load(this);
     }
 
     /// <summary>

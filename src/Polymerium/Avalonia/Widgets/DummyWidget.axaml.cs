@@ -1,14 +1,11 @@
-using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
-using Avalonia.Markup.Xaml.Templates;
-using Polymerium.App.Models;
 
 namespace Polymerium.Avalonia.Widgets;
 
 /// <summary>
 /// Placeholder widget; its Full and Slim templates show the same text.
 /// </summary>
-public class DummyWidget : WidgetBase
+public partial class DummyWidget : WidgetBase
 {
     public DummyWidget()
     {
