@@ -59,6 +59,7 @@ public partial class App : Application
             .AddSingleton<InstanceStore>()
             .AddSingleton<InstanceLauncher>()
             .AddSingleton<InstanceActions>()
+            .AddSingleton<SnapshotStore>()
             .AddSingleton<RecipeStore>()
             .AddSingleton<RecipeActions>()
             .AddSingleton<MainWindow>()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Avalonia.Data.Converters;
 
 namespace Polymerium.Avalonia.Converters;
@@ -13,4 +14,13 @@ public static class InternalConverters
 
     /// <summary>A ratio (0 to 1) as a percentage (0 to 100).</summary>
     public static readonly IValueConverter RatioToPercent = new FuncValueConverter<double, double>(ratio => ratio * 100);
+
+    private static readonly Dictionary<string, string> LoaderNames = new()
+    {
+        ["fabric"] = "Fabric", ["forge"] = "Forge", ["neoforge"] = "NeoForge", ["quilt"] = "Quilt"
+    };
+
+    /// <summary>A loader id as its name (fabric → Fabric); an id it does not know is shown as it is.</summary>
+    public static readonly IValueConverter LoaderToDisplayLabel =
+        new FuncValueConverter<string?, string?>(id => id is not null && LoaderNames.TryGetValue(id, out var name) ? name : id);
 }

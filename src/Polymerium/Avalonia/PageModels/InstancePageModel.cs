@@ -6,6 +6,8 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using FluentIcons.Common;
+using Microsoft.Extensions.DependencyInjection;
+using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.Services;
 using TridentCore.Abstractions;
@@ -23,11 +25,14 @@ public record InstanceSubpageEntry(string Page, string Title, Symbol Icon);
 public partial class InstancePageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>
 {
     private readonly InstanceActions _actions;
+    private readonly OverlayService _overlay;
+    private readonly IServiceProvider _provider;
 
     /// <param name="parameter">An <see cref="InstancePageTarget" /> or an instance's key.</param>
-    public InstancePageModel(object parameter, InstanceStore store, InstanceLauncher launcher, InstanceActions actions)
+    public InstancePageModel(object parameter, InstanceStore store, InstanceLauncher launcher, InstanceActions actions,
+        OverlayService overlay, IServiceProvider provider)
     {
-        _actions = actions;
+        (_actions, _overlay, _provider) = (actions, overlay, provider);
         var target = parameter as InstancePageTarget ?? new InstancePageTarget((string)parameter);
         Basic = store.BasicOf(target.Key);
         State = launcher.StateOf(target.Key);
@@ -71,4 +76,8 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
 
     [RelayCommand]
     private Task OpenFolder() => _actions.OpenFolderAsync(Basic.Key);
+
+    /// <summary>Opens the instance's snapshots in their modal.</summary>
+    [RelayCommand]
+    private void ManageSnapshots() => _overlay.PopModal(ActivatorUtilities.CreateInstance<SnapshotsModal>(_provider, Basic.Key));
 }

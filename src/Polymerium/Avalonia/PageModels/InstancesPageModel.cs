@@ -11,6 +11,7 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using Huskui.Avalonia.Models;
 using Polymerium.Avalonia.Dialogs;
+using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.Pages;
 using Polymerium.Avalonia.Services;
@@ -163,13 +164,9 @@ public partial class InstancesPageModel : ObservableObject, IRecipient<InstanceS
     [RelayCommand]
     private void NewInstance() => _navigation.Navigate("MarketplaceModpacksPage");
 
-    /// <summary>Joined by a later issue; until then the link stays disabled.</summary>
-    [RelayCommand(CanExecute = nameof(CanLegacyMigrate))]
-    private void LegacyMigrate()
-    {
-    }
-
-    private static bool CanLegacyMigrate() => false;
+    /// <summary>Opens the modal that migrates instances from another launcher's folder; the list is read again after.</summary>
+    [RelayCommand]
+    private void LegacyMigrate() => _overlay.PopModal<MigrateModal>((Action)Refresh);
 
     [RelayCommand]
     private void SelectInstance(string key) => _navigation.Navigate(typeof(InstancePage), new InstancePageTarget(key));
