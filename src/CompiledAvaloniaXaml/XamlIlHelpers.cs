@@ -104,6 +104,24 @@ public static class XamlIlHelpers
     public static IPropertyInfo ivb() => Property("ViewModel");
     public static IPropertyInfo itf() => Property("IsSelected");
 
+    // A workspace file (WorkspaceFileModel) and InstanceWorkspacePageModel's commands and flag.
+    public static IPropertyInfo lrx() => Property("Kind");
+    public static IPropertyInfo ket() => Property("Name");
+    public static IPropertyInfo kew() => Property("Path");
+    public static IPropertyInfo lsa() => Property("Type");
+    public static IPropertyInfo lsd() => Property("LastModified");
+    public static IPropertyInfo lsg() => Property("Size");
+    public static IPropertyInfo lsp() => Property("FullPath");
+    public static IPropertyInfo lsi() => Property("ViewDiffCommand");
+    public static IPropertyInfo lsk() => Property("PushCommand");
+    public static IPropertyInfo lsm() => Property("PullCommand");
+    public static IPropertyInfo lrf() => Property("PreferPull");
+    public static IPropertyInfo lub() => Property("Path");
+    public static IPropertyInfo lue() => Property("Type");
+    public static IPropertyInfo luh() => Property("LastModified");
+    public static IPropertyInfo ltu() => Property("IsDirectory");
+    public static IPropertyInfo luk() => Property("Size");
+
     private static IPropertyInfo Property(string name) => Named.GetOrAdd(name, ByName);
 
     /// <summary>

@@ -13,4 +13,8 @@ public static class HumanizerConverters
     /// <summary>A size in bytes for reading: "0 B", "512 B", "1.5 MB".</summary>
     public static readonly IValueConverter ByteSize =
         new FuncValueConverter<long, string>(bytes => bytes == 0 ? "0 B" : bytes.Bytes().Humanize());
+
+    /// <summary>A moment relative to now: "2 hours ago", "yesterday".</summary>
+    public static readonly IValueConverter DateTime =
+        new FuncValueConverter<System.DateTime, string>(moment => moment.Humanize(utcDate: moment.Kind == System.DateTimeKind.Utc));
 }

@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Input.Platform;
+using Avalonia.Platform.Storage;
 using CommunityToolkit.Mvvm.Input;
 
 namespace Polymerium.Avalonia.Models;
@@ -25,6 +27,15 @@ public static class InternalCommands
         var uri = target as Uri ?? (Uri.TryCreate(target?.ToString(), UriKind.Absolute, out var parsed) ? parsed : null);
         if (uri is { IsAbsoluteUri: true } && Window is { } window)
             await window.Launcher.LaunchUriAsync(uri);
+    });
+
+    /// <summary>Opens the parameter's folder (a folder path, or a file's path for the folder holding it) in the system's file manager.</summary>
+    public static ICommand OpenFolderCommand { get; } = new AsyncRelayCommand<object?>(async target =>
+    {
+        var path = target?.ToString();
+        var folder = Directory.Exists(path) ? path : Path.GetDirectoryName(path);
+        if (Directory.Exists(folder) && Window is { } window)
+            await window.Launcher.LaunchDirectoryInfoAsync(new DirectoryInfo(folder));
     });
 
     /// <summary>The window in front, else the first one.</summary>

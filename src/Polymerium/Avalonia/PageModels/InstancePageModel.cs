@@ -47,6 +47,7 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
         new("InstanceWidgetsPage", LanguageManager.Keys.SettingsPage_ToolsGroupTitle, Symbol.GridDots),
         new("InstanceSetupPage", LanguageManager.Keys.MainWindow_SetupMenuText, Symbol.Toolbox),
         new("InstanceFilesPage", LanguageManager.Keys.InstanceWorkspacePage_FilesTabText, Symbol.Folder),
+        new("InstanceWorkspacePage", LanguageManager.Keys.InstanceWorkspacePage_ChangesTabText, Symbol.BranchCompare),
         new("InstanceStoragePage", LanguageManager.Keys.AppMenu_StorageText, Symbol.Storage),
         new("InstancePropertiesPage", LanguageManager.Keys.MainWindow_PropertiesMenuText, Symbol.SlideText)
     ];
