@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Avalonia.Headless.XUnit;
 using Avalonia.LogicalTree;
@@ -13,38 +11,14 @@ using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Pages;
 using Polymerium.Avalonia.Services;
 using Polymerium.Avalonia.Toasts;
-using RepositoryServer;
 using TridentCore.Abstractions.Repositories.Resources;
 using Xunit;
 
 namespace Polymerium.Tests;
 
 /// <summary>ExplorerPage for one instance as the window joins it, against the stand-in server started here.</summary>
-public sealed class ExplorerTests : IAsyncLifetime
+public sealed class ExplorerTests : StandInServerTests
 {
-    private readonly string? _folder = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-    private readonly string? _address = Environment.GetEnvironmentVariable(RepositoryClient.BaseAddressVariable);
-    private Server _server = null!;
-
-    public ValueTask InitializeAsync()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        _server = Server.Start(port, Server.DefaultDataFolder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _server.BaseAddress.ToString());
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-        return ValueTask.CompletedTask;
-    }
-
-    public async ValueTask DisposeAsync()
-    {
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _address);
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, _folder);
-        await _server.DisposeAsync();
-    }
-
     private sealed record Opened(IServiceProvider Services, MainWindow Window, ExplorerPageModel Model, string Key)
     {
         public string[] Ids => Model.Exhibits!.Select(x => x.ProjectId).ToArray();

@@ -21,15 +21,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>InstanceFilesPage's and InstanceStoragePage's models as the instance page opens them, each test in a data folder of its own.</summary>
-public sealed class InstanceFilesTests : IDisposable
+public sealed class InstanceFilesTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public InstanceFilesTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private static string Build(string key, string path) => Path.Combine(InstanceStore.BuildFolderOf(key), path);
 
     private static void Write(string path, byte[] content)

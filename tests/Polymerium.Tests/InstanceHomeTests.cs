@@ -25,15 +25,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>The instance's home, activities and widgets subpages as the instance page opens them.</summary>
-public sealed class InstanceHomeTests : IDisposable
+public sealed class InstanceHomeTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public InstanceHomeTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private static (IServiceProvider Services, MainWindow Window, string Key) Start()
     {
         var services = App.BuildServices();

@@ -20,15 +20,8 @@ using TextBox = Avalonia.Controls.TextBox;
 namespace Polymerium.Tests;
 
 /// <summary>InstancePropertiesPage's model as the instance page opens it, each test in a data folder of its own.</summary>
-public sealed class InstancePropertiesTests : IDisposable
+public sealed class InstancePropertiesTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public InstancePropertiesTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private sealed record Opened(MainWindow Window, InstanceStore Store, string Key, InstancePropertiesPageModel Model)
     {
         public async Task Confirm<T>(Task pending, Action<T> fill) where T : Dialog

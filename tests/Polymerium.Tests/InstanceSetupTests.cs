@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
@@ -17,7 +15,6 @@ using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Pages;
 using Polymerium.Avalonia.Services;
-using RepositoryServer;
 using TridentCore.Abstractions.Repositories.Resources;
 using Xunit;
 
@@ -27,31 +24,8 @@ namespace Polymerium.Tests;
 /// InstanceSetupPage's model as the instance page opens it, over an instance made from the
 /// stand-in server's Copper Age 1.4.0 modpack; each test in a data folder of its own.
 /// </summary>
-public sealed class InstanceSetupTests : IAsyncLifetime
+public sealed class InstanceSetupTests : StandInServerTests
 {
-    private readonly string? _folder = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-    private readonly string? _address = Environment.GetEnvironmentVariable(RepositoryClient.BaseAddressVariable);
-    private Server _server = null!;
-
-    public ValueTask InitializeAsync()
-    {
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        _server = Server.Start(port, Server.DefaultDataFolder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _server.BaseAddress.ToString());
-        return ValueTask.CompletedTask;
-    }
-
-    public async ValueTask DisposeAsync()
-    {
-        await _server.DisposeAsync();
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, _folder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _address);
-    }
-
     private sealed record Opened(IServiceProvider Services, MainWindow Window, InstanceSetupPageModel Model)
     {
         public async Task Confirm<T>(Task pending, Action<T> fill) where T : Dialog

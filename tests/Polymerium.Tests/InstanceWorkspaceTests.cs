@@ -17,15 +17,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>InstanceWorkspacePage's model as the instance page opens it, each test in a data folder of its own.</summary>
-public sealed class InstanceWorkspaceTests : IDisposable
+public sealed class InstanceWorkspaceTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public InstanceWorkspaceTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private static void Write(string path, string text, int minutesAgo)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);

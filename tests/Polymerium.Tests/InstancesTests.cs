@@ -18,15 +18,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>InstancesPage's model as the window joins it, each test in a data folder of its own.</summary>
-public sealed class InstancesTests : IDisposable
+public sealed class InstancesTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public InstancesTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private sealed record Opened(IServiceProvider Services, MainWindow Window, InstancesPageModel Model)
     {
         public InstanceStore Store => Services.GetRequiredService<InstanceStore>();

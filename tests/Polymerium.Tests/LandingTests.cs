@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Avalonia;
@@ -23,17 +21,13 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>LandingPage's model as the window joins it, each test in a data folder of its own.</summary>
-public sealed class LandingTests : IDisposable
+public sealed class LandingTests : FreshDataFolderTests
 {
-    private readonly string? _folder = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
     private readonly string? _address = Environment.GetEnvironmentVariable(RepositoryClient.BaseAddressVariable);
 
-    public LandingTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose()
+    public override void Dispose()
     {
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, _folder);
+        base.Dispose();
         Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _address);
     }
 
@@ -46,14 +40,6 @@ public sealed class LandingTests : IDisposable
         return (services, window, Assert.IsType<LandingPageModel>(Assert.IsType<LandingPage>(window.Frame.Content).DataContext));
     }
 
-    private static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
 
     [AvaloniaFact]
     public void Counts_statistics_and_the_instance_played_last_come_from_the_stores_and_records()
@@ -71,7 +57,7 @@ public sealed class LandingTests : IDisposable
             new PlaySession("deleted", "Steve", day.AddDays(2).AddHours(1), day.AddDays(2).AddHours(2), 0)
         }));
 
-        var (_, _, model) = Open(FreePort());
+        var (_, _, model) = Open(TestApp.FreePort());
 
         Assert.Equal((2, 1), (model.InstanceCount, model.AccountCount));
         Assert.Equal((3, 2), (model.PlayCount, model.ActiveDays));
@@ -84,7 +70,7 @@ public sealed class LandingTests : IDisposable
     [AvaloniaFact]
     public async Task A_newer_release_shows_the_update_with_its_notes_and_the_news_come_from_the_feed()
     {
-        await using var server = Server.Start(FreePort(), Server.DefaultDataFolder);
+        await using var server = Server.Start(TestApp.FreePort(), Server.DefaultDataFolder);
         var (services, window, model) = Open(server.BaseAddress.Port);
 
         await model.UpdateCheck;
@@ -103,7 +89,7 @@ public sealed class LandingTests : IDisposable
     [AvaloniaFact]
     public async Task An_unreachable_feed_shows_no_update_and_a_retry_pulls_the_news_again()
     {
-        var port = FreePort();
+        var port = TestApp.FreePort();
         var (_, _, model) = Open(port);
 
         await model.UpdateCheck;
@@ -122,7 +108,7 @@ public sealed class LandingTests : IDisposable
     {
         var key = new InstanceStore().Create("Alpha", "1.20.1", null);
         new AccountStore().Add("Steve");
-        var (_, _, model) = Open(FreePort());
+        var (_, _, model) = Open(TestApp.FreePort());
         Assert.Null(model.RecentPlay);
 
         await model.PlayCommand.ExecuteAsync(key);

@@ -17,15 +17,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>MaintenanceStoragePage's model as the window joins it, each test in a data folder of its own.</summary>
-public sealed class MaintenanceStorageTests : IDisposable
+public sealed class MaintenanceStorageTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public MaintenanceStorageTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private static void Write(string relative, int bytes)
     {
         var path = Path.Combine(Program.DataFolder, relative);

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
@@ -17,37 +15,13 @@ using Polymerium.Avalonia.Pages;
 using Polymerium.Avalonia.Services;
 using Polymerium.Avalonia.Toasts;
 using Polymerium.Avalonia.ViewModels;
-using RepositoryServer;
 using Xunit;
 
 namespace Polymerium.Tests;
 
 /// <summary>The marketplace's pages as the window joins them, against the stand-in server started here.</summary>
-public sealed class MarketplaceTests : IAsyncLifetime
+public sealed class MarketplaceTests : StandInServerTests
 {
-    private readonly string? _folder = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-    private readonly string? _address = Environment.GetEnvironmentVariable(RepositoryClient.BaseAddressVariable);
-    private Server _server = null!;
-
-    public ValueTask InitializeAsync()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        _server = Server.Start(port, Server.DefaultDataFolder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _server.BaseAddress.ToString());
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-        return ValueTask.CompletedTask;
-    }
-
-    public async ValueTask DisposeAsync()
-    {
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _address);
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, _folder);
-        await _server.DisposeAsync();
-    }
-
     private sealed record Opened(IServiceProvider Services, MainWindow Window, MarketplaceModpacksPageModel Model)
     {
         public string[] Names => Model.Exhibits!.Select(x => x.ProjectName).ToArray();

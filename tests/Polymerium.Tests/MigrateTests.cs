@@ -17,15 +17,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>The migrate modal as InstancesPage opens it, in a data folder of its own.</summary>
-public sealed class MigrateTests : IDisposable
+public sealed class MigrateTests : FreshDataFolderTests
 {
-    private readonly string? _previous = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-
-    public MigrateTests() =>
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-
-    public void Dispose() => Environment.SetEnvironmentVariable(Program.DataFolderVariable, _previous);
-
     private static void Write(string path, string text)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);

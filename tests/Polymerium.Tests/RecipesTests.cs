@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
@@ -22,31 +20,8 @@ using Xunit;
 namespace Polymerium.Tests;
 
 /// <summary>RecipesPage and RecipePage as the window joins them, against the stand-in server started here.</summary>
-public sealed class RecipesTests : IAsyncLifetime
+public sealed class RecipesTests : StandInServerTests
 {
-    private readonly string? _folder = Environment.GetEnvironmentVariable(Program.DataFolderVariable);
-    private readonly string? _address = Environment.GetEnvironmentVariable(RepositoryClient.BaseAddressVariable);
-    private RepositoryServer.Server _server = null!;
-
-    public ValueTask InitializeAsync()
-    {
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        _server = RepositoryServer.Server.Start(port, RepositoryServer.Server.DefaultDataFolder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _server.BaseAddress.ToString());
-        return ValueTask.CompletedTask;
-    }
-
-    public async ValueTask DisposeAsync()
-    {
-        Environment.SetEnvironmentVariable(Program.DataFolderVariable, _folder);
-        Environment.SetEnvironmentVariable(RepositoryClient.BaseAddressVariable, _address);
-        await _server.DisposeAsync();
-    }
-
     private sealed record Opened(IServiceProvider Services, MainWindow Window)
     {
         public RecipesPageModel List => Assert.IsType<RecipesPageModel>(Assert.IsType<RecipesPage>(Window.Frame.Content).DataContext);

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Polymerium.Avalonia;
 using Polymerium.Avalonia.Services;
@@ -20,7 +18,7 @@ public sealed class RepositoryClientTests : IAsyncLifetime
 
     public ValueTask InitializeAsync()
     {
-        _server = Server.Start(FreePort(), Server.DefaultDataFolder);
+        _server = Server.Start(TestApp.FreePort(), Server.DefaultDataFolder);
         _client = new RepositoryClient(_server.BaseAddress);
         return ValueTask.CompletedTask;
     }
@@ -90,19 +88,10 @@ public sealed class RepositoryClientTests : IAsyncLifetime
     [Fact]
     public async Task An_unreachable_server_gives_the_clients_error_without_hanging()
     {
-        using var client = new RepositoryClient(new Uri($"http://127.0.0.1:{FreePort()}/"));
+        using var client = new RepositoryClient(new Uri($"http://127.0.0.1:{TestApp.FreePort()}/"));
 
         var token = TestContext.Current.CancellationToken;
         await Assert.ThrowsAsync<RepositoryException>(() =>
             client.GetRepositoriesAsync(token).WaitAsync(TimeSpan.FromSeconds(10), token));
-    }
-
-    private static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
     }
 }
