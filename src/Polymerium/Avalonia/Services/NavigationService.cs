@@ -35,8 +35,6 @@ public class NavigationService(IServiceProvider provider)
 
     public void Navigate(Type page, object? parameter = null) => _frame?.Navigate(page, parameter);
 
-    public void GoBack() => _frame?.GoBack();
-
     /// <summary>
     /// Goes back through the Frame's history to the nearest page of the type; where none is left, navigates
     /// to a new one. Returns whether such a page was found behind the current one.
