@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
+using CommunityToolkit.Mvvm.Messaging;
 using Polymerium.Avalonia.Models;
 
 namespace Polymerium.Avalonia.Services;
@@ -14,7 +15,8 @@ namespace Polymerium.Avalonia.Services;
 /// a modpack brings along (its overrides) in import/, which deploying copies over build/.
 /// Modpack archives (import, export and the repositories' modpacks) are zips holding index.json
 /// (name, version, game version, loader and the packages by repository, project and version),
-/// an overrides/ folder and optionally icon.png.
+/// an overrides/ folder and optionally icon.png. Each saved profile is announced as an
+/// <see cref="InstanceProfileSavedMessage" />.
 /// </summary>
 public class InstanceStore
 {
@@ -77,6 +79,7 @@ public class InstanceStore
     {
         Directory.CreateDirectory(BuildFolderOf(key));
         File.WriteAllText(Path.Combine(FolderOf(key), "profile.json"), JsonSerializer.Serialize(this[key], Options));
+        WeakReferenceMessenger.Default.Send(new InstanceProfileSavedMessage(key));
     }
 
     /// <summary>Throws ArgumentException for an empty name or one another instance has.</summary>
@@ -180,3 +183,5 @@ public class InstanceStore
 
     private record ModpackPackage(string Label, string ProjectId, string? VersionId);
 }
+
+public record InstanceProfileSavedMessage(string Key);
