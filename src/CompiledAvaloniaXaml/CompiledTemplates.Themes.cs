@@ -46,6 +46,9 @@ public partial class CompiledTemplates
         Add(typeof(AlbumCoverCard), &BorderTemplateClosure.Build_1);
         Add(typeof(InstanceEntryCard), &CardTemplateClosure.Build_1);
 
+        // ProjectCard's theme is built beside its template (Polymerium/App/Platform/Populi).
+        Add(typeof(global::Polymerium.App.Platform.Populi.ProjectCard), &global::Polymerium.App.Platform.Populi.ProjectCardLayout.BuildTheme);
+
         context.PopParent();
         context.AvaloniaNameScope.Complete();
     }

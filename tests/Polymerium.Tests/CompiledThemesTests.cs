@@ -178,6 +178,37 @@ public class CompiledThemesTests
         Assert.False(popup.IsOpen);
     }
 
+    private record LoadingProject(Project? Project, bool IsFailed, string Title, string[] Tags, string Summary);
+
+    [AvaloniaFact]
+    public void Badge_font_instance_entry_and_project_card_show_their_models()
+    {
+        var project = new Project("repo", "p1", "Sodium", "jelly", "Fast rendering", null, null, ResourceKind.Mod, 42,
+                                  DateTimeOffset.UnixEpoch, ["performance"]);
+        var badge = Show(new ComponentBadge(), new ExhibitModel(project) { State = ExhibitState.Adding });
+        Assert.Contains("Sodium", Texts(badge));
+        Assert.Contains(badge.GetVisualDescendants().OfType<Polymerium.Avalonia.Components.ExhibitStatePresenter>(),
+                        x => x.State == ExhibitState.Adding);
+
+        var font = Show(new FontSelectionPresenter { Selection = new SystemFontModel(new FontFamily("Missing Sans"), false) });
+        Assert.Contains("Missing Sans", Texts(font));
+        Assert.Contains("Not installed on this system", Texts(font));
+
+        var entry = Show(new Polymerium.App.Views.Controls.InstanceEntryButton(),
+                         new InstanceEntryModel(new InstanceEntryBasicModel("Copper Age", "1.21.1", "fabric", "release", "fabric", null)));
+        Assert.Contains("Copper Age", Texts(entry));
+        Assert.Contains("RELEASE", Texts(entry));
+        Assert.NotNull(entry.Cover);
+
+        var card = Show(new Polymerium.App.Platform.Populi.ProjectCard(), new LoadingProject(null, false, "Pending", [], "Waiting"));
+        Assert.Contains("Pending", Texts(card));
+        Assert.Contains("No tags", Texts(card));
+        card.DataContext = new LoadingProject(project, false, "Pending", [], "Waiting");
+        card.UpdateLayout();
+        Assert.Contains("Sodium", Texts(card));
+        Assert.Contains("performance", Texts(card));
+    }
+
     [AvaloniaFact]
     public void Addons_styles_give_windows_the_main_font_and_text_boxes_their_menu()
     {

@@ -23,7 +23,7 @@ public static class TestApp
         Environment.SetEnvironmentVariable(Program.DataFolderVariable, Directory.CreateTempSubdirectory().FullName);
 
     public static AppBuilder BuildAvaloniaApp() =>
-        AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        AppBuilder.Configure<Polymerium.Avalonia.App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
 
     /// <summary>A loopback port that nothing listens on.</summary>
     public static int FreePort()
@@ -34,6 +34,15 @@ public static class TestApp
         listener.Stop();
         return port;
     }
+}
+
+/// <summary>
+/// The program's App for the tests: inside Polymerium.Tests the bare name App would find the
+/// namespace Polymerium.App before the class Polymerium.Avalonia.App.
+/// </summary>
+internal static class App
+{
+    public static IServiceProvider BuildServices() => Polymerium.Avalonia.App.BuildServices();
 }
 
 /// <summary>Each test runs in an empty data folder of its own.</summary>

@@ -42,4 +42,11 @@ public class ExhibitModel(Project project) : ObservableObject
         get;
         set => SetProperty(ref field, value);
     }
+
+    /// <summary>What is happening to the project in the instance it is shown for; null for nothing.</summary>
+    public ExhibitState? State
+    {
+        get;
+        set => SetProperty(ref field, value);
+    }
 }
