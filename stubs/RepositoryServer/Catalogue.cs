@@ -57,7 +57,8 @@ public record Repository(string Label, string DisplayName, IReadOnlyList<Project
 
 public record NewsItem(string Id, string Title, string Category, string Description, DateOnly Date, string Cover);
 
-public record Release(string Version, DateOnly Date, string Notes);
+/// <summary>A release of the program; Package names its file in the files store.</summary>
+public record Release(string Version, DateOnly Date, string Notes, string Package);
 
 public record Catalogue(
     IReadOnlyDictionary<string, string> Loaders,

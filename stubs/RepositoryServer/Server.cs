@@ -129,7 +129,7 @@ public sealed class Server : IAsyncDisposable
                     ? Answer.Html(item.Title, $"<p>{Encode(item.Category)}, {item.Date:yyyy-MM-dd}</p><p>{Encode(item.Description)}</p>")
                     : throw NotFound($"no news item {id}"),
                 ["releases", "latest"] => _catalogue.Releases.MaxBy(r => Version.Parse(r.Version)) is { } release
-                    ? Answer.Json(release)
+                    ? Answer.Json(DescribeRelease(release))
                     : throw NotFound("no release"),
                 _ => throw NotFound($"nothing at {request.Url.AbsolutePath}")
             };
@@ -230,6 +230,15 @@ public sealed class Server : IAsyncDisposable
         item.Date,
         Cover = new Uri(BaseAddress, $"images/{Uri.EscapeDataString(item.Cover)}"),
         Link = new Uri(BaseAddress, $"news/{Uri.EscapeDataString(item.Id)}")
+    };
+
+    /// <summary>The release with its package's address, served with the other files.</summary>
+    private object DescribeRelease(Release release) => new
+    {
+        release.Version,
+        release.Date,
+        release.Notes,
+        Package = new Uri(BaseAddress, $"files/{Uri.EscapeDataString(release.Package)}")
     };
 
     private Repository FindRepository(string label) =>

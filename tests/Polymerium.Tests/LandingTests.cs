@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -7,7 +8,9 @@ using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using CommunityToolkit.Mvvm.Messaging;
 using Huskui.Avalonia.Controls;
+using Huskui.Avalonia.Models;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia;
 using Polymerium.Avalonia.Controls;
@@ -84,6 +87,50 @@ public sealed class LandingTests : FreshDataFolderTests
         dialog.SecondaryCommand.Execute(null);
         await updating;
         Assert.Empty(services.GetRequiredService<NotificationService>().Notifications);
+    }
+
+    private static async Task ConfirmUpdate(MainWindow window, LandingPageModel model)
+    {
+        await model.UpdateCheck;
+        var updating = model.UpdateCommand.ExecuteAsync(model.UpdateInfo);
+        window.Overlay.Children.OfType<Panel>().Last().Children.OfType<Dialog>().Single().PrimaryCommand.Execute(null);
+        await updating;
+    }
+
+    [AvaloniaFact]
+    public async Task A_confirmed_update_downloads_the_release_package_and_starts_the_installer_with_it()
+    {
+        await using var server = Server.Start(TestApp.FreePort(), Server.DefaultDataFolder);
+        var (_, window, model) = Open(server.BaseAddress.Port);
+        Process? installer = null;
+        WeakReferenceMessenger.Default.Register<UpdateInstallerStartedMessage>(this, (_, m) => installer = m.Installer);
+
+        await ConfirmUpdate(window, model);
+        WeakReferenceMessenger.Default.UnregisterAll(this);
+
+        using var started = Assert.IsType<Process>(installer);
+        var package = started.StartInfo.ArgumentList.Last();
+        Assert.StartsWith(Program.DataFolder, package);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(server.DataFolder, "files", "release-1.1.0.zip")), File.ReadAllBytes(package));
+        await started.WaitForExitAsync(TestContext.Current.CancellationToken);
+        Assert.Equal(0, started.ExitCode);
+    }
+
+    [AvaloniaFact]
+    public async Task An_update_whose_package_is_missing_gives_the_danger_notification()
+    {
+        var data = Directory.CreateTempSubdirectory().FullName;
+        foreach (var name in new[] { "catalogue.json", "news.json", "releases.json" })
+            File.Copy(Path.Combine(Server.DefaultDataFolder, name), Path.Combine(data, name));
+        await using var server = Server.Start(TestApp.FreePort(), data);
+        var (services, window, model) = Open(server.BaseAddress.Port);
+
+        await ConfirmUpdate(window, model);
+
+        var notification = Assert.Single(services.GetRequiredService<NotificationService>().Notifications);
+        Assert.Equal((LanguageManager.Instance.AppUpdateModal_DownloadUpdateDangerNotificationTitle.Current(), GrowlLevel.Danger),
+            (notification.Subject, notification.Level));
+        Assert.Contains("404", notification.Description);
     }
 
     [AvaloniaFact]

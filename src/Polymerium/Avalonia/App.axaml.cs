@@ -5,6 +5,7 @@ using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Markup.Xaml;
 using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Media;
+using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia.Services;
 
@@ -44,7 +45,11 @@ public partial class App : Application
     public override void OnFrameworkInitializationCompleted()
     {
         if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktop)
+        {
             desktop.MainWindow = BuildServices().GetRequiredService<MainWindow>();
+            // The update's installer replaces the program, so the program closes once it runs.
+            WeakReferenceMessenger.Default.Register<UpdateInstallerStartedMessage>(this, (_, _) => desktop.Shutdown());
+        }
         base.OnFrameworkInitializationCompleted();
     }
 

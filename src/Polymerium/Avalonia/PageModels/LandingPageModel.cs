@@ -137,8 +137,8 @@ public partial class LandingPageModel : ObservableObject
     private void RetryNewsPull() => MinecraftNewsLazyList = PullNews();
 
     /// <summary>
-    /// Shows the release's notes and asks to update. The release feed describes releases but offers
-    /// no package of them, so a confirmed update is reported as one that could not be downloaded.
+    /// Shows the release's notes and asks to update; a confirmed update downloads the release's
+    /// package and hands it to the installer, and a failed download is reported with its reason.
     /// </summary>
     [RelayCommand]
     private async Task Update(ProgramReleaseModel release)
@@ -152,8 +152,15 @@ public partial class LandingPageModel : ObservableObject
             PrimaryText = Texts.AppUpdateModal_ConfirmButtonText.Current()
         };
         if (!await _overlay.PopDialog(dialog)) return;
-        _notification.PopMessage(Texts.AppUpdateModal_DownloadUpdateDangerNotificationTitle.Current(), $"v{release.Version}",
-            GrowlLevel.Danger);
+        try
+        {
+            UpdateInstaller.Start(await _client.DownloadReleaseAsync(release));
+        }
+        catch (RepositoryException e)
+        {
+            _notification.PopMessage(Texts.AppUpdateModal_DownloadUpdateDangerNotificationTitle.Current(), e.Message,
+                GrowlLevel.Danger);
+        }
     }
 
     /// <summary>Plays the instance through InstanceActions; the statistics follow once the game has exited.</summary>

@@ -149,12 +149,7 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
     /// </summary>
     internal static ProcessStartInfo StartInfoOf(InstanceProfile profile, string build, AccountModel account)
     {
-        var game = GamePath;
-        var host = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location)!, "..", "..", "..",
-            OperatingSystem.IsWindows() ? "dotnet.exe" : "dotnet");
-        var info = game.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)
-            ? new ProcessStartInfo(File.Exists(host) ? Path.GetFullPath(host) : "dotnet") { ArgumentList = { game } }
-            : new ProcessStartInfo(game);
+        var info = StartInfoOf(GamePath);
         var overrides = profile.Overrides;
         info.WorkingDirectory = build;
         info.RedirectStandardOutput = info.RedirectStandardError = true;
@@ -176,6 +171,16 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
         // The game stand-in is no Java program, so the Java home reaches it as JAVA_HOME.
         if (!string.IsNullOrWhiteSpace(overrides.JavaHome)) info.Environment["JAVA_HOME"] = overrides.JavaHome;
         return string.IsNullOrWhiteSpace(overrides.CommandWrapper) ? info : Wrap(info, overrides.CommandWrapper);
+    }
+
+    /// <summary>How a program is started: an executable by itself, a .dll through the dotnet host that runs this program.</summary>
+    internal static ProcessStartInfo StartInfoOf(string program)
+    {
+        var host = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location)!, "..", "..", "..",
+            OperatingSystem.IsWindows() ? "dotnet.exe" : "dotnet");
+        return program.EndsWith(".dll", StringComparison.OrdinalIgnoreCase)
+            ? new ProcessStartInfo(File.Exists(host) ? Path.GetFullPath(host) : "dotnet") { ArgumentList = { program } }
+            : new ProcessStartInfo(program);
     }
 
     /// <summary>The same command run through the wrapper: the wrapper's words, then the program and its arguments.</summary>

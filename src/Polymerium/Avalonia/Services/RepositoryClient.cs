@@ -110,15 +110,7 @@ public sealed class RepositoryClient : IDisposable
 
         Directory.CreateDirectory(folder);
         var partial = path + ".part";
-        await SendAsync(async () =>
-        {
-            using var response = await _http.GetAsync(version.Download, HttpCompletionOption.ResponseHeadersRead, token)
-                .ConfigureAwait(false);
-            await EnsureSuccessAsync(response, token).ConfigureAwait(false);
-            await using var file = File.Create(partial);
-            await response.Content.CopyToAsync(file, token).ConfigureAwait(false);
-            return true;
-        }, token).ConfigureAwait(false);
+        await FetchAsync(version.Download, partial, token).ConfigureAwait(false);
 
         if (await HashAsync(partial, token).ConfigureAwait(false) != version.FileSha1)
         {
@@ -139,8 +131,31 @@ public sealed class RepositoryClient : IDisposable
     public async Task<ProgramReleaseModel> GetLatestReleaseAsync(CancellationToken token = default)
     {
         var release = await GetAsync<ReleaseData>("releases/latest", token).ConfigureAwait(false);
-        return new ProgramReleaseModel(release.Version, release.Date, release.Notes);
+        return new ProgramReleaseModel(release.Version, release.Date, release.Notes, release.Package);
     }
+
+    /// <summary>Puts the release's package into the data folder (cache/updates/file) and returns its path.</summary>
+    public async Task<string> DownloadReleaseAsync(ProgramReleaseModel release, CancellationToken token = default)
+    {
+        var folder = Path.Combine(Program.DataFolder, "cache", "updates");
+        var path = Path.Combine(folder, Segment(Uri.UnescapeDataString(release.Package.Segments[^1])));
+        Directory.CreateDirectory(folder);
+        await FetchAsync(release.Package, path + ".part", token).ConfigureAwait(false);
+        File.Move(path + ".part", path, true);
+        return path;
+    }
+
+    /// <summary>Writes the file at the address to the path.</summary>
+    private Task FetchAsync(Uri address, string path, CancellationToken token) =>
+        SendAsync(async () =>
+        {
+            using var response = await _http.GetAsync(address, HttpCompletionOption.ResponseHeadersRead, token)
+                .ConfigureAwait(false);
+            await EnsureSuccessAsync(response, token).ConfigureAwait(false);
+            await using var file = File.Create(path);
+            await response.Content.CopyToAsync(file, token).ConfigureAwait(false);
+            return true;
+        }, token);
 
     private Task<T> GetAsync<T>(string path, CancellationToken token) =>
         SendAsync(async () =>
@@ -247,5 +262,5 @@ public sealed class RepositoryClient : IDisposable
 
     private record NewsData(string Title, string Category, string Description, DateOnly Date, Uri Cover, Uri Link);
 
-    private record ReleaseData(string Version, DateOnly Date, string Notes);
+    private record ReleaseData(string Version, DateOnly Date, string Notes, Uri Package);
 }
