@@ -87,7 +87,7 @@ public sealed class InstancePropertiesTests : FreshDataFolderTests
         Assert.Null(o.WindowHeight);
         Assert.Null(o.QuickConnect);
 
-        var info = InstanceLauncher.StartInfoOf(profile, InstanceStore.BuildFolderOf(page.Key), new AccountModel { UserName = "Steve", Uuid = "0" });
+        var info = InstanceLauncher.StartInfoOf(profile, InstanceStore.BuildFolderOf(page.Key), new AccountModel { UserName = "Steve", Uuid = "0" }, new ConfigurationService.Configuration());
         Assert.Equal("nice", info.FileName);
         Assert.Equal(["-n", "5"], info.ArgumentList.Take(2));
         Assert.Contains("-Xmx4096M", info.ArgumentList);
@@ -95,7 +95,7 @@ public sealed class InstancePropertiesTests : FreshDataFolderTests
         Assert.Equal("480", info.ArgumentList[info.ArgumentList.IndexOf("--height") + 1]);
 
         page.Model.CommandWrapperOverride = "";
-        var plain = InstanceLauncher.StartInfoOf(new InstanceStore()[page.Key], InstanceStore.BuildFolderOf(page.Key), new AccountModel { UserName = "Steve", Uuid = "0" });
+        var plain = InstanceLauncher.StartInfoOf(new InstanceStore()[page.Key], InstanceStore.BuildFolderOf(page.Key), new AccountModel { UserName = "Steve", Uuid = "0" }, new ConfigurationService.Configuration());
         Assert.NotEqual("nice", plain.FileName);
     }
 

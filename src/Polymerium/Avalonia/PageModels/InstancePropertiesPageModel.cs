@@ -32,12 +32,14 @@ public partial class InstancePropertiesPageModel : ObservableObject, IRecipient<
     private readonly NavigationService _navigation;
     private readonly OverlayService _overlay;
     private readonly NotificationService _notification;
+    private readonly ConfigurationService.Configuration _settings;
     private readonly bool _loaded;
 
     public InstancePropertiesPageModel(string key, InstanceStore store, InstanceLauncher launcher, InstanceActions actions,
-        NavigationService navigation, OverlayService overlay, NotificationService notification)
+        NavigationService navigation, OverlayService overlay, NotificationService notification, ConfigurationService configuration)
     {
         (_key, _store, _actions, _navigation, _overlay, _notification) = (key, store, actions, navigation, overlay, notification);
+        _settings = configuration.Value;
         var overrides = Profile.Overrides;
         JavaHomeOverride = overrides.JavaHome;
         JavaMaxMemoryOverride = overrides.JavaMaxMemory;
@@ -97,11 +99,11 @@ public partial class InstancePropertiesPageModel : ObservableObject, IRecipient<
     public partial string? QuickConnectOverride { get; set; }
 
     public string JavaHomePlaceholder => Texts.InstancePropertiesPage_JavaHomePlaceholder.Current();
-    public string JavaMaxMemoryPlaceholder => $"{InstanceLauncher.DefaultMaxMemory}";
+    public string JavaMaxMemoryPlaceholder => $"{_settings.JavaMaxMemory}";
     public string JavaAdditionalArgumentsPlaceholder => Texts.InstancePropertiesPage_JavaAdditionalArgumentsPlaceholder.Current();
     public string CommandWrapperPlaceholder => Texts.InstancePropertiesPage_JavaHomePlaceholder.Current();
-    public string WindowWidthPlaceholder => $"{InstanceLauncher.DefaultWindowWidth}";
-    public string WindowHeightPlaceholder => $"{InstanceLauncher.DefaultWindowHeight}";
+    public string WindowWidthPlaceholder => $"{_settings.WindowWidth}";
+    public string WindowHeightPlaceholder => $"{_settings.WindowHeight}";
     public string QuickConnectPlaceholder => Texts.InstancePropertiesPage_QuickConnectPlaceholder.Current();
 
     public void Receive(InstanceStateChangedMessage message)

@@ -33,5 +33,16 @@ public class ConfigurationService
 
         /// <summary>The projects marked as favourites, as "label/projectId".</summary>
         public List<string> FavoriteProjects { get; set; } = [];
+
+        /// <summary>The launch settings an instance uses where it overrides none (SettingsPage).</summary>
+        public string? JavaHome { get; set; }
+
+        public int JavaMaxMemory { get; set; } = InstanceLauncher.DefaultMaxMemory;
+
+        public string? JavaAdditionalArguments { get; set; }
+
+        public int WindowWidth { get; set; } = InstanceLauncher.DefaultWindowWidth;
+
+        public int WindowHeight { get; set; } = InstanceLauncher.DefaultWindowHeight;
     }
 }

@@ -21,7 +21,7 @@ namespace Polymerium.Avalonia.Services;
 /// stand-in program built beside this one, or the program <see cref="GameVariable" /> names.
 /// Every change of an instance's state is sent as an <see cref="InstanceStateChangedMessage" />.
 /// </summary>
-public class InstanceLauncher(InstanceStore store, RepositoryClient client)
+public class InstanceLauncher(InstanceStore store, RepositoryClient client, ConfigurationService configuration)
 {
     /// <summary>Names the game's program (an executable, or a .dll the dotnet host runs).</summary>
     public const string GameVariable = "GAME_STANDIN_PATH";
@@ -67,7 +67,7 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
             var build = InstanceStore.BuildFolderOf(key);
             Directory.CreateDirectory(Path.Combine(build, "logs"));
             await using var log = new StreamWriter(Path.Combine(build, "logs", "latest.log"));
-            using var process = new Process { StartInfo = StartInfoOf(profile, build, account) };
+            using var process = new Process { StartInfo = StartInfoOf(profile, build, account, configuration.Value) };
             process.OutputDataReceived += (_, e) => Write(log, e.Data);
             process.ErrorDataReceived += (_, e) => Write(log, e.Data);
             process.Start();
@@ -145,9 +145,11 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
 
     /// <summary>
     /// The game's command line: memory and JVM arguments, then the game's own arguments; behind the
-    /// instance's command wrapper when it has one, with its Java home as JAVA_HOME.
+    /// instance's command wrapper when it has one, with its Java home as JAVA_HOME. What the instance
+    /// doesn't override comes from the global settings.
     /// </summary>
-    internal static ProcessStartInfo StartInfoOf(InstanceProfile profile, string build, AccountModel account)
+    internal static ProcessStartInfo StartInfoOf(InstanceProfile profile, string build, AccountModel account,
+        ConfigurationService.Configuration settings)
     {
         var game = GamePath;
         var host = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location)!, "..", "..", "..",
@@ -158,14 +160,14 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
         var overrides = profile.Overrides;
         info.WorkingDirectory = build;
         info.RedirectStandardOutput = info.RedirectStandardError = true;
-        info.ArgumentList.Add($"-Xmx{overrides.JavaMaxMemory ?? DefaultMaxMemory}M");
-        foreach (var argument in (overrides.JavaAdditionalArguments ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        info.ArgumentList.Add($"-Xmx{overrides.JavaMaxMemory ?? settings.JavaMaxMemory}M");
+        foreach (var argument in (overrides.JavaAdditionalArguments ?? settings.JavaAdditionalArguments ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries))
             info.ArgumentList.Add(argument);
         string[] arguments =
         [
             "--gameDir", Path.GetFullPath(build), "--username", account.UserName, "--uuid", account.Uuid,
             "--version", profile.Version,
-            "--width", $"{overrides.WindowWidth ?? DefaultWindowWidth}", "--height", $"{overrides.WindowHeight ?? DefaultWindowHeight}"
+            "--width", $"{overrides.WindowWidth ?? settings.WindowWidth}", "--height", $"{overrides.WindowHeight ?? settings.WindowHeight}"
         ];
         foreach (var argument in arguments) info.ArgumentList.Add(argument);
         if (!string.IsNullOrWhiteSpace(overrides.QuickConnect))
@@ -174,7 +176,8 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
             info.ArgumentList.Add(overrides.QuickConnect);
         }
         // The game stand-in is no Java program, so the Java home reaches it as JAVA_HOME.
-        if (!string.IsNullOrWhiteSpace(overrides.JavaHome)) info.Environment["JAVA_HOME"] = overrides.JavaHome;
+        var javaHome = overrides.JavaHome ?? settings.JavaHome;
+        if (!string.IsNullOrWhiteSpace(javaHome)) info.Environment["JAVA_HOME"] = javaHome;
         return string.IsNullOrWhiteSpace(overrides.CommandWrapper) ? info : Wrap(info, overrides.CommandWrapper);
     }
 
