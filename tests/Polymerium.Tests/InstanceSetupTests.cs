@@ -172,6 +172,48 @@ public sealed class InstanceSetupTests : StandInServerTests
     }
 
     [AvaloniaFact]
+    public async Task Rules_made_in_the_rules_modals_are_kept_and_deploy_places_the_packages_by_them()
+    {
+        var page = await Open();
+        Modal Top() => page.Window.Overlay.Children.OfType<Panel>().Last().Children.OfType<Modal>().Single();
+        async Task AddRule(Action<ProfileRuleModalModel> set, Func<ProfileRuleSelectorModalModel, Task> pick)
+        {
+            ((ProfileRulesModalModel)Top().DataContext!).AddRuleCommand.Execute(null);
+            var rule = (ProfileRuleModalModel)Top().DataContext!;
+            set(rule);
+            rule.EditSelectorsCommand.Execute(null);
+            ((ProfileRuleSelectorsModalModel)Top().DataContext!).AddSelectorCommand.Execute(null);
+            var selector = (ProfileRuleSelectorModalModel)Top().DataContext!;
+            await pick(selector);
+            selector.SaveCommand.Execute(Top());
+            Top().Dismiss();
+            rule.SaveCommand.Execute(Top());
+        }
+
+        page.Model.EditRulesCommand.Execute(null);
+        await AddRule(r =>
+        {
+            r.ApplyPresetCommand.Execute("tacz");
+            r.Normalizing = true;
+        }, s =>
+        {
+            s.Type = SelectorType.Pref;
+            return page.Confirm<Dialog>(s.PickCommand.ExecuteAsync(null), d => ((ListBox)d.Content!).SelectedIndex = 0);
+        });
+        await AddRule(r => r.Skipping = true, s =>
+        {
+            (s.Type, s.Kind) = (SelectorType.Kind, ResourceKind.Mod);
+            return Task.CompletedTask;
+        });
+        await page.Services.GetRequiredService<InstanceLauncher>().DeployAsync(page.Model.Key, TestContext.Current.CancellationToken);
+
+        Assert.Equal(2, new InstanceStore()[page.Model.Key].Rules.Count);
+        var build = InstanceStore.BuildFolderOf(page.Model.Key);
+        Assert.True(File.Exists(Path.Combine(build, "tacz", "pocket-furnace.jar")));
+        Assert.False(Directory.Exists(Path.Combine(build, "mods")));
+    }
+
+    [AvaloniaFact]
     public async Task Packages_are_moved_into_collections_which_are_reordered_and_disbanded()
     {
         var page = await Open();

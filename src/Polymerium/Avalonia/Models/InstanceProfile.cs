@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using TridentCore.Abstractions.Repositories.Resources;
 
 namespace Polymerium.Avalonia.Models;
 
@@ -21,6 +23,10 @@ public class InstanceProfile
 
     public List<InstancePackage> Packages { get; set; } = [];
     public InstanceOverrides Overrides { get; set; } = new();
+
+    /// <summary>How deploy places packages: the first rule whose selectors take a package decides for it.</summary>
+    public ObservableCollection<ProfileRule> Rules { get; set; } = [];
+
     public List<string> Tags { get; set; } = [];
     public bool IsPinned { get; set; }
 
@@ -52,6 +58,33 @@ public class InstancePackage
 
     public List<string> Tags { get; set; } = [];
     public string? Collection { get; set; }
+}
+
+/// <summary>
+/// What deploy does with the packages any of the selectors take: skips them, or places them in the
+/// destination (a folder in the game folder) in place of their kind's folder, normalized to their plain
+/// name (the project's id and the file's extension) in place of the file's name.
+/// </summary>
+public class ProfileRule
+{
+    public List<ProfileRuleSelector> Selectors { get; set; } = [];
+    public string? Destination { get; set; }
+    public bool Skipping { get; set; }
+    public bool Normalizing { get; set; }
+}
+
+public enum SelectorType { Pref, Kind }
+
+/// <summary>Takes a picked package (Pref: its repository label and project) or the packages of a kind.</summary>
+public class ProfileRuleSelector
+{
+    public SelectorType Type { get; set; }
+    public string? Label { get; set; }
+    public string? ProjectId { get; set; }
+    public ResourceKind? Kind { get; set; }
+
+    public bool Matches(InstancePackage package, ResourceKind kind) =>
+        Type == SelectorType.Pref ? Label == package.Label && ProjectId == package.ProjectId : Kind == kind;
 }
 
 /// <summary>Launch settings of this instance in place of the global ones; null keeps the global one.</summary>

@@ -911,6 +911,18 @@ public partial class InstanceSetupPageModel : ObservableObject, IRecipient<Insta
 
     #endregion
 
+    #region Rules
+
+    /// <summary>The profile's rules, which deploy follows.</summary>
+    public ObservableCollection<ProfileRule> Rules => Profile.Rules;
+
+    /// <summary>Opens the rules to add, edit and remove; each change is saved to the profile.</summary>
+    [RelayCommand]
+    private void EditRules() =>
+        _overlay.PopModal(new ProfileRulesModal { DataContext = new ProfileRulesModalModel(Rules, _entries, _overlay, Save) });
+
+    #endregion
+
     private static object? ValueOf(object? filter) => (filter as FilterModel)?.Value;
 
     private static SetupState Map(InstanceState state) => state switch

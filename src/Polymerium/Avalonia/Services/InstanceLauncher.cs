@@ -112,9 +112,13 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client)
                           ?? throw new RepositoryException(
                               $"{package.Label}/{package.ProjectId} has no version {package.VersionId ?? $"for {profile.Version} {profile.Loader}"}");
             var kind = (await client.GetProjectAsync(package.Label, package.ProjectId, token)).Kind;
+            var rule = profile.Rules.FirstOrDefault(r => r.Selectors.Any(s => s.Matches(package, kind)));
+            if (rule is { Skipping: true }) continue;
+            var folder = string.IsNullOrWhiteSpace(rule?.Destination) ? FolderOf(kind) : rule.Destination.Trim();
             var file = await client.DownloadAsync(version, token);
-            var relative = Path.Combine(FolderOf(kind), version.FileName);
-            Directory.CreateDirectory(Path.Combine(build, FolderOf(kind)));
+            var relative = Path.Combine(folder,
+                rule is { Normalizing: true } ? package.ProjectId + Path.GetExtension(version.FileName) : version.FileName);
+            Directory.CreateDirectory(Path.Combine(build, folder));
             File.Copy(file, Path.Combine(build, relative), true);
             placed.Add(relative);
         }
