@@ -107,9 +107,7 @@ public sealed class InstanceSetupTests : StandInServerTests
         var store = page.Services.GetRequiredService<InstanceStore>();
 
         page.Model.Entries[0].IsEnabled = false;
-        await page.Confirm<PackagePickerDialog>(page.Model.GetMoreCommand.ExecuteAsync(null), d =>
-            d.Result = new ExhibitModel(new TridentCore.Abstractions.Repositories.Resources.Project("quarry", "lantern-lights", "Lantern Lights", "", "", null, null,
-                ResourceKind.Mod, 0, DateTimeOffset.Now, [])));
+        await page.Model.AddPackagesAsync([new InstancePackage { Label = "quarry", ProjectId = "lantern-lights" }]);
         var added = page.Model.Entries.Single(e => e.Package.ProjectId == "lantern-lights");
         Assert.True(added.IsRemovable);
         page.Model.RemovePackageCommand.Execute(added);
@@ -118,6 +116,33 @@ public sealed class InstanceSetupTests : StandInServerTests
         Assert.Equal([false, true], saved.Packages.Select(p => p.IsEnabled));
         Assert.DoesNotContain(saved.Packages, p => p.ProjectId == "lantern-lights");
         Assert.Equal(2, store[page.Model.Key].Packages.Count);
+    }
+
+    [AvaloniaFact]
+    public async Task Get_more_opens_the_explorer_for_the_instance_and_the_applied_packages_are_listed()
+    {
+        var page = await Open();
+        page.Model.GetMoreCommand.Execute(null);
+        var explorer = Assert.IsType<ExplorerPageModel>(Assert.IsType<ExplorerPage>(page.Window.Frame.Content).DataContext);
+        async Task<ExhibitModel> Find(string id)
+        {
+            await Until(() => explorer.Exhibits is { IsFetching: false, Total: not null });
+            return explorer.Exhibits!.Single(x => x.ProjectId == id);
+        }
+        // Only the mods of the instance's 1.20.1 and forge are listed.
+        await Find("hearth-core");
+        Assert.Equal(["better-barrels", "hearth-core", "pocket-furnace"], explorer.Exhibits!.Select(x => x.ProjectId).Order().ToArray());
+
+        explorer.AddCommand.Execute(await Find("hearth-core"));
+        explorer.SelectedKind = ResourceKind.ResourcePack;
+        explorer.AddCommand.Execute(await Find("crisp-ui"));
+        explorer.ApplyCommand.Execute(null);
+        page.Window.Frame.GoBackCommand.Execute(null);
+
+        Assert.IsType<InstancePage>(page.Window.Frame.Content);
+        await Until(() => Shown(page.Model).Length == 4 && !page.Model.IsRefreshing);
+        Assert.Equal(["pocket-furnace", "better-barrels", "hearth-core", "crisp-ui"], Shown(page.Model));
+        Assert.All(page.Model.Entries, e => Assert.NotNull(e.Info));
     }
 
     [AvaloniaFact]

@@ -211,7 +211,7 @@ public partial class ExplorerPageModel : ObservableObject
         {
             InstallCommand = new RelayCommand(() => Stage(exhibit, model!.SelectedVersion?.Version.VersionId)),
             FavoriteCommand = FavoriteCommand,
-            OpenWebsiteCommand = InternalCommands.OpenUriCommand
+            OpenWebsiteCommand = new RelayCommand<ExhibitModel>(x => InternalCommands.OpenUriCommand.Execute(x?.Reference))
         };
         _overlay.PopToast(new ExhibitModpackToast { DataContext = model });
         try

@@ -33,7 +33,8 @@ namespace Polymerium.Avalonia.PageModels;
 /// packages it holds, grouped (the modpack's, the user's collections, then the user's loose
 /// ones), filtered, switched on and off, added from the repositories, removed, imported and exported.
 /// </summary>
-public partial class InstanceSetupPageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>
+public partial class InstanceSetupPageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>,
+    IRecipient<InstanceProfileSavedMessage>
 {
     /// <summary>What the page is busy with; the page greys out while Updating or Deploying.</summary>
     public enum SetupState { Idle, Updating, Deploying, Running }
@@ -43,19 +44,21 @@ public partial class InstanceSetupPageModel : ObservableObject, IRecipient<Insta
     private readonly OverlayService _overlay;
     private readonly NotificationService _notification;
     private readonly RecipeStore _recipes;
+    private readonly NavigationService _navigation;
     private readonly List<PackageListItemBase.Entry> _entries = [];
     private readonly Dictionary<string, InstancePackageGroupModel> _groups = new();
 
     public InstanceSetupPageModel(string key, InstanceStore store, InstanceLauncher launcher, RepositoryClient client,
-        OverlayService overlay, NotificationService notification, RecipeStore recipes)
+        OverlayService overlay, NotificationService notification, RecipeStore recipes, NavigationService navigation)
     {
+        _navigation = navigation;
         (Key, _store, _client, _overlay, _notification, _recipes) = (key, store, client, overlay, notification, recipes);
         State = Map(launcher.StateOf(key));
         Basic = store.BasicOf(key);
         Reference = MakeReference();
         foreach (var package in Profile.Packages) _entries.Add(NewEntry(package));
         Rebuild();
-        WeakReferenceMessenger.Default.Register(this);
+        WeakReferenceMessenger.Default.RegisterAll(this);
         _ = FetchAllAsync(_entries.ToList());
     }
 
@@ -122,6 +125,26 @@ public partial class InstanceSetupPageModel : ObservableObject, IRecipient<Insta
     public void Receive(InstanceStateChangedMessage message)
     {
         if (message.Key == Key) Dispatcher.UIThread.Post(() => State = Map(message.State));
+    }
+
+    public void Receive(InstanceProfileSavedMessage message)
+    {
+        if (message.Key == Key) Dispatcher.UIThread.Post(Reload);
+    }
+
+    /// <summary>
+    /// Takes in what was saved elsewhere (the explorer's Apply): packages added, removed or set to
+    /// another version; what this page saved itself is already in the list.
+    /// </summary>
+    private void Reload()
+    {
+        var removed = _entries.RemoveAll(e => !Profile.Packages.Contains(e.Package));
+        var stale = _entries.Where(e => e.Info is not null && (e.Version as InstancePackageVersionModel)?.Id != e.Package.VersionId).ToList();
+        var added = Profile.Packages.Where(p => _entries.All(e => e.Package != p)).Select(NewEntry).ToList();
+        if (removed + stale.Count + added.Count == 0) return;
+        _entries.AddRange(added);
+        Rebuild();
+        _ = FetchAllAsync([.. added, .. stale]);
     }
 
     /// <summary>Forgets the filters, as the page is left.</summary>
@@ -435,14 +458,9 @@ public partial class InstanceSetupPageModel : ObservableObject, IRecipient<Insta
 
     #region Packages
 
-    /// <summary>Adds a project picked from the repositories (taking whichever version fits), unless the instance has it.</summary>
+    /// <summary>Opens the explorer for this instance, where packages are browsed, staged and applied.</summary>
     [RelayCommand]
-    private async Task GetMore()
-    {
-        var dialog = new PackagePickerDialog(_client);
-        if (!await _overlay.PopDialog(dialog) || dialog.Result is not ExhibitModel exhibit) return;
-        await AddPackagesAsync([new InstancePackage { Label = exhibit.Label, ProjectId = exhibit.ProjectId }]);
-    }
+    private void GetMore() => _navigation.Navigate("ExplorerPage", Key);
 
     /// <summary>Adds the packages the instance lacks (by repository and project); returns how many were added.</summary>
     public async Task<int> AddPackagesAsync(IEnumerable<InstancePackage> packages)
