@@ -8,6 +8,7 @@ using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia;
+using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.Modals;
 using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Pages;
@@ -54,9 +55,6 @@ public sealed class SnapshotTests : IDisposable
         Assert.IsType<SnapshotPortalPage>(frame.Content);
         Assert.Equal(0, modal.SnapshotCount);
 
-        modal.NavigateCommand.Execute("SnapshotManagementPage");
-        Assert.IsType<PageNotReachedPage>(frame.Content);
-        frame.GoBack();
         modal.NavigateCommand.Execute(typeof(SnapshotCreationPage));
         var model = Assert.IsType<SnapshotCreationViewModel>(Assert.IsType<SnapshotCreationPage>(frame.Content).DataContext);
 
@@ -81,5 +79,56 @@ public sealed class SnapshotTests : IDisposable
         Assert.Equal(1, modal.SnapshotCount);
         Assert.NotNull(modal.LatestSnapshotTime);
         Assert.IsType<SnapshotPortalPage>(frame.Content);
+    }
+
+    [AvaloniaFact]
+    public async Task Management_restores_the_first_snapshot_and_deletes_the_second()
+    {
+        var services = App.BuildServices();
+        var window = services.GetRequiredService<MainWindow>();
+        var (instances, store) = (services.GetRequiredService<InstanceStore>(), services.GetRequiredService<SnapshotStore>());
+        var key = instances.Create("Snap", "1.20.1", "fabric");
+        var build = InstanceStore.BuildFolderOf(key);
+        instances[key].Packages = [new InstancePackage { Label = "repo", ProjectId = "a" }];
+        Write(Path.Combine(build, "mods", "a.jar"), 100);
+        store.Create(key, store.Take(key), "First", null);
+        instances[key].Packages.Add(new InstancePackage { Label = "repo", ProjectId = "b" });
+        Write(Path.Combine(build, "mods", "b.jar"), 50);
+        var second = store.Create(key, store.Take(key), "Second", "with b");
+        File.Delete(Path.Combine(build, "mods", "a.jar"));
+        Write(Path.Combine(build, "config", "c.toml"), 10);
+        instances[key].Packages.RemoveAt(0);
+
+        services.GetRequiredService<NavigationService>().Navigate("InstancePage", key);
+        Assert.IsType<InstancePageModel>(Assert.IsType<InstancePage>(window.Frame.Content).DataContext).ManageSnapshotsCommand.Execute(null);
+        var modal = window.Overlay.Children.OfType<Panel>().Last().Children.OfType<SnapshotsModal>().Single();
+        modal.NavigateCommand.Execute(typeof(SnapshotManagementPage));
+        var frame = modal.FindControl<Huskui.Avalonia.Controls.Frame>("PageFrame")!;
+        var model = Assert.IsType<SnapshotManagementPageModel>(Assert.IsType<SnapshotManagementPage>(frame.Content).DataContext);
+        Assert.Equal(["Second", "First"], model.Snapshots.Select(x => x.Label));
+        model.SearchText = "WITH";
+        Assert.Equal(["Second"], model.Snapshots.Select(x => x.Label));
+        model.SearchText = null;
+
+        async Task Confirm(Task pending)
+        {
+            window.Overlay.Children.OfType<Panel>().Last().Children.OfType<Huskui.Avalonia.Controls.Dialog>().Last().PrimaryCommand.Execute(null);
+            await pending;
+        }
+        model.Selected = model.Snapshots[1];
+        while (model.Diff is null) await Task.Delay(10);
+        Assert.Equal(new SnapshotDiffModel(2, 1, 1, 1), model.Diff);
+        await Confirm(model.RestoreCommand.ExecuteAsync(model.Selected));
+        Assert.Equal(["mods/a.jar"], Directory.GetFiles(build, "*", SearchOption.AllDirectories)
+                                              .Select(f => Path.GetRelativePath(build, f).Replace('\\', '/')));
+        var saved = JsonSerializer.Deserialize<InstanceProfile>(File.ReadAllText(Path.Combine(InstanceStore.FolderOf(key), "profile.json")))!;
+        Assert.Equal(["a"], saved.Packages.Select(p => p.ProjectId));
+        Assert.Equal(new SnapshotDiffModel(0, 0, 0, 0), model.Diff);
+
+        model.Selected = model.Snapshots[0];
+        await Confirm(model.DeleteCommand.ExecuteAsync(model.Selected));
+        Assert.Equal(["First"], model.Snapshots.Select(x => x.Label));
+        Assert.False(Directory.Exists(Path.Combine(SnapshotStore.FolderOf(key), second)));
+        Assert.Equal(1, modal.SnapshotCount);
     }
 }

@@ -5,6 +5,7 @@ using Avalonia.Controls;
 using CommunityToolkit.Mvvm.Input;
 using Huskui.Avalonia.Controls;
 using Huskui.Avalonia.Models;
+using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Pages;
 using Polymerium.Avalonia.Services;
 using Polymerium.Avalonia.ViewModels;
@@ -37,6 +38,7 @@ public partial class SnapshotsModal : Modal
         {
             var created = navigation.CreatePage(page, parameter);
             if (created is Control { DataContext: SnapshotCreationViewModel creation }) creation.Created += OnCreated;
+            if (created is Control { DataContext: SnapshotManagementPageModel management }) management.Deleted += _ => Refresh();
             return created;
         };
         Refresh();

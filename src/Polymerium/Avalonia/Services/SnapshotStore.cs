@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.PageModels;
 
@@ -20,7 +21,8 @@ public record SnapshotManifest(
     int FileCount,
     long TotalSize,
     IReadOnlyList<FilePartitionModel> Partitions,
-    IReadOnlyList<SnapshotFileModel> Files);
+    IReadOnlyList<SnapshotFileModel> Files,
+    IReadOnlyList<InstancePackage> Packages);
 
 /// <summary>
 /// Snapshots of instances: copies of an instance's build/ folder in snapshots/&lt;key&gt;/&lt;id&gt;/build/,
@@ -91,7 +93,7 @@ public class SnapshotStore(InstanceStore instances)
                                 .ToList();
         return new SnapshotTakenModel(scanned.Count, scanned.Sum(x => x.File.Size), partitions, profile.Version,
             profile.Loader ?? LanguageManager.Instance.Enum_Vanilla.Current(), profile.Packages.Count,
-            scanned.Select(x => x.File).ToList());
+            scanned.Select(x => x.File).ToList(), [.. profile.Packages]);
     }
 
     /// <summary>
@@ -118,7 +120,8 @@ public class SnapshotStore(InstanceStore instances)
             Directory.CreateDirectory(folder);
             var manifest = new SnapshotManifest(id, string.IsNullOrWhiteSpace(label) ? null : label.Trim(),
                 string.IsNullOrWhiteSpace(remark) ? null : remark.Trim(), now, snapshot.GameVersion, snapshot.Loader,
-                snapshot.PackageCount, snapshot.FileCount, snapshot.TotalSize, snapshot.Partitions, snapshot.Files);
+                snapshot.PackageCount, snapshot.FileCount, snapshot.TotalSize, snapshot.Partitions, snapshot.Files,
+                snapshot.Packages);
             File.WriteAllText(Path.Combine(folder, ManifestFile), JsonSerializer.Serialize(manifest, Options));
             return id;
         }
@@ -128,6 +131,48 @@ public class SnapshotStore(InstanceStore instances)
             throw;
         }
     }
+
+    /// <summary>
+    /// What changed since the snapshot: files (by path) in build/ now and not in the snapshot and the
+    /// other way round, and the same for the profile's packages (by repository, project and version).
+    /// </summary>
+    public SnapshotDiffModel Diff(string key, SnapshotManifest snapshot)
+    {
+        var build = InstanceStore.BuildFolderOf(key);
+        var files = (Directory.Exists(build) ? new DirectoryInfo(build).GetFiles("*", AllFiles) : [])
+                    .Select(f => Path.GetRelativePath(build, f.FullName).Replace('\\', '/'))
+                    .ToHashSet();
+        var snapshotFiles = snapshot.Files.Select(x => x.Path).ToHashSet();
+        var packages = instances[key].Packages.Select(p => (p.Label, p.ProjectId, p.VersionId)).ToHashSet();
+        var snapshotPackages = snapshot.Packages.Select(p => (p.Label, p.ProjectId, p.VersionId)).ToHashSet();
+        return new SnapshotDiffModel(files.Except(snapshotFiles).Count(), snapshotFiles.Except(files).Count(),
+            packages.Except(snapshotPackages).Count(), snapshotPackages.Except(packages).Count());
+    }
+
+    /// <summary>
+    /// Makes build/ and the profile's packages the snapshot's: build/ is emptied and the snapshot's files
+    /// copied into it on a worker thread, reporting (copied, total); then the profile is saved with the
+    /// snapshot's packages.
+    /// </summary>
+    public async Task RestoreAsync(string key, SnapshotManifest snapshot, Action<int, int>? progress = null)
+    {
+        var (build, copy) = (InstanceStore.BuildFolderOf(key), Path.Combine(FolderOf(key), snapshot.Id, "build"));
+        await Task.Run(() =>
+        {
+            if (Directory.Exists(build)) Directory.Delete(build, true);
+            for (var i = 0; i < snapshot.Files.Count; i++)
+            {
+                var target = Path.Combine(build, snapshot.Files[i].Path);
+                Directory.CreateDirectory(Path.GetDirectoryName(target)!);
+                File.Copy(Path.Combine(copy, snapshot.Files[i].Path), target);
+                progress?.Invoke(i + 1, snapshot.Files.Count);
+            }
+        });
+        instances[key].Packages = [.. snapshot.Packages];
+        instances.Save(key);
+    }
+
+    public void Delete(string key, string id) => Directory.Delete(Path.Combine(FolderOf(key), id), true);
 
     private static string CategoryOf(string relative)
     {
