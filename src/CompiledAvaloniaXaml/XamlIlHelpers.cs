@@ -122,6 +122,28 @@ public static class XamlIlHelpers
     public static IPropertyInfo ltu() => Property("IsDirectory");
     public static IPropertyInfo luk() => Property("Size");
 
+    // A world of the instance (AssetWorldModel) and InstanceFilesPageModel's world lists, selected player and open command.
+    public static IPropertyInfo kvs() => Property("Thumbnail");
+    public static IPropertyInfo kvu() => Property("Title");
+    public static IPropertyInfo kvy() => Property("Version");
+    public static IPropertyInfo kwa() => Property("GameMode");
+    public static IPropertyInfo kwc() => Property("Difficulty");
+    public static IPropertyInfo kwe() => Property("IsHardcore");
+    public static IPropertyInfo kwg() => Property("LastPlayed");
+    public static IPropertyInfo kwi() => Property("FullPath");
+    public static IPropertyInfo kwk() => Property("GameTime");
+    public static IPropertyInfo kwm() => Property("Day");
+    public static IPropertyInfo kwo() => Property("DayTime");
+    public static IPropertyInfo kwq() => Property("AllowCommands");
+    public static IPropertyInfo kws() => Property("Folder");
+    public static IPropertyInfo kpz() => Property("OpenCommand");
+    public static IPropertyInfo kwv() => Property("DataPacks");
+    public static IPropertyInfo kwx() => Property("Count");
+    public static IPropertyInfo kxm() => Property("Players");
+    public static IPropertyInfo kxo() => Property("Count");
+    public static IPropertyInfo kxr() => Property("SelectedPlayer");
+    public static IPropertyInfo kxy() => Property("Statistics");
+
     private static IPropertyInfo Property(string name) => Named.GetOrAdd(name, ByName);
 
     /// <summary>

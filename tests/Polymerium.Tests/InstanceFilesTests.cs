@@ -1,17 +1,22 @@
 using System;
+using System.Buffers.Binary;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Documents;
 using Avalonia.Headless.XUnit;
+using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.VisualTree;
 using Huskui.Avalonia.Controls;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia;
 using Polymerium.Avalonia.Controls;
+using Polymerium.Avalonia.Controls.ViewModelCentric;
 using Polymerium.Avalonia.Dialogs;
 using Polymerium.Avalonia.PageModels;
 using Polymerium.Avalonia.Pages;
@@ -90,6 +95,57 @@ public sealed class InstanceFilesTests : FreshDataFolderTests
         Assert.Equal("servers.dat", Assert.Single(model.TreeNodes).Filename);
         model.SelectedCategory = InstanceFilesPageModel.Categories.Single(x => x.Path == "logs");
         Assert.Empty(model.TreeNodes);
+    }
+
+    /// <summary>A gzip-compressed level.dat: the root compound holding Data, with a list the page skips.</summary>
+    private static void WriteLevel(string path, long lastPlayed)
+    {
+        using var gzip = new GZipStream(File.Create(path), CompressionLevel.Fastest);
+        void Tag(byte type, string name) { gzip.WriteByte(type); Text(name); }
+        void Text(string value) { Short((short)Encoding.UTF8.GetByteCount(value)); gzip.Write(Encoding.UTF8.GetBytes(value)); }
+        void Short(short value) => gzip.Write(BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(value)));
+        void Int(int value) => gzip.Write(BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(value)));
+        void Long(long value) => gzip.Write(BitConverter.GetBytes(BinaryPrimitives.ReverseEndianness(value)));
+        Tag(10, "");
+        Tag(10, "Data");
+        Tag(9, "ServerBrands"); gzip.WriteByte(8); Int(1); Text("fabric");
+        Tag(8, "LevelName"); Text("Island");
+        Tag(1, "hardcore"); gzip.WriteByte(1);
+        Tag(4, "LastPlayed"); Long(lastPlayed);
+        Tag(4, "Time"); Long(30000);
+        Tag(4, "DayTime"); Long(50000);
+        Tag(3, "GameType"); Int(1);
+        Tag(10, "Version"); Tag(8, "Name"); Text("1.20.1"); gzip.WriteByte(0);
+        gzip.WriteByte(0);
+        gzip.WriteByte(0);
+    }
+
+    [AvaloniaFact]
+    public void A_picked_world_shows_what_its_files_tell()
+    {
+        var uuid = new AccountStore().Add("Steve").Uuid;
+        var (window, key, page) = Open<InstanceFilesPage>("InstanceFilesPage");
+        var model = (InstanceFilesPageModel)page.DataContext!;
+        var world = Build(key, "saves/island");
+        Directory.CreateDirectory(world);
+        WriteLevel(Path.Combine(world, "level.dat"), DateTimeOffset.Now.AddDays(-2).ToUnixTimeMilliseconds());
+        new WriteableBitmap(new PixelSize(4, 4), new Vector(96, 96)).Save(Path.Combine(world, "icon.png"));
+        Write(Path.Combine(world, "datapacks/tweaks/pack.mcmeta"), Encoding.UTF8.GetBytes("""{ "pack": { "description": "More tweaks" } }"""));
+        Write(Path.Combine(world, $"playerdata/{uuid}.dat"), []);
+        Write(Path.Combine(world, $"stats/{uuid}.json"),
+            Encoding.UTF8.GetBytes("""{ "stats": { "minecraft:custom": { "minecraft:jump": 12, "minecraft:deaths": 3 } } }"""));
+        model.SelectedCategory = InstanceFilesPageModel.Categories.Single(x => x.Path == "saves");
+        window.UpdateLayout();
+
+        page.GetVisualDescendants().OfType<CentricHoneycomb>().Single().SelectedItem = model.TreeNodes.Single();
+        window.UpdateLayout();
+        var texts = page.GetVisualDescendants().OfType<TextBlock>().Where(x => x.IsEffectivelyVisible)
+                        .Select(x => x.Inlines is { Count: > 0 } inlines ? string.Concat(inlines.OfType<Run>().Select(r => r.Text)) : x.Text)
+                        .ToList();
+        Assert.Empty(new[] { "Island", "1.20.1", "Creative", "Hardcore", "Last Played: 2 days ago", "30000 ticks", "2", "2000", "island", "tweaks",
+                             "More tweaks", "Steve", "minecraft:jump minecraft:custom", "12", "minecraft:deaths minecraft:custom", "3" }.Except(texts));
+        // The thumbnail's brush takes icon.png through the border's DataContext.
+        Assert.Contains(page.GetVisualDescendants().OfType<Border>(), x => x is { Width: 82, Background: ImageBrush { Source: not null } });
     }
 
     [AvaloniaFact]

@@ -3,16 +3,20 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Avalonia.Platform.Storage;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using FluentIcons.Common;
+using Humanizer;
 using Huskui.Avalonia.Controls;
 using Huskui.Avalonia.Models;
 using Microsoft.Extensions.DependencyInjection;
 using Polymerium.Avalonia.Controls.DataTemplates;
 using Polymerium.Avalonia.Dialogs;
+using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.Services;
 
 namespace Polymerium.Avalonia.PageModels;
@@ -37,7 +41,8 @@ public record InstanceFileFolder(string Fullname);
 /// <summary>
 /// The instance's game files under build/, one kind at a time: lists them, enables and disables
 /// mods and resource packs (the .disabled suffix), deletes files after asking, opens a file or its
-/// folder with the system, and imports files by copying them into the kind's folder.
+/// folder with the system, and imports files by copying them into the kind's folder. A world picked
+/// alone shows what its own files tell: level.dat, its data packs, its players and their statistics.
 /// </summary>
 public partial class InstanceFilesPageModel : ObservableObject
 {
@@ -50,6 +55,7 @@ public partial class InstanceFilesPageModel : ObservableObject
     {
         (Key, _services, _notification, _overlay) = (key, services, notification, overlay);
         SelectedCategory = Categories[0];
+        Selected.CollectionChanged += (_, _) => ReadWorld();
     }
 
     public string Key { get; }
@@ -88,7 +94,74 @@ public partial class InstanceFilesPageModel : ObservableObject
     [ObservableProperty]
     public partial string StorageSizeAsHumanReadable { get; set; } = InstanceStorageEntry.Format(0);
 
+    /// <summary>The world picked: the one entry selected, when it is a folder with a level.dat.</summary>
+    [ObservableProperty]
+    public partial AssetWorldModel? SelectedWorld { get; set; }
+
+    public ObservableCollection<AssetWorldDataPackModel> DataPacks { get; } = [];
+
+    public ObservableCollection<AssetWorldPlayerModel> Players { get; } = [];
+
+    [ObservableProperty]
+    public partial AssetWorldPlayerModel? SelectedPlayer { get; set; }
+
+    /// <summary>The statistics of the selected player.</summary>
+    public ObservableCollection<AssetWorldPlayerStatEntryModel> Statistics { get; } = [];
+
     partial void OnSelectedCategoryChanged(InstanceFileCategory value) => Refresh();
+
+    partial void OnSelectedPlayerChanged(AssetWorldPlayerModel? value)
+    {
+        Statistics.Clear();
+        foreach (var statistic in value?.Statistics ?? []) Statistics.Add(statistic);
+    }
+
+    /// <summary>Reads the picked world's level.dat, its datapacks/ folder, its playerdata/ and stats/.</summary>
+    private void ReadWorld()
+    {
+        SelectedWorld = null;
+        SelectedPlayer = null;
+        DataPacks.Clear();
+        Players.Clear();
+        if (Selected is not [var world] || !File.Exists(Path.Combine(world.FullPath, "level.dat"))) return;
+        try
+        {
+            var data = (Dictionary<string, object>)NbtReader.ReadFile(Path.Combine(world.FullPath, "level.dat"))["Data"];
+            long Number(string key) => data.TryGetValue(key, out var value) ? Convert.ToInt64(value) : 0;
+            var folder = Path.GetFileName(world.FullPath);
+            var dayTime = Number("DayTime");
+            SelectedWorld = new AssetWorldModel(world.FullPath, folder, world.PreviewImage, data.GetValueOrDefault("LevelName") as string ?? folder,
+                (data.GetValueOrDefault("Version") as Dictionary<string, object>)?.GetValueOrDefault("Name") as string,
+                (WorldGameMode)Number("GameType"), (WorldDifficulty)Number("Difficulty"), Number("hardcore") != 0,
+                DateTimeOffset.FromUnixTimeMilliseconds(Number("LastPlayed")).Humanize(), Number("Time"), dayTime / 24000, dayTime % 24000,
+                Number("allowCommands") != 0);
+            var packs = Path.Combine(world.FullPath, "datapacks");
+            if (Directory.Exists(packs))
+                foreach (var pack in Directory.EnumerateFileSystemEntries(packs).Order(StringComparer.OrdinalIgnoreCase).Select(x => new InstanceFileRowEntry(x)))
+                    DataPacks.Add(new AssetWorldDataPackModel(pack.Filename, pack.Description, pack.PreviewImage));
+            var players = Path.Combine(world.FullPath, "playerdata");
+            var accounts = _services.GetRequiredService<AccountStore>().Accounts;
+            if (Directory.Exists(players))
+                foreach (var uuid in Directory.EnumerateFiles(players, "*.dat").Select(Path.GetFileNameWithoutExtension).Order())
+                    Players.Add(new AssetWorldPlayerModel(uuid!, accounts.FirstOrDefault(x => x.Uuid == uuid)?.UserName ?? uuid!,
+                        ReadStatistics(Path.Combine(world.FullPath, "stats", uuid + ".json"))));
+            SelectedPlayer = Players.FirstOrDefault();
+        }
+        catch (Exception e) when (e is IOException or InvalidDataException or JsonException or UnauthorizedAccessException
+                                      or InvalidCastException or KeyNotFoundException)
+        {
+            // A world whose files cannot be read is listed by its row only.
+        }
+    }
+
+    /// <summary>stats/&lt;uuid&gt;.json: counts by category ("minecraft:custom"…) and by name.</summary>
+    private static List<AssetWorldPlayerStatEntryModel> ReadStatistics(string path) =>
+        File.Exists(path) && JsonNode.Parse(File.ReadAllText(path))?["stats"] is JsonObject categories
+            ? categories.SelectMany(category => category.Value as JsonObject ?? [],
+                                    (category, statistic) => new AssetWorldPlayerStatEntryModel(category.Key, statistic.Key,
+                                        statistic.Value!.GetValue<long>()))
+                        .ToList()
+            : [];
 
     /// <summary>The folder the kind's files are in (build/ itself for a single-file kind).</summary>
     public string FolderOf(InstanceFileCategory category) =>

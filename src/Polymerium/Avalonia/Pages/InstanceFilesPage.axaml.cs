@@ -8,6 +8,7 @@ using Avalonia.Markup.Xaml;
 using FluentIcons.Common;
 using Polymerium.Avalonia.Controls;
 using Polymerium.Avalonia.Controls.DataTemplates;
+using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.PageModels;
 
 namespace Polymerium.Avalonia.Pages;
@@ -26,5 +27,7 @@ public partial class InstanceFilesPage : Subpage
         InitializeComponent();
         // The file row (InstanceFilesPage.2.axaml) is the template of every InstanceFileRowEntry shown here.
         DataTemplates.Add((IDataTemplate)AvaloniaXamlLoader.Load(RowTemplate));
+        // The world picked alone (SelectedWorld) is shown with its details.
+        DataTemplates.Add(new FuncDataTemplate<AssetWorldModel>((_, _) => (Control)XamlClosure_97.Build_23(null!)));
     }
 }
