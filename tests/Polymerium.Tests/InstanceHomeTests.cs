@@ -135,12 +135,12 @@ public sealed class InstanceHomeTests : FreshDataFolderTests
     }
 
     [AvaloniaFact]
-    public async Task The_toolbox_opens_the_scanner_which_lists_jars_embedded_in_the_instances_mods()
+    public async Task The_toolbox_opens_the_scanner_which_lists_jars_embedded_in_the_instances_mods_under_jars_and_jarjar()
     {
         var (services, window, key) = Start();
         var mods = Directory.CreateDirectory(Path.Combine(InstanceStore.BuildFolderOf(key), "mods")).FullName;
         WriteJar(Path.Combine(mods, "big.jar"), "big", ("META-INF/jars/lib-1.0.jar", Jar("lib", "1.0")));
-        WriteJar(Path.Combine(mods, "other.jar"), "other", ("META-INF/jars/lib-1.1.jar", Jar("lib", "1.1")));
+        WriteJar(Path.Combine(mods, "other.jar"), "other", ("META-INF/jarjar/lib-1.1.jar", Jar("lib", "1.1")));
         WriteJar(Path.Combine(mods, "plain.jar"), "plain");
 
         var toolbox = Open<InstanceWidgetsViewModel>(services, window, key, "InstanceWidgetsPage").Widgets.OfType<DeveloperToolboxWidget>().Single();

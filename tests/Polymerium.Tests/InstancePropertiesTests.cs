@@ -135,13 +135,16 @@ public sealed class InstancePropertiesTests : FreshDataFolderTests
     }
 
     [AvaloniaFact]
-    public async Task Unlock_reset_integrity_check_and_delete_act_on_the_instance()
+    public async Task Unlock_frees_the_packages_and_reset_integrity_check_and_delete_act_on_the_instance()
     {
         var page = Open(new InstanceSource("local", "pack", "v1"));
+        page.Store[page.Key].Packages.Add(new InstancePackage { Label = "local", ProjectId = "mod", Source = "Pack" });
         Assert.NotNull(page.Model.Basic.Source);
         page.Model.UnlockCommand.Execute(null);
         Assert.Null(page.Model.Basic.Source);
         Assert.Null(new InstanceStore()[page.Key].Source);
+        Assert.Null(Assert.Single(new InstanceStore()[page.Key].Packages).Source);
+        page.Store[page.Key].Packages.Clear();
 
         var save = Path.Combine(InstanceStore.BuildFolderOf(page.Key), "saves", "world", "level.dat");
         Directory.CreateDirectory(Path.GetDirectoryName(save)!);

@@ -121,10 +121,11 @@ public sealed class InstanceSetupTests : StandInServerTests
     }
 
     [AvaloniaFact]
-    public async Task Switching_the_modpack_version_replaces_its_packages()
+    public async Task Switching_the_modpack_version_replaces_its_packages_keeps_the_users_own_and_updates_the_header()
     {
         var page = await Open();
         page.Model.Entries[0].IsEnabled = true;
+        await page.Model.AddPackagesAsync([new InstancePackage { Label = "quarry", ProjectId = "lantern-lights" }]);
 
         await page.Confirm<ReferenceVersionPickerDialog>(page.Model.SwitchVersionCommand.ExecuteAsync(null),
             d => d.Result = d.Versions!.Single(v => v.VersionId == "2.0.0"));
@@ -132,8 +133,12 @@ public sealed class InstanceSetupTests : StandInServerTests
 
         var profile = page.Services.GetRequiredService<InstanceStore>()[page.Model.Key];
         Assert.Equal("2.0.0", profile.Source!.VersionId);
-        Assert.Equal(["lantern-lights", "hearth-core"], Shown(page.Model));
+        Assert.Equal(["hearth-core", "lantern-lights"], Shown(page.Model));
+        Assert.Null(Assert.Single(profile.Packages, p => p.ProjectId == "lantern-lights").Source);
         Assert.Equal(("1.21.1", "fabric"), (profile.Version, profile.Loader));
+        global::Avalonia.Threading.Dispatcher.UIThread.RunJobs();
+        var header = Assert.IsType<InstancePageModel>(Assert.IsType<InstancePage>(page.Window.Frame.Content).DataContext).Basic;
+        Assert.Equal(("1.21.1", "Fabric"), (header.Version, header.LoaderLabel));
     }
 
     [AvaloniaFact]

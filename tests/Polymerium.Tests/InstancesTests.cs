@@ -77,8 +77,8 @@ public sealed class InstancesTests : FreshDataFolderTests
         Assert.Equal(["Alpha"], Names(page.Model));
         page.Model.FilterKeyword = "";
         var loaders = page.Model.AvailableFilters.OfType<LoaderFilter>().Single();
-        Assert.Equal([LanguageManager.Keys.Enum_Vanilla, "fabric"], loaders.Options.Select(x => x.Name));
-        loaders.Options.Single(x => x.Name == "fabric").IsSelected = true;
+        Assert.Equal([LanguageManager.Keys.Enum_Vanilla, "Fabric"], loaders.Options.Select(x => x.Name));
+        loaders.Options.Single(x => x.Name == "Fabric").IsSelected = true;
         Assert.True(page.Model.IsFilterActive);
         Assert.Equal(["Beta"], Names(page.Model));
         page.Model.FilterClearSelectionCommand.Execute(null);

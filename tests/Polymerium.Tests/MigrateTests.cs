@@ -26,18 +26,18 @@ public sealed class MigrateTests : FreshDataFolderTests
     }
 
     [AvaloniaFact]
-    public async Task Scanned_instances_are_listed_and_the_selected_one_is_imported_with_its_files()
+    public async Task Instances_of_the_launchers_folder_are_listed_and_the_selected_one_is_imported_with_its_files()
     {
         var source = Directory.CreateTempSubdirectory().FullName;
-        Write(Path.Combine(source, "a", "instance.cfg"), "InstanceType=OneSix\nname=Copper World\n");
-        Write(Path.Combine(source, "a", "mmc-pack.json"),
+        Write(Path.Combine(source, "instances", "a", "instance.cfg"), "InstanceType=OneSix\nname=Copper World\n");
+        Write(Path.Combine(source, "instances", "a", "mmc-pack.json"),
             """{"components":[{"uid":"net.minecraft","version":"1.20.1"},{"uid":"net.fabricmc.fabric-loader","version":"0.15.0"}]}""");
-        Write(Path.Combine(source, "a", ".minecraft", "saves", "w", "level.dat"), "level");
-        Write(Path.Combine(source, "a", ".minecraft", "options.txt"), "lang:en_us");
-        Write(Path.Combine(source, "b", "instance.cfg"), "name=Plain\n");
-        Write(Path.Combine(source, "b", "mmc-pack.json"), """{"components":[{"uid":"net.minecraft","version":"1.21.1"}]}""");
-        Write(Path.Combine(source, "c", "instance.cfg"), "name=Broken\n");
-        Write(Path.Combine(source, "not-an-instance", "readme.txt"), "");
+        Write(Path.Combine(source, "instances", "a", ".minecraft", "saves", "w", "level.dat"), "level");
+        Write(Path.Combine(source, "instances", "a", ".minecraft", "options.txt"), "lang:en_us");
+        Write(Path.Combine(source, "instances", "b", "instance.cfg"), "name=Plain\n");
+        Write(Path.Combine(source, "instances", "b", "mmc-pack.json"), """{"components":[{"uid":"net.minecraft","version":"1.21.1"}]}""");
+        Write(Path.Combine(source, "instances", "c", "instance.cfg"), "name=Broken\n");
+        Write(Path.Combine(source, "instances", "not-an-instance", "readme.txt"), "");
 
         var services = App.BuildServices();
         var window = services.GetRequiredService<MainWindow>();
@@ -70,12 +70,12 @@ public sealed class MigrateTests : FreshDataFolderTests
     }
 
     [Fact]
-    public void A_version_folder_gives_its_inherited_version_and_loader_and_is_itself_the_game_folder()
+    public void A_version_folder_under_minecraft_versions_gives_its_inherited_version_and_loader_and_is_itself_the_game_folder()
     {
         var source = Directory.CreateTempSubdirectory().FullName;
-        Write(Path.Combine(source, "versions", "Pack", "Pack.json"),
+        Write(Path.Combine(source, ".minecraft", "versions", "Pack", "Pack.json"),
             """{"id":"Pack","inheritsFrom":"1.20.1","libraries":[{"name":"net.minecraftforge:forge:47.2.0"}]}""");
         var found = Assert.Single(MigrateModalModel.Find(MigrateLauncherKind.HMCL, source));
-        Assert.Equal(new MigrateCandidate("Pack", "1.20.1", "forge", Path.Combine(source, "versions", "Pack"), null), found);
+        Assert.Equal(new MigrateCandidate("Pack", "1.20.1", "forge", Path.Combine(source, ".minecraft", "versions", "Pack"), null), found);
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Polymerium.Avalonia.Modals;
@@ -23,6 +24,12 @@ public partial class MainWindow : Window
         navigation.SetHandler(Frame);
         overlay.SetHandler(Overlay);
         notification.SetHandler(this);
+        // The menu's highlight follows the page shown, whichever way it was reached.
+        Frame.PropertyChanged += (_, e) =>
+        {
+            if (e.Property == ContentControl.ContentProperty)
+                Menu.SelectedItem = Menu.Items.OfType<ListBoxItem>().FirstOrDefault(x => x.Tag as string == Frame.Content?.GetType().Name);
+        };
         Menu.SelectedIndex = 0;
         // The first run opens with the introduction over the landing page.
         if (!configuration.Value.IsOobeFinished) Overlay.Pop(new OobeModal(configuration));
@@ -33,6 +40,6 @@ public partial class MainWindow : Window
 
     private void Menu_OnSelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        if (Menu.SelectedItem is ListBoxItem { Tag: string page }) _navigation.Navigate(page);
+        if (Menu.SelectedItem is ListBoxItem { Tag: string page } && Frame.Content?.GetType().Name != page) _navigation.Navigate(page);
     }
 }

@@ -19,13 +19,13 @@ public enum JarInJarScanState { Idle, Scanning, Empty, Result }
 
 /// <summary>
 /// Scans the jars of an instance's build/mods folder for the mod jars they embed under
-/// META-INF/jars (and those embedded in turn), reading each one's id, name and version from its
-/// fabric.mod.json, quilt.mod.json or META-INF/mods.toml.
+/// META-INF/jars or META-INF/jarjar (and those embedded in turn), reading each one's id, name and
+/// version from its fabric.mod.json, quilt.mod.json or META-INF/mods.toml.
 /// </summary>
 /// <param name="key">The instance's key.</param>
 public partial class JarInJarScannerWidgetModalModel(string key) : ObservableObject
 {
-    private const string EmbeddedFolder = "META-INF/jars/";
+    private static readonly string[] EmbeddedFolders = ["META-INF/jars/", "META-INF/jarjar/"];
     private readonly List<HiddenModEntry> _entries = [];
     private CancellationTokenSource? _scan;
 
@@ -136,7 +136,7 @@ public partial class JarInJarScannerWidgetModalModel(string key) : ObservableObj
 
     private static void Collect(ZipArchive archive, string container, List<(EmbeddedMod, string)> found)
     {
-        foreach (var entry in archive.Entries.Where(e => e.FullName.StartsWith(EmbeddedFolder, StringComparison.OrdinalIgnoreCase)
+        foreach (var entry in archive.Entries.Where(e => EmbeddedFolders.Any(f => e.FullName.StartsWith(f, StringComparison.OrdinalIgnoreCase))
                                                          && e.FullName.EndsWith(".jar", StringComparison.OrdinalIgnoreCase)))
         {
             using var buffer = new MemoryStream();

@@ -146,16 +146,17 @@ public partial class MigrateModalModel(InstanceStore store, NotificationService 
 
     private bool CanMigrate() => SelectedCount > 0;
 
-    /// <summary>The instances kept in the folder in the launcher's layout, by name.</summary>
+    /// <summary>
+    /// The instances kept in the launcher's folder where its hint says (instances/*, .minecraft/versions/*), by name.
+    /// </summary>
     public static IReadOnlyList<MigrateCandidate> Find(MigrateLauncherKind kind, string directory)
     {
-        if (!Directory.Exists(directory)) return [];
+        var root = Path.Combine(directory, kind == MigrateLauncherKind.MultiMC ? "instances" : Path.Combine(".minecraft", "versions"));
+        if (!Directory.Exists(root)) return [];
         var found = kind switch
         {
-            MigrateLauncherKind.MultiMC => Directory.GetDirectories(directory).Select(FromMultiMc),
-            _ => Directory.GetDirectories(Directory.Exists(Path.Combine(directory, "versions"))
-                ? Path.Combine(directory, "versions")
-                : directory).Select(FromVersionFolder)
+            MigrateLauncherKind.MultiMC => Directory.GetDirectories(root).Select(FromMultiMc),
+            _ => Directory.GetDirectories(root).Select(FromVersionFolder)
         };
         return found.OfType<MigrateCandidate>().OrderBy(x => x.Name, StringComparer.CurrentCultureIgnoreCase).ToList();
     }

@@ -86,9 +86,12 @@ public partial class InstanceHomePageModel : ObservableObject, IRecipient<Instan
     private async Task Dashboard()
     {
         var log = new FileInfo(Path.Combine(InstanceStore.BuildFolderOf(Basic.Key), "logs", "latest.log"));
-        if (!log.Exists || !await _provider.GetRequiredService<MainWindow>().Launcher.LaunchFileInfoAsync(log))
+        if (!log.Exists)
             _notification.PopMessage(LanguageManager.Instance.InstanceDashboardPage_LogsButtonText.Current(),
                 LanguageManager.Instance.MainWindow_LogFileNotFoundWarningNotificationMessage.Current(), GrowlLevel.Warning);
+        else if (!await _provider.GetRequiredService<MainWindow>().Launcher.LaunchFileInfoAsync(log))
+            _notification.PopMessage(LanguageManager.Instance.Shared_FailedToOpenLogFileDangerNotificationTitle.Current(),
+                log.FullName, GrowlLevel.Danger);
     }
 
     [RelayCommand]

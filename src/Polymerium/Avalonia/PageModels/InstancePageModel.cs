@@ -22,8 +22,10 @@ public record InstancePageTarget(string Key, string? Subpage = null);
 public record InstanceSubpageEntry(string Page, string Title, Symbol Icon);
 
 /// <summary>The instance's page host: the instance at a glance and the menu of its subpages.</summary>
-public partial class InstancePageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>
+public partial class InstancePageModel : ObservableObject, IRecipient<InstanceStateChangedMessage>,
+    IRecipient<InstanceProfileSavedMessage>
 {
+    private readonly InstanceStore _store;
     private readonly InstanceActions _actions;
     private readonly OverlayService _overlay;
     private readonly IServiceProvider _provider;
@@ -32,12 +34,12 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
     public InstancePageModel(object parameter, InstanceStore store, InstanceLauncher launcher, InstanceActions actions,
         OverlayService overlay, IServiceProvider provider)
     {
-        (_actions, _overlay, _provider) = (actions, overlay, provider);
+        (_store, _actions, _overlay, _provider) = (store, actions, overlay, provider);
         var target = parameter as InstancePageTarget ?? new InstancePageTarget((string)parameter);
         Basic = store.BasicOf(target.Key);
         State = launcher.StateOf(target.Key);
         SelectedSubpage = Subpages.Find(x => x.Page == target.Subpage) ?? Subpages[0];
-        WeakReferenceMessenger.Default.Register(this);
+        WeakReferenceMessenger.Default.RegisterAll(this);
     }
 
     public static List<InstanceSubpageEntry> Subpages { get; } =
@@ -52,7 +54,9 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
         new("InstancePropertiesPage", LanguageManager.Keys.MainWindow_PropertiesMenuText, Symbol.SlideText)
     ];
 
-    public InstanceBasicModel Basic { get; }
+    /// <summary>The instance at a glance, read again whenever its profile is saved.</summary>
+    [ObservableProperty]
+    public partial InstanceBasicModel Basic { get; set; }
 
     [ObservableProperty]
     public partial InstanceSubpageEntry SelectedSubpage { get; set; }
@@ -67,6 +71,16 @@ public partial class InstancePageModel : ObservableObject, IRecipient<InstanceSt
     {
         if (message.Key != Basic.Key) return;
         Dispatcher.UIThread.Post(() => State = message.State);
+    }
+
+    public void Receive(InstanceProfileSavedMessage message)
+    {
+        if (message.Key != Basic.Key) return;
+        // A page left behind by a removed instance keeps what it showed.
+        Dispatcher.UIThread.Post(() =>
+        {
+            if (_store.Contains(message.Key)) Basic = _store.BasicOf(message.Key);
+        });
     }
 
     [RelayCommand(AllowConcurrentExecutions = true)]

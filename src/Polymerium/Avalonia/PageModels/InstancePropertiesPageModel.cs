@@ -280,6 +280,7 @@ public partial class InstancePropertiesPageModel : ObservableObject, IRecipient<
     {
         if (!IsIdle || Profile.Source is null) return;
         Profile.Source = null;
+        foreach (var package in Profile.Packages) package.Source = null;
         _store.Save(_key);
         Reload();
         _notification.PopMessage(Profile.Name, Texts.InstancePropertiesPage_UnlockingSuccessNotificationMessage.Current(),

@@ -407,7 +407,9 @@ public partial class InstanceSetupPageModel : ObservableObject, IRecipient<Insta
         }
         var old = Profile.Packages.Where(p => p.Source is not null).ToList();
         Profile.Packages.RemoveAll(p => p.Source is not null);
-        Profile.Packages.InsertRange(0, index.Packages.Select(p => new InstancePackage
+        // As AddPackagesAsync, a project the instance already has is not listed twice.
+        Profile.Packages.InsertRange(0, index.Packages.Where(p => !Profile.Packages.Any(o => o.Label == p.Label && o.ProjectId == p.ProjectId))
+                                                      .Select(p => new InstancePackage
         {
             Label = p.Label, ProjectId = p.ProjectId, VersionId = p.VersionId, Source = index.Name,
             IsEnabled = old.FirstOrDefault(o => o.Label == p.Label && o.ProjectId == p.ProjectId)?.IsEnabled ?? true

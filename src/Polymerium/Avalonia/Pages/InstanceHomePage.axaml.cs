@@ -38,7 +38,15 @@ public partial class InstanceHomePage : Subpage
         };
         if (Resources.TryGetResource("LeftGhostButtonTheme", null, out var theme) && theme is ControlTheme ghost)
             account.Theme = ghost;
-        account.Bind(DataContextProperty, new Binding("Account"));
+        // Without an account the card says so and leads to the accounts page all the same.
+        account.Bind(DataContextProperty, new Binding("Account")
+        {
+            TargetNullValue = new
+            {
+                UserName = LanguageManager.Instance.InstanceHomePage_AccountNotFoundDangerNotificationTitle.Current(),
+                TypeName = LanguageManager.Keys.InstanceHomePage_AccountNotFoundDangerNotificationSelectActionText
+            }
+        });
         account.Bind(Button.CommandProperty, new Binding("DataContext.SelectAccountCommand") { Source = this });
 
         var launch = new LaunchBar { HorizontalAlignment = HorizontalAlignment.Right, MinWidth = 280, MinHeight = 88 };
