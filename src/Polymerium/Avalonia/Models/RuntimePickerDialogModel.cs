@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Avalonia.Controls;
+using Avalonia.Platform.Storage;
 using CommunityToolkit.Mvvm.ComponentModel;
+using Polymerium.Avalonia.Dialogs;
+using Polymerium.Avalonia.Services;
 
 namespace Polymerium.Avalonia.Models;
 
@@ -53,6 +57,26 @@ public partial class RuntimePickerDialogModel : ObservableObject
             }
         }
         return new RuntimePickerDialogCandidateCollection(found);
+    }
+
+    /// <summary>Lists the Java runtimes found on this machine: the home of the one picked, or null.</summary>
+    public static async Task<string?> PickHomeAsync(OverlayService overlay)
+    {
+        var model = new RuntimePickerDialogModel();
+        var dialog = new RuntimePickerDialog { DataContext = model };
+        _ = model.ScanAsync();
+        return await overlay.PopDialog(dialog) && dialog.Result is RuntimePickerDialogCandidateModel candidate ? candidate.Home : null;
+    }
+
+    /// <summary>The Java home of a java executable the user picks (the folder above its bin folder), or null.</summary>
+    public static async Task<string?> BrowseHomeAsync(TextBox? box)
+    {
+        if (TopLevel.GetTopLevel(box) is not { } top) return null;
+        var files = await top.StorageProvider.OpenFilePickerAsync(new FilePickerOpenOptions
+        {
+            Title = LanguageManager.Instance.InstancePropertiesPage_RequestJavaTitle.Current()
+        });
+        return files.Count > 0 && files[0].TryGetLocalPath() is { } path ? HomeOf(path) : null;
     }
 
     /// <summary>The Java home of a java program: the folder above its bin folder, or its own folder elsewhere.</summary>

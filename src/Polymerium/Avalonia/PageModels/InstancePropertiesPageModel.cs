@@ -251,26 +251,11 @@ public partial class InstancePropertiesPageModel : ObservableObject, IRecipient<
 
     /// <summary>Lists the Java runtimes found on this machine and takes the one picked as the Java home.</summary>
     [RelayCommand]
-    private async Task DetectJavaHome()
-    {
-        var model = new RuntimePickerDialogModel();
-        var dialog = new RuntimePickerDialog { DataContext = model };
-        _ = model.ScanAsync();
-        if (!await _overlay.PopDialog(dialog) || dialog.Result is not RuntimePickerDialogCandidateModel candidate) return;
-        JavaHomeOverride = candidate.Home;
-    }
+    private async Task DetectJavaHome() => JavaHomeOverride = await RuntimePickerDialogModel.PickHomeAsync(_overlay) ?? JavaHomeOverride;
 
     /// <summary>Takes the Java home of a java executable the user picks (the folder above its bin folder).</summary>
     [RelayCommand]
-    private async Task BrowseJavaHome(TextBox? box)
-    {
-        if (TopLevel.GetTopLevel(box) is not { } top) return;
-        var files = await top.StorageProvider.OpenFilePickerAsync(new FilePickerOpenOptions
-        {
-            Title = Texts.InstancePropertiesPage_RequestJavaTitle.Current()
-        });
-        if (files.Count > 0 && files[0].TryGetLocalPath() is { } path) JavaHomeOverride = RuntimePickerDialogModel.HomeOf(path);
-    }
+    private async Task BrowseJavaHome(TextBox? box) => JavaHomeOverride = await RuntimePickerDialogModel.BrowseHomeAsync(box) ?? JavaHomeOverride;
 
     /// <summary>Deploys the instance again, which restores every package file and modpack file that is missing or changed.</summary>
     [RelayCommand]

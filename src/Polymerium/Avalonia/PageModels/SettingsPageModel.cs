@@ -1,10 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using Avalonia.Controls;
-using Avalonia.Platform.Storage;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using Polymerium.Avalonia.Dialogs;
 using Polymerium.Avalonia.Models;
 using Polymerium.Avalonia.Services;
 using TextBox = Avalonia.Controls.TextBox;
@@ -33,8 +30,6 @@ public partial class SettingsPageModel : ObservableObject
         WindowHeight = settings.WindowHeight.ToString();
         _loaded = true;
     }
-
-    private static LanguageManager Texts => LanguageManager.Instance;
 
     [ObservableProperty]
     public partial string? JavaHome { get; set; }
@@ -83,24 +78,9 @@ public partial class SettingsPageModel : ObservableObject
 
     /// <summary>Lists the Java runtimes found on this machine and takes the one picked as the Java home.</summary>
     [RelayCommand]
-    private async Task DetectJavaHome()
-    {
-        var model = new RuntimePickerDialogModel();
-        var dialog = new RuntimePickerDialog { DataContext = model };
-        _ = model.ScanAsync();
-        if (!await _overlay.PopDialog(dialog) || dialog.Result is not RuntimePickerDialogCandidateModel candidate) return;
-        JavaHome = candidate.Home;
-    }
+    private async Task DetectJavaHome() => JavaHome = await RuntimePickerDialogModel.PickHomeAsync(_overlay) ?? JavaHome;
 
     /// <summary>Takes the Java home of a java executable the user picks (the folder above its bin folder).</summary>
     [RelayCommand]
-    private async Task BrowseJavaHome(TextBox? box)
-    {
-        if (TopLevel.GetTopLevel(box) is not { } top) return;
-        var files = await top.StorageProvider.OpenFilePickerAsync(new FilePickerOpenOptions
-        {
-            Title = Texts.InstancePropertiesPage_RequestJavaTitle.Current()
-        });
-        if (files.Count > 0 && files[0].TryGetLocalPath() is { } path) JavaHome = RuntimePickerDialogModel.HomeOf(path);
-    }
+    private async Task BrowseJavaHome(TextBox? box) => JavaHome = await RuntimePickerDialogModel.BrowseHomeAsync(box) ?? JavaHome;
 }
