@@ -29,11 +29,6 @@ public record InstanceStorageEntry(string Title, long Bytes, string? Folder = nu
 /// </summary>
 public partial class InstanceStoragePageModel : ObservableObject
 {
-    private static readonly EnumerationOptions AllFiles = new()
-    {
-        RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = FileAttributes.ReparsePoint
-    };
-
     private readonly IServiceProvider _services;
     private readonly NotificationService _notification;
 
@@ -57,10 +52,6 @@ public partial class InstanceStoragePageModel : ObservableObject
     [ObservableProperty]
     public partial IReadOnlyList<InstanceStorageEntry> Breakdown { get; set; } = [];
 
-    private static long SizeOf(string path) =>
-        Directory.Exists(path) ? new DirectoryInfo(path).EnumerateFiles("*", AllFiles).Sum(x => x.Length)
-        : File.Exists(path) ? new FileInfo(path).Length : 0;
-
     [RelayCommand]
     private Task Refresh() => Measuring = MeasureAsync();
 
@@ -69,10 +60,10 @@ public partial class InstanceStoragePageModel : ObservableObject
         var (folder, build, import) = (InstanceStore.FolderOf(Key), InstanceStore.BuildFolderOf(Key), InstanceStore.ImportFolderOf(Key));
         var (total, folders, breakdown) = await Task.Run(() =>
         {
-            var whole = SizeOf(folder);
-            var (built, imported) = (SizeOf(build), SizeOf(import));
+            var whole = InstanceStore.SizeOf(folder);
+            var (built, imported) = (InstanceStore.SizeOf(build), InstanceStore.SizeOf(import));
             var kinds = InstanceFilesPageModel.Categories
-                                              .Select(x => new InstanceStorageEntry(x.Title, SizeOf(Path.Combine(build, x.Path)),
+                                              .Select(x => new InstanceStorageEntry(x.Title, InstanceStore.SizeOf(Path.Combine(build, x.Path)),
                                                           x.IsSingleFile ? build : Path.Combine(build, x.Path)))
                                               .ToList();
             kinds.Add(new InstanceStorageEntry(LanguageManager.Keys.InstanceStoragePage_OtherLabelText, built - kinds.Sum(x => x.Bytes), build));

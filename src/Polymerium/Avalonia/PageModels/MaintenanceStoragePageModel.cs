@@ -21,11 +21,6 @@ namespace Polymerium.Avalonia.PageModels;
 /// </summary>
 public partial class MaintenanceStoragePageModel : ObservableObject
 {
-    private static readonly EnumerationOptions AllFiles = new()
-    {
-        RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = FileAttributes.ReparsePoint
-    };
-
     private readonly InstanceStore _store;
     private readonly InstanceLauncher _launcher;
     private readonly OverlayService _overlay;
@@ -165,17 +160,8 @@ public partial class MaintenanceStoragePageModel : ObservableObject
                 .OrderByDescending(x => x.Size).ThenBy(x => x.Name, StringComparer.CurrentCultureIgnoreCase).ToList());
 
     /// <summary>The bytes and the number of the files under a folder; links are not followed.</summary>
-    private static (ulong Size, int Count) SizeOf(string folder)
-    {
-        if (!Directory.Exists(folder)) return (0, 0);
-        var (size, count) = (0UL, 0);
-        foreach (var file in new DirectoryInfo(folder).EnumerateFiles("*", AllFiles))
-        {
-            size += (ulong)file.Length;
-            count++;
-        }
-        return (size, count);
-    }
+    private static (ulong Size, int Count) SizeOf(string folder) =>
+        InstanceStore.FilesUnder(folder).Aggregate((Size: 0UL, Count: 0), (sum, file) => (sum.Size + (ulong)file.Length, sum.Count + 1));
 
     private sealed record Measurement(
         ulong Total,

@@ -26,6 +26,11 @@ public class InstanceStore
 
     private static readonly JsonSerializerOptions Options = new() { WriteIndented = true };
     private static readonly JsonSerializerOptions IndexOptions = new(JsonSerializerDefaults.Web) { WriteIndented = true };
+
+    private static readonly EnumerationOptions AllFiles = new()
+    {
+        RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = FileAttributes.ReparsePoint
+    };
     private readonly Dictionary<string, InstanceProfile> _profiles = new(StringComparer.OrdinalIgnoreCase);
 
     public InstanceStore()
@@ -67,6 +72,13 @@ public class InstanceStore
     public static string FolderOf(string key) => Path.Combine(Root, key);
     public static string BuildFolderOf(string key) => Path.Combine(Root, key, "build");
     public static string ImportFolderOf(string key) => Path.Combine(Root, key, "import");
+
+    /// <summary>The files under a folder and all its subfolders (none where it is missing); links are not followed.</summary>
+    public static IEnumerable<FileInfo> FilesUnder(string folder) =>
+        Directory.Exists(folder) ? new DirectoryInfo(folder).EnumerateFiles("*", AllFiles) : [];
+
+    /// <summary>The bytes of a file, or of the files under a folder (<see cref="FilesUnder" />).</summary>
+    public static long SizeOf(string path) => File.Exists(path) ? new FileInfo(path).Length : FilesUnder(path).Sum(x => x.Length);
 
     public InstanceBasicModel BasicOf(string key)
     {

@@ -34,11 +34,6 @@ public class SnapshotStore(InstanceStore instances)
 
     private static readonly JsonSerializerOptions Options = new() { WriteIndented = true };
 
-    private static readonly EnumerationOptions AllFiles = new()
-    {
-        RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = FileAttributes.ReparsePoint
-    };
-
     public static string Root => Path.Combine(Program.DataFolder, "snapshots");
 
     public static string FolderOf(string key) => Path.Combine(Root, key);
@@ -72,7 +67,7 @@ public class SnapshotStore(InstanceStore instances)
     {
         var profile = instances[key];
         var (build, import) = (InstanceStore.BuildFolderOf(key), InstanceStore.ImportFolderOf(key));
-        var files = Directory.Exists(build) ? new DirectoryInfo(build).GetFiles("*", AllFiles) : [];
+        var files = InstanceStore.FilesUnder(build).ToArray();
         var scanned = new List<(SnapshotFileModel File, string Partition, string Category)>(files.Length);
         foreach (var file in files)
         {
@@ -139,7 +134,7 @@ public class SnapshotStore(InstanceStore instances)
     public SnapshotDiffModel Diff(string key, SnapshotManifest snapshot)
     {
         var build = InstanceStore.BuildFolderOf(key);
-        var files = (Directory.Exists(build) ? new DirectoryInfo(build).GetFiles("*", AllFiles) : [])
+        var files = InstanceStore.FilesUnder(build)
                     .Select(f => Path.GetRelativePath(build, f.FullName).Replace('\\', '/'))
                     .ToHashSet();
         var snapshotFiles = snapshot.Files.Select(x => x.Path).ToHashSet();
