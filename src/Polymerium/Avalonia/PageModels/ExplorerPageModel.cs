@@ -180,9 +180,20 @@ public partial class ExplorerPageModel : ObservableObject
     {
         if (SelectedRepository is not { } repository) return;
         var filtered = IsFilterEnabled && Profile is not null;
-        await _client.StartSearchAsync(repository.Label, QueryText, SelectedKind, filtered ? Profile!.Version : null,
-            filtered ? Profile!.Loader : null, x => { x.CollectionChanged += OnExhibitsChanged; Exhibits = x; }, () => Exhibits,
-            e => _notification.PopMessage(Texts.ExplorerPage_LoadProjectInformationDangerNotificationTitle.Current(), e, GrowlLevel.Danger));
+        var exhibits = _client.Search(repository.Label, string.IsNullOrWhiteSpace(QueryText) ? null : QueryText.Trim(),
+            SelectedKind, filtered ? Profile!.Version : null, filtered ? Profile!.Loader : null);
+        exhibits.CollectionChanged += OnExhibitsChanged;
+        Exhibits = exhibits;
+        try
+        {
+            await exhibits.FetchAsync();
+        }
+        catch (RepositoryException e)
+        {
+            if (Exhibits == exhibits)
+                _notification.PopMessage(Texts.ExplorerPage_LoadProjectInformationDangerNotificationTitle.Current(), e.Message,
+                    GrowlLevel.Danger);
+        }
     }
 
     private void OnExhibitsChanged(object? sender, NotifyCollectionChangedEventArgs e)

@@ -116,11 +116,22 @@ public partial class MarketplaceModpacksPageModel : ObservableObject
     private async Task SearchAsync()
     {
         if (SelectedRepository is not { } repository) return;
-        var exhibits = await _client.StartSearchAsync(repository.Label, QueryText, ResourceKind.Modpack, SelectedVersion,
-            SelectedLoader?.LoaderId, x => { x.CollectionChanged += OnExhibitsChanged; Exhibits = x; }, () => Exhibits,
-            e => _notification.PopMessage(Texts.MarketplaceModpacksPage_ModpackLoadingDangerNotificationTitle.Current(), e,
-                GrowlLevel.Danger));
-        if (exhibits is not null && HeaderImage is null && exhibits.FirstOrDefault()?.Thumbnail is { } thumbnail)
+        var exhibits = _client.Search(repository.Label, string.IsNullOrWhiteSpace(QueryText) ? null : QueryText.Trim(),
+            ResourceKind.Modpack, SelectedVersion, SelectedLoader?.LoaderId);
+        exhibits.CollectionChanged += OnExhibitsChanged;
+        Exhibits = exhibits;
+        try
+        {
+            await exhibits.FetchAsync();
+        }
+        catch (RepositoryException e)
+        {
+            if (Exhibits == exhibits)
+                _notification.PopMessage(Texts.MarketplaceModpacksPage_ModpackLoadingDangerNotificationTitle.Current(),
+                    e.Message, GrowlLevel.Danger);
+            return;
+        }
+        if (HeaderImage is null && exhibits.FirstOrDefault()?.Thumbnail is { } thumbnail)
             HeaderImage = await LoadImageAsync(thumbnail);
     }
 

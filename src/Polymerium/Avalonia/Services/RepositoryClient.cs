@@ -65,30 +65,6 @@ public sealed class RepositoryClient : IDisposable
         string? gameVersion, string? loader, int pageSize = 20) =>
         new((offset, token) => SearchAsync(label, query, kind, gameVersion, loader, offset, pageSize, token));
 
-    /// <summary>
-    /// Starts a search as the screens do: the new list (a blank query asks for all) goes to <paramref name="show" />
-    /// and its first page is fetched. Where that fails, <paramref name="failed" /> is told why, unless
-    /// <paramref name="shown" /> no longer returns the list (a later search has replaced it).
-    /// </summary>
-    /// <returns>The list once its first page has come; null where that failed.</returns>
-    public async Task<IncrementalCollection<ExhibitModel>?> StartSearchAsync(string label, string? query, ResourceKind? kind,
-        string? gameVersion, string? loader, Action<IncrementalCollection<ExhibitModel>> show,
-        Func<IncrementalCollection<ExhibitModel>?> shown, Action<string> failed)
-    {
-        var exhibits = Search(label, string.IsNullOrWhiteSpace(query) ? null : query.Trim(), kind, gameVersion, loader);
-        show(exhibits);
-        try
-        {
-            await exhibits.FetchAsync();
-            return exhibits;
-        }
-        catch (RepositoryException e)
-        {
-            if (shown() == exhibits) failed(e.Message);
-            return null;
-        }
-    }
-
     public async Task<IncrementalPage<ExhibitModel>> SearchAsync(string label, string? query, ResourceKind? kind,
         string? gameVersion, string? loader, int offset, int count, CancellationToken token = default)
     {
