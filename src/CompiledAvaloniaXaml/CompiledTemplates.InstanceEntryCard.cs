@@ -1,12 +1,5 @@
 using System;
-using Avalonia;
-using Avalonia.Controls;
-using Avalonia.Controls.Primitives;
-using Avalonia.Input;
 using Avalonia.Layout;
-using Avalonia.Markup.Xaml.MarkupExtensions;
-using Avalonia.Markup.Xaml.Templates;
-using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Styling;
 
 namespace CompiledAvaloniaXaml;
@@ -17,42 +10,10 @@ public partial class CompiledTemplates
     {
         /// <summary>
         /// The control theme of InstanceEntryCard (its DataContext an instance's card model): the
-        /// layer surface, the template of BuildCardContent, and its accent outline while the
-        /// pointer is over it.
+        /// card theme (<see cref="BuildLayerCardTheme" />) 260 wide with the template of BuildCardContent.
         /// </summary>
-        public static unsafe object Build_1(IServiceProvider serviceProvider)
-        {
-            var context = CreateContext(serviceProvider);
-
-            object Resource(string key)
-            {
-                context.ProvideTargetProperty = XamlIlHelpers.ins();
-                var value = new StaticResourceExtension(key).ProvideValue(context);
-                context.ProvideTargetProperty = null;
-                return value!;
-            }
-
-            var theme = new ControlTheme { TargetType = typeof(global::Polymerium.Avalonia.Controls.InstanceEntryCard) };
-            context.PushParent(theme);
-            theme.Add(new Setter(TemplatedControl.BackgroundProperty, Resource("LayerBackgroundBrush")));
-            theme.Add(new Setter(TemplatedControl.BorderBrushProperty, Resource("ControlBorderBrush")));
-            theme.Add(new Setter(TemplatedControl.BorderThicknessProperty, new Thickness(1)));
-            theme.Add(new Setter(TemplatedControl.CornerRadiusProperty, Resource("MediumCornerRadius")));
-            theme.Add(new Setter(TemplatedControl.PaddingProperty, new Thickness(12)));
-            theme.Add(new Setter(Layoutable.WidthProperty, 260d));
-            theme.Add(new Setter(ContentControl.HorizontalContentAlignmentProperty, HorizontalAlignment.Stretch));
-            theme.Add(new Setter(InputElement.CursorProperty, new Cursor(StandardCursorType.Hand)));
-            var template = new ControlTemplate();
-            context.PushParent(template);
-            template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(
-                (nint)(delegate*<IServiceProvider, object>)&BuildCardContent, context);
-            context.PopParent();
-            theme.Add(new Setter(TemplatedControl.TemplateProperty, template));
-            var hover = new Style(x => x.Nesting().Class(":pointerover").Template().OfType<Border>().Name("Border"));
-            hover.Add(new Setter(Visual.OpacityProperty, 1d));
-            theme.Add(hover);
-            context.PopParent();
-            return theme;
-        }
+        public static unsafe object Build_1(IServiceProvider serviceProvider) =>
+            BuildLayerCardTheme(serviceProvider, typeof(global::Polymerium.Avalonia.Controls.InstanceEntryCard), &BuildCardContent,
+                new Setter(Layoutable.WidthProperty, 260d));
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -21,7 +20,63 @@ public partial class CompiledTemplates
     /// the provider that asked for the build, relative asset paths from this assembly.
     /// </summary>
     private static XamlIlContext.Context<ResourceDictionary> CreateContext(IServiceProvider serviceProvider) =>
-        new(serviceProvider, [NamespaceInfo.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
+        new(serviceProvider, [yy.zt.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
+
+    /// <summary>The resource under <paramref name="key" />, looked up as a setter's value from where the build stands.</summary>
+    private static object Resource(XamlIlContext.Context<ResourceDictionary> context, string key)
+    {
+        context.ProvideTargetProperty = XamlIlHelpers.ins();
+        var value = new StaticResourceExtension(key).ProvideValue(context);
+        context.ProvideTargetProperty = null;
+        return value!;
+    }
+
+    /// <summary>
+    /// Gives <paramref name="theme" /> (pushed on the context) the hand cursor, the template that
+    /// <paramref name="content" /> builds, and the template's Border named <paramref name="hoverPart" />
+    /// shown while the pointer is over the control.
+    /// </summary>
+    private static unsafe void AddHoverTemplate(XamlIlContext.Context<ResourceDictionary> context, ControlTheme theme,
+        delegate*<IServiceProvider, object> content, string hoverPart)
+    {
+        theme.Add(new Setter(InputElement.CursorProperty, new Cursor(StandardCursorType.Hand)));
+        var template = new ControlTemplate();
+        context.PushParent(template);
+        template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)content, context);
+        context.PopParent();
+        theme.Add(new Setter(TemplatedControl.TemplateProperty, template));
+        var hover = new Style(x => x.Nesting().Class(":pointerover").Template().OfType<Border>().Name(hoverPart));
+        hover.Add(new Setter(Visual.OpacityProperty, 1d));
+        theme.Add(hover);
+    }
+
+    /// <summary>
+    /// Control themes added to a dictionary under the key a control or a view looks each up by,
+    /// each built on its first lookup with the context given.
+    /// </summary>
+    internal sealed class DeferredThemes
+    {
+        private readonly XamlIlContext.Context<ResourceDictionary> _context;
+        private readonly ResourceDictionary _resources;
+
+        public DeferredThemes(XamlIlContext.Context<ResourceDictionary> context, ResourceDictionary resources)
+        {
+            _context = context;
+            _resources = resources;
+            context.RootObject = resources;
+            context.IntermediateRoot = resources;
+            context.PushParent(resources);
+        }
+
+        public unsafe void Add(object key, delegate*<IServiceProvider, object> build) =>
+            _resources.AddDeferred(key, XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)build, _context));
+
+        public void Complete()
+        {
+            _context.PopParent();
+            _context.AvaloniaNameScope.Complete();
+        }
+    }
 
     /// <summary>
     /// Fills <paramref name="resources" /> with the control themes these closures build, each under
@@ -30,27 +85,18 @@ public partial class CompiledTemplates
     /// </summary>
     public static unsafe void PopulateThemes(IServiceProvider serviceProvider, ResourceDictionary resources)
     {
-        var context = CreateContext(serviceProvider);
-        context.RootObject = resources;
-        context.IntermediateRoot = resources;
-        context.PushParent(resources);
-
-        void Add(object key, delegate*<IServiceProvider, object> build) =>
-            resources.AddDeferred(key, XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)build, context));
-
+        var themes = new DeferredThemes(CreateContext(serviceProvider), resources);
         // The inset of the picker's buttons inside its frame.
         resources.Add("DateRangePickerPadding", new Thickness(2));
-        Add("DateRangePickerButtonTheme", &DateRangePickerThemeBuilder.BuildDateRangePickerButtonTheme);
-        Add(typeof(DateRangePicker), &DateRangePickerThemeBuilder.BuildJoinedTheme);
-        Add(typeof(InstancePackageDependencyButton), &TemplateClosure.Build_1);
-        Add(typeof(AlbumCoverCard), &BorderTemplateClosure.Build_1);
-        Add(typeof(InstanceEntryCard), &CardTemplateClosure.Build_1);
+        themes.Add("DateRangePickerButtonTheme", &DateRangePickerThemeBuilder.BuildDateRangePickerButtonTheme);
+        themes.Add(typeof(DateRangePicker), &DateRangePickerThemeBuilder.BuildJoinedTheme);
+        themes.Add(typeof(InstancePackageDependencyButton), &TemplateClosure.Build_1);
+        themes.Add(typeof(AlbumCoverCard), &BorderTemplateClosure.Build_1);
+        themes.Add(typeof(InstanceEntryCard), &CardTemplateClosure.Build_1);
 
         // ProjectCard's theme is built beside its template (Polymerium/App/Platform/Populi).
-        Add(typeof(global::Polymerium.App.Platform.Populi.ProjectCard), &global::Polymerium.App.Platform.Populi.ProjectCardLayout.BuildTheme);
-
-        context.PopParent();
-        context.AvaloniaNameScope.Complete();
+        themes.Add(typeof(global::Polymerium.App.Platform.Populi.ProjectCard), &global::Polymerium.App.Platform.Populi.ProjectCardLayout.BuildTheme);
+        themes.Complete();
     }
 
     private partial class DateRangePickerThemeBuilder
@@ -75,63 +121,26 @@ public partial class CompiledTemplates
         /// <see cref="BuildTemplate" /> without a surface of its own, whose overlay shows while the
         /// pointer is over it or presses it, and whose glow outlines it while it has keyboard focus.
         /// </summary>
-        public static object BuildDateRangePickerButtonTheme(IServiceProvider serviceProvider)
+        public static unsafe object BuildDateRangePickerButtonTheme(IServiceProvider serviceProvider)
         {
             var context = CreateContext(serviceProvider);
+            var theme = new ControlTheme { TargetType = typeof(Button) };
+            context.PushParent(theme);
+            theme.Add(new Setter(TemplatedControl.BackgroundProperty, Brushes.Transparent));
+            theme.Add(new Setter(TemplatedControl.BorderBrushProperty, Brushes.Transparent));
+            theme.Add(new Setter(TemplatedControl.BorderThicknessProperty, new Thickness(0)));
+            theme.Add(new Setter(TemplatedControl.PaddingProperty, new Thickness(8, 4)));
+            AddHoverTemplate(context, theme, &BuildTemplate, "Indicator");
 
-            object Resource(string key)
-            {
-                context.ProvideTargetProperty = XamlIlHelpers.ins();
-                var value = new StaticResourceExtension(key).ProvideValue(context);
-                context.ProvideTargetProperty = null;
-                return value!;
-            }
-
-            unsafe
-            {
-                var theme = new ControlTheme { TargetType = typeof(Button) };
-                context.PushParent(theme);
-                theme.Add(new Setter(TemplatedControl.BackgroundProperty, Brushes.Transparent));
-                theme.Add(new Setter(TemplatedControl.BorderBrushProperty, Brushes.Transparent));
-                theme.Add(new Setter(TemplatedControl.BorderThicknessProperty, new Thickness(0)));
-                theme.Add(new Setter(TemplatedControl.PaddingProperty, new Thickness(8, 4)));
-                theme.Add(new Setter(InputElement.CursorProperty, new Cursor(StandardCursorType.Hand)));
-                var template = new ControlTemplate();
-                context.PushParent(template);
-                template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(
-                    (nint)(delegate*<IServiceProvider, object>)&BuildTemplate, context);
-                context.PopParent();
-                theme.Add(new Setter(TemplatedControl.TemplateProperty, template));
-
-                var hover = new Style(x => x.Nesting().Class(":pointerover").Template().OfType<Border>().Name("Indicator"));
-                hover.Add(new Setter(Visual.OpacityProperty, 1d));
-                theme.Add(hover);
-                var pressed = new Style(x => x.Nesting().Class(":pressed").Template().OfType<Border>().Name("Indicator"));
-                pressed.Add(new Setter(Visual.OpacityProperty, 1d));
-                pressed.Add(new Setter(Border.BackgroundProperty, Resource("OverlayFullBackgroundBrush")));
-                theme.Add(pressed);
-                var focused = new Style(x => x.Nesting().Class(":focus-visible").Template().OfType<Border>().Name("GlowBorder"));
-                focused.Add(new Setter(Border.BorderBrushProperty, Resource("ControlAccentInteractiveBorderBrush")));
-                theme.Add(focused);
-                context.PopParent();
-                return theme;
-            }
+            var pressed = new Style(x => x.Nesting().Class(":pressed").Template().OfType<Border>().Name("Indicator"));
+            pressed.Add(new Setter(Visual.OpacityProperty, 1d));
+            pressed.Add(new Setter(Border.BackgroundProperty, Resource(context, "OverlayFullBackgroundBrush")));
+            theme.Add(pressed);
+            var focused = new Style(x => x.Nesting().Class(":focus-visible").Template().OfType<Border>().Name("GlowBorder"));
+            focused.Add(new Setter(Border.BorderBrushProperty, Resource(context, "ControlAccentInteractiveBorderBrush")));
+            theme.Add(focused);
+            context.PopParent();
+            return theme;
         }
-    }
-
-    /// <summary>Where the types these closures name come from, for extensions that resolve type names.</summary>
-    private sealed class NamespaceInfo : IAvaloniaXamlIlXmlNamespaceInfoProvider
-    {
-        public static readonly NamespaceInfo Singleton = new();
-
-        public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces { get; } =
-            new Dictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>>
-            {
-                [""] =
-                [
-                    new() { ClrNamespace = "Avalonia.Controls", ClrAssemblyName = "Avalonia.Controls" },
-                    new() { ClrNamespace = "Polymerium.Avalonia.Controls", ClrAssemblyName = "Polymerium" }
-                ]
-            };
     }
 }

@@ -16,17 +16,9 @@ public class ExhibitPackageButton : Button
 {
     public ExhibitPackageButton()
     {
-        HorizontalAlignment = HorizontalAlignment.Stretch;
         VerticalAlignment = VerticalAlignment.Stretch;
-        HorizontalContentAlignment = HorizontalAlignment.Stretch;
         VerticalContentAlignment = VerticalAlignment.Stretch;
-        Padding = new Thickness(6);
-        var thumbnail = new Image { Stretch = Stretch.UniformToFill };
-        thumbnail.Bind(ImageLoader.SourceProperty, new Binding("Thumbnail"));
-        var name = new TextBlock { TextTrimming = TextTrimming.CharacterEllipsis, TextWrapping = TextWrapping.Wrap, MaxLines = 2 };
-        name.Bind(TextBlock.TextProperty, new Binding("ProjectName"));
-        var author = new TextBlock { Opacity = 0.6, FontSize = 11, TextTrimming = TextTrimming.CharacterEllipsis };
-        author.Bind(TextBlock.TextProperty, new Binding("Author"));
+        var (thumbnail, name, author) = BindParts(this, new Image(), new TextBlock { TextWrapping = TextWrapping.Wrap, MaxLines = 2 });
         Content = new DockPanel
         {
             Children =
@@ -35,6 +27,25 @@ public class ExhibitPackageButton : Button
                 new StackPanel { Margin = new Thickness(0, 6, 0, 0), Spacing = 2, Children = { name, author } }
             }
         };
+    }
+
+    /// <summary>
+    /// What both package buttons share: <paramref name="button" /> stretched across with a padding
+    /// of 6, the ExhibitModel's thumbnail filling <paramref name="thumbnail" />, its name in
+    /// <paramref name="name" /> and its author in a dimmed small line, both trimmed.
+    /// </summary>
+    internal static (Image Thumbnail, TextBlock Name, TextBlock Author) BindParts(Button button, Image thumbnail, TextBlock name)
+    {
+        button.HorizontalAlignment = HorizontalAlignment.Stretch;
+        button.HorizontalContentAlignment = HorizontalAlignment.Stretch;
+        button.Padding = new Thickness(6);
+        thumbnail.Stretch = Stretch.UniformToFill;
+        thumbnail.Bind(ImageLoader.SourceProperty, new Binding("Thumbnail"));
+        name.TextTrimming = TextTrimming.CharacterEllipsis;
+        name.Bind(TextBlock.TextProperty, new Binding("ProjectName"));
+        var author = new TextBlock { Opacity = 0.6, FontSize = 11, TextTrimming = TextTrimming.CharacterEllipsis };
+        author.Bind(TextBlock.TextProperty, new Binding("Author"));
+        return (thumbnail, name, author);
     }
 
     protected override Type StyleKeyOverride => typeof(Button);

@@ -1,10 +1,7 @@
 using System;
-using AsyncImageLoader;
 using Avalonia;
 using Avalonia.Controls;
-using Avalonia.Data;
 using Avalonia.Layout;
-using Avalonia.Media;
 
 namespace Polymerium.Avalonia.Controls;
 
@@ -16,16 +13,8 @@ public class ExhibitPendingPackageButton : Button
 {
     public ExhibitPendingPackageButton()
     {
-        HorizontalAlignment = HorizontalAlignment.Stretch;
-        HorizontalContentAlignment = HorizontalAlignment.Stretch;
-        Padding = new Thickness(6);
         Width = 220;
-        var thumbnail = new Image { Width = 32, Height = 32, Stretch = Stretch.UniformToFill };
-        thumbnail.Bind(ImageLoader.SourceProperty, new Binding("Thumbnail"));
-        var name = new TextBlock { TextTrimming = TextTrimming.CharacterEllipsis };
-        name.Bind(TextBlock.TextProperty, new Binding("ProjectName"));
-        var author = new TextBlock { Opacity = 0.6, FontSize = 11, TextTrimming = TextTrimming.CharacterEllipsis };
-        author.Bind(TextBlock.TextProperty, new Binding("Author"));
+        var (thumbnail, name, author) = ExhibitPackageButton.BindParts(this, new Image { Width = 32, Height = 32 }, new TextBlock());
         Content = new DockPanel
         {
             HorizontalSpacing = 8,
