@@ -146,6 +146,13 @@ public sealed class InstanceFilesTests : FreshDataFolderTests
                              "More tweaks", "Steve", "minecraft:jump minecraft:custom", "12", "minecraft:deaths minecraft:custom", "3" }.Except(texts));
         // The thumbnail's brush takes icon.png through the border's DataContext.
         Assert.Contains(page.GetVisualDescendants().OfType<Border>(), x => x is { Width: 82, Background: ImageBrush { Source: not null } });
+
+        // A statistics file with a count that is no number leaves that player out, like any unreadable file.
+        Write(Path.Combine(world, $"stats/{uuid}.json"), Encoding.UTF8.GetBytes("""{ "stats": { "minecraft:custom": { "minecraft:play_time": "lots" } } }"""));
+        model.RefreshCommand.Execute(null);
+        window.UpdateLayout();
+        page.GetVisualDescendants().OfType<CentricHoneycomb>().Single().SelectedItem = model.TreeNodes.Single();
+        Assert.Empty(model.Players);
     }
 
     [AvaloniaFact]

@@ -154,14 +154,22 @@ public sealed class InstancesTests : FreshDataFolderTests
         var card = page.Model.FilteredInstances.Single();
         while (!card.IsRunning && !playing.IsCompleted) await Task.Delay(50, TestContext.Current.CancellationToken);
         Assert.True(card.IsRunning);
+        // The game's lines reach latest.log as it prints them, not only once it has exited.
+        var path = Path.Combine(InstanceStore.BuildFolderOf(key), "logs", "latest.log");
+        string Live()
+        {
+            using var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            return reader.ReadToEnd();
+        }
+        while (!playing.IsCompleted && !Live().Contains("Game started")) await Task.Delay(50, TestContext.Current.CancellationToken);
+        Assert.False(playing.IsCompleted);
         await playing;
 
         Assert.False(card.IsRunning);
         var session = Assert.Single(JsonSerializer.Deserialize<PlaySession[]>(await File.ReadAllTextAsync(
             InstanceLauncher.RecordsPath, TestContext.Current.CancellationToken))!);
         Assert.Equal((key, "Steve", 0), (session.Key, session.UserName, session.ExitCode));
-        var log = await File.ReadAllTextAsync(Path.Combine(InstanceStore.BuildFolderOf(key), "logs", "latest.log"),
-            TestContext.Current.CancellationToken);
+        var log = await File.ReadAllTextAsync(path, TestContext.Current.CancellationToken);
         Assert.Contains(Path.GetFullPath(InstanceStore.BuildFolderOf(key)), log);
         Assert.Contains(account.Uuid, log);
         Assert.Contains("--username\nSteve", log.ReplaceLineEndings("\n"));

@@ -148,7 +148,7 @@ public partial class InstanceFilesPageModel : ObservableObject
             SelectedPlayer = Players.FirstOrDefault();
         }
         catch (Exception e) when (e is IOException or InvalidDataException or JsonException or UnauthorizedAccessException
-                                      or InvalidCastException or KeyNotFoundException)
+                                      or InvalidCastException or KeyNotFoundException or InvalidOperationException)
         {
             // A world whose files cannot be read is listed by its row only.
         }

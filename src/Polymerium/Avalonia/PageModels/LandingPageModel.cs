@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -156,7 +157,7 @@ public partial class LandingPageModel : ObservableObject
         {
             UpdateInstaller.Start(await _client.DownloadReleaseAsync(release));
         }
-        catch (RepositoryException e)
+        catch (Exception e) when (e is RepositoryException or Win32Exception)
         {
             _notification.PopMessage(Texts.AppUpdateModal_DownloadUpdateDangerNotificationTitle.Current(), e.Message,
                 GrowlLevel.Danger);

@@ -54,7 +54,7 @@ public partial class LandingPage : Page
         version.Bind(TextBlock.TextProperty, new Binding("Basic.Version"));
         var loader = new TextBlock();
         loader.Bind(TextBlock.ForegroundProperty, loader.GetResourceObservable("ControlSecondaryForegroundBrush"));
-        loader.Bind(TextBlock.TextProperty, new Binding("Basic.Loader") { StringFormat = "· {0}" });
+        loader.Bind(TextBlock.TextProperty, new Binding("Basic.LoaderLabel") { StringFormat = "· {0}" });
         loader.Bind(Visual.IsVisibleProperty, new Binding("Basic.Loader") { Converter = ObjectConverters.IsNotNull });
         heading.Children.Add(new StackPanel { Orientation = Orientation.Horizontal, Spacing = 4d, Children = { version, loader } });
         var lastPlayed = new IconLabel { Icon = Symbol.Clock };

@@ -66,7 +66,7 @@ public class InstanceLauncher(InstanceStore store, RepositoryClient client, Conf
             var profile = store[key];
             var build = InstanceStore.BuildFolderOf(key);
             Directory.CreateDirectory(Path.Combine(build, "logs"));
-            await using var log = new StreamWriter(Path.Combine(build, "logs", "latest.log"));
+            await using var log = new StreamWriter(Path.Combine(build, "logs", "latest.log")) { AutoFlush = true };
             using var process = new Process { StartInfo = StartInfoOf(profile, build, account, configuration.Value) };
             process.OutputDataReceived += (_, e) => Write(log, e.Data);
             process.ErrorDataReceived += (_, e) => Write(log, e.Data);
