@@ -125,12 +125,10 @@ namespace CompiledAvaloniaXaml {
                 indicator.SetValue(Layoutable.WidthProperty, 3d, BindingPriority.Template);
                 indicator.SetValue(Layoutable.MarginProperty, new Thickness(0, 4, 0, 4), BindingPriority.Template);
                 indicator.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Left, BindingPriority.Template);
-                // OneTime binding: visibility is read once when the template is applied and does
-                // not follow later changes to IsItemSelected. FallbackValue false keeps the
-                // indicator hidden when the path cannot be resolved, for example while the data
-                // context is null.
+                // Visibility follows IsItemSelected as the selection changes. FallbackValue false
+                // keeps the indicator hidden when the path cannot be resolved, for example while
+                // the data context is null.
                 indicator.Bind(Visual.IsVisibleProperty, new Binding("ViewModel.IsItemSelected.Value") {
-                    Mode = BindingMode.OneTime,
                     FallbackValue = false
                 });
                 SetTemplateValue(indicator, Border.BackgroundProperty, ProvideResource(serviceProvider, "ControlAccentInteractiveBackgroundBrush"));

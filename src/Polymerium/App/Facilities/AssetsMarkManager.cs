@@ -10,7 +10,11 @@ namespace Polymerium.App.Facilities;
 /// </summary>
 public static class AssetsMarkManager
 {
-    public static IImage Get(string key) => new Bitmap(AssetLoader.Open(new Uri($"avares://Polymerium/Assets/Images/{key}.png")));
+    public static IImage Get(string key)
+    {
+        using var stream = AssetLoader.Open(new Uri($"avares://Polymerium/Assets/Images/{key}.png"));
+        return new Bitmap(stream);
+    }
 
     public static class Keys
     {

@@ -187,11 +187,7 @@ public partial class InstanceFilesPage : Subpage
                 services
             )
         );
-        // The spacing runs sit around the separator runs, so a change to one side should be
-        // mirrored on the other to keep the layout symmetric.
-        text.Inlines.Add(" ");
         text.Inlines.Add(new Run { Text = ": " });
-        text.Inlines.Add(" ");
         text.Inlines.Add(CreateTranslatedRun(value, services));
         return new Tag { Content = text };
     }

@@ -51,7 +51,8 @@ namespace Polymerium.Avalonia.Pages
             RenderOptions.SetBitmapInterpolationMode(logo, BitmapInterpolationMode.HighQuality);
             // The icon is loaded synchronously from the avares resource when the page is built. If
             // that asset is missing, the page fails to construct.
-            logo.Source = new Bitmap(AssetLoader.Open(new Uri("avares://Polymerium/Assets/Icon.png")));
+            using var iconStream = AssetLoader.Open(new Uri("avares://Polymerium/Assets/Icon.png"));
+            logo.Source = new Bitmap(iconStream);
             header.Children.Add(logo);
 
             var titlePanel = new StackPanel { [Grid.ColumnProperty] = 1, VerticalAlignment = VerticalAlignment.Center };
