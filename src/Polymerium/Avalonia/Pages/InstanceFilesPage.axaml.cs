@@ -15,7 +15,7 @@ namespace Polymerium.Avalonia.Pages;
 
 public partial class InstanceFilesPage : Subpage
 {
-    private static readonly System.Uri RowTemplate = new("avares://Polymerium/Polymerium/Avalonia/Pages/InstanceFilesPage.2.axaml");
+    private static readonly System.Uri RowTemplate = new("avares://Polymerium/Polymerium/Avalonia/Pages/InstanceFilesPage.FileRow.axaml");
 
     /// <summary>
     /// Holds no logic of its own; layout, bindings and selection are declared in the XAML against
@@ -25,7 +25,7 @@ public partial class InstanceFilesPage : Subpage
     {
         // Loads the XAML; its controls and bindings exist only after this call.
         InitializeComponent();
-        // The file row (InstanceFilesPage.2.axaml) is the template of every InstanceFileRowEntry shown here.
+        // The file row (InstanceFilesPage.FileRow.axaml) is the template of every InstanceFileRowEntry shown here.
         DataTemplates.Add((IDataTemplate)AvaloniaXamlLoader.Load(RowTemplate));
         // The world picked alone (SelectedWorld) is shown with its details.
         DataTemplates.Add(new FuncDataTemplate<AssetWorldModel>((_, _) => (Control)XamlClosure_97.Build_23(null!)));

@@ -233,7 +233,7 @@ public partial class InstanceFilesPage : Subpage
     /// <summary>
     /// Translate and StaticResource markup extensions may hand back a binding rather than a plain
     /// value, so it must be attached with Bind; SetValue would store the binding object itself as
-    /// the property value. The calls here go to Apply (InstanceFilesPage.8), which also binds an
+    /// the property value. The calls here go to Apply (InstanceFilesPage.FileEntry.cs), which also binds an
     /// observable, as the translations are.
     /// </summary>
     private static void ApplyBindingOrValue(AvaloniaObject target, AvaloniaProperty property, object? value)
