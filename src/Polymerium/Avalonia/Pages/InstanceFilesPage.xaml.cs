@@ -22,7 +22,7 @@ public partial class InstanceFilesPage : Subpage
         /// Builds one list entry: a 48×48 icon, then a column with a header (name plus status dot),
         /// a one-line description and a footer (extra details plus pack-format tag).
         /// </summary>
-        public static object Build_13(IServiceProvider arg)
+        public static object Build_13(IServiceProvider serviceProvider)
         {
             static Border CreateDot(string brushKey)
             {

@@ -14,13 +14,13 @@ public partial class InstanceSetupPage : Subpage
 {
     private partial class XamlClosure_110
     {
-        public static object? Build_11(IServiceProvider root) => BuildLocalizedLabel(root);
+        public static object? Build_11(IServiceProvider serviceProvider) => BuildLocalizedLabel(serviceProvider);
 
-        public static object? Build_12(IServiceProvider root) => BuildLocalizedLabel(root);
+        public static object? Build_12(IServiceProvider serviceProvider) => BuildLocalizedLabel(serviceProvider);
 
-        public static object? Build_13(IServiceProvider root) => BuildLocalizedLabel(root);
+        public static object? Build_13(IServiceProvider serviceProvider) => BuildLocalizedLabel(serviceProvider);
 
-        public static object? Build_14(IServiceProvider root)
+        public static object? Build_14(IServiceProvider serviceProvider)
         {
             var panel = new WrapPanel();
             // Items and wrapped lines both get 8 units of spacing, keeping gaps even in both
@@ -30,7 +30,7 @@ public partial class InstanceSetupPage : Subpage
             return panel;
         }
 
-        public static object? Build_15(IServiceProvider root)
+        public static object? Build_15(IServiceProvider serviceProvider)
         {
             var border = new Border
             {
@@ -78,12 +78,12 @@ public partial class InstanceSetupPage : Subpage
             return border;
         }
 
-        public static object? Build_16(IServiceProvider root) => new VirtualizingStackPanel();
+        public static object? Build_16(IServiceProvider serviceProvider) => new VirtualizingStackPanel();
 
-        private static TextBlock BuildLocalizedLabel(IServiceProvider root)
+        private static TextBlock BuildLocalizedLabel(IServiceProvider serviceProvider)
         {
             var textBlock = new TextBlock();
-            var value = new LocalizedKeyExtension(new Binding("Key")).ProvideValue(root);
+            var value = new LocalizedKeyExtension(new Binding("Key")).ProvideValue(serviceProvider);
             // ProvideValue may return either a binding or a plain value; both cases are handled so
             // the label shows text whether or not the key resolves to something observable.
             if (value is BindingBase binding)

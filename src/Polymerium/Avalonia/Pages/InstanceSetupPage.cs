@@ -24,7 +24,7 @@ public partial class InstanceSetupPage : Subpage
         /// no DataContext of its own, so bindings without a RelativeSource resolve against whatever
         /// item the host assigns.
         /// </summary>
-        public static object Build_10(IServiceProvider prov)
+        public static object Build_10(IServiceProvider serviceProvider)
         {
             var root = new Border { MaxWidth = 320d };
             SetResource(root, Border.BackgroundProperty, "ControlTranslucentFullBackgroundBrush");
@@ -75,7 +75,7 @@ public partial class InstanceSetupPage : Subpage
             // language changes, or a plain value, and each must be attached differently.
             Apply(switchVersionButton, ContentControl.ContentProperty,
                   new TranslateExtension(LanguageManager.Keys.InstanceSetupPage_SwitchVersionButtonText)
-                     .ProvideValue(prov));
+                     .ProvideValue(serviceProvider));
             SetResource(switchVersionButton, StyledElement.ThemeProperty, "OutlineButtonTheme");
             header.Children.Add(switchVersionButton);
 
@@ -131,7 +131,7 @@ public partial class InstanceSetupPage : Subpage
             SetResource(linkTipLabel, TextBlock.FontSizeProperty, "SmallFontSize");
             SetResource(linkTipLabel, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
             Apply(linkTipLabel, TextBlock.TextProperty,
-                  new TranslateExtension(LanguageManager.Keys.Shared_ExternalLinkLabelText).ProvideValue(prov));
+                  new TranslateExtension(LanguageManager.Keys.Shared_ExternalLinkLabelText).ProvideValue(serviceProvider));
             linkTipHeader.Children.Add(linkTipLabel);
 
             var linkTipIcon = new SymbolIcon { Symbol = (Symbol)203 };
