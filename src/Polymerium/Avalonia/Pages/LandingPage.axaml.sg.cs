@@ -181,7 +181,7 @@ namespace Polymerium.Avalonia.Pages
             // fresh control tree from the service provider. The placeholder card set below is
             // shown while RecentPlay yields no model.
             recentPlay.SourceTemplate =
-                new FuncDataTemplate<RecentPlayModel>((_, _) => (Control)BuildRecentPlayTemplate(serviceProvider));
+                new FuncDataTemplate<RecentPlayModel>((_, _) => BuildRecentPlayTemplate(serviceProvider));
             var placeholderCard = new Card();
             SetResource(page, placeholderCard, TemplatedControl.CornerRadiusProperty, "MediumCornerRadius");
             var placeholderPanel = new StackPanel
@@ -253,7 +253,7 @@ namespace Polymerium.Avalonia.Pages
             var newsContainer = new LazyContainer { MinHeight = 220 };
             newsContainer.Bind(LazyContainer.SourceProperty, new Binding("MinecraftNewsLazyList"));
             newsContainer.SourceTemplate =
-                new FuncDataTemplate<IList>((_, _) => (Control)BuildNewsItemsControl(serviceProvider));
+                new FuncDataTemplate<IList>((_, _) => BuildNewsItemsControl(serviceProvider));
 
             var faultCard = new Card { MinHeight = 220 };
             var faultPanel = new StackPanel

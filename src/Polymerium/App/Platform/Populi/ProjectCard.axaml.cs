@@ -46,10 +46,10 @@ internal static partial class ProjectCardLayout
         // template replaces the whole skeleton.
         container.Bind(PlaceholderContainer.SourceProperty, new Binding("Project"));
         container.SetValue(PlaceholderContainer.SourceTemplateProperty,
-            (IDataTemplate)new FuncDataTemplate<Project>((_, _) => (Control)BuildProjectContent(serviceProvider)));
+            new FuncDataTemplate<Project>((_, _) => (Control)BuildProjectContent(serviceProvider)));
 
         var skeleton = new SkeletonContainer();
-        container.SetValue(PlaceholderContainer.PlaceholderProperty, (object)skeleton);
+        container.SetValue(PlaceholderContainer.PlaceholderProperty, skeleton);
         Apply(skeleton, TemplatedControl.CornerRadiusProperty, StaticResource(serviceProvider, "SmallCornerRadius"));
         // The skeleton shimmers only while the load has not failed; once IsFailed is true the
         // animation stops and the static placeholder remains.
