@@ -21,8 +21,8 @@ public class PackageListItemTemplateSelector : IDataTemplate
     public IDataTemplate? Select(object? param, Control container)
         => (param switch
             {
-                PackageListItemBase.Header header => HeaderTemplate,
-                PackageListItemBase.Entry entry => EntryTemplate,
+                PackageListItemBase.Header => HeaderTemplate,
+                PackageListItemBase.Entry => EntryTemplate,
                 _ => throw new NotSupportedException()
             }
         )!;
