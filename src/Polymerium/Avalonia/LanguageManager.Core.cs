@@ -128,18 +128,17 @@ public partial class LanguageManager : ILinguaManager
         // When neither source knows the culture, nothing is pushed and every observable keeps its
         // last value, yet CurrentCulture already reports the new culture.
         if (staticDictionary == null && runtimeDictionary == null) return;
-        var observables = _lingua_observables;
-        foreach (var item in observables.Values)
+        foreach (var item in _lingua_observables.Values)
         {
             // Runtime texts take precedence over built-in ones for the same key. A key found in
             // neither dictionary gets no new value and keeps the text from the previous culture,
             // not an empty string.
-            if (runtimeDictionary!=null&&runtimeDictionary.TryGetValue(item.Key, out var val))
+            if (runtimeDictionary!=null&&runtimeDictionary.TryGetValue(item.Key, out var runtimeText))
             {
-                item.OnNext(val);
-            } else if (staticDictionary!=null&&staticDictionary.TryGetValue(item.Key, out var staticVal))
+                item.OnNext(runtimeText);
+            } else if (staticDictionary!=null&&staticDictionary.TryGetValue(item.Key, out var staticText))
             {
-                item.OnNext(staticVal);
+                item.OnNext(staticText);
             }
         }
     }
