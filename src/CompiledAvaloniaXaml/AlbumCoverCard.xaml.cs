@@ -62,7 +62,7 @@ namespace CompiledAvaloniaXaml
 
                 var startStop = new GradientStop();
                 startStop.SetValue(GradientStop.OffsetProperty, 0d, BindingPriority.Template);
-                var startColor = CreateBinding(cover, XamlIlHelpers.inv());
+                var startColor = CreateBinding(cover, XamlIlHelpers.StartColor());
                 // Anchors the binding to the cover border so it can resolve its data context, as a
                 // brush and its stops are not in the visual tree; the stop belongs to the cover's
                 // brush, so holding the cover keeps nothing alive longer than the cover itself.
@@ -71,7 +71,7 @@ namespace CompiledAvaloniaXaml
 
                 var endStop = new GradientStop();
                 endStop.SetValue(GradientStop.OffsetProperty, 1d, BindingPriority.Template);
-                var endColor = CreateBinding(cover, XamlIlHelpers.inx());
+                var endColor = CreateBinding(cover, XamlIlHelpers.EndColor());
                 endStop.Bind(GradientStop.ColorProperty, endColor);
                 gradient.GradientStops.Add(endStop);
 
@@ -85,7 +85,7 @@ namespace CompiledAvaloniaXaml
                 // Bottom alignment keeps the 148 by 148 image against the lower edge if the cover
                 // grows taller than it.
                 image.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Bottom, BindingPriority.Template);
-                image.Bind(ImageLoader.SourceProperty, CreateBinding(XamlIlHelpers.inz()));
+                image.Bind(ImageLoader.SourceProperty, CreateBinding(XamlIlHelpers.Image()));
 
                 var details = new StackPanel();
                 content.Children.Add(details);
@@ -95,7 +95,7 @@ namespace CompiledAvaloniaXaml
                 details.Children.Add(nameText);
                 SetResource(nameText, TextBlock.FontSizeProperty, "LargeFontSize");
                 SetResource(nameText, TextBlock.FontWeightProperty, "ControlStrongFontWeight");
-                var nameBinding = CreateBinding(XamlIlHelpers.iob());
+                var nameBinding = CreateBinding(XamlIlHelpers.Name());
                 nameBinding.FallbackValue = "Name";
                 nameText.Bind(TextBlock.TextProperty, nameBinding);
 
@@ -115,7 +115,7 @@ namespace CompiledAvaloniaXaml
                 SetResource(typeText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
                 // The bound value is used as a translation key; ProvideValue may return either a
                 // binding or a plain value, so both cases are handled below.
-                var typeKey = new LocalizedKeyExtension(CreateBinding(XamlIlHelpers.imk()));
+                var typeKey = new LocalizedKeyExtension(CreateBinding(XamlIlHelpers.TypeKey()));
                 typeKey.FallbackValue = "Type";
                 var typeValue = typeKey.ProvideValue(parent);
                 if (typeValue is BindingBase typeBinding)
@@ -126,7 +126,7 @@ namespace CompiledAvaloniaXaml
                 var icon = new SymbolIcon();
                 typeRow.Children.Add(icon);
                 icon.SetValue(Grid.ColumnProperty, 1, BindingPriority.Template);
-                var iconVisible = CreateBinding(XamlIlHelpers.ioe());
+                var iconVisible = CreateBinding(XamlIlHelpers.IsVerified());
                 iconVisible.Mode = BindingMode.OneWay;
                 // Fallback is the string "False", which the binding converts to a bool, hiding the
                 // icon when the path cannot be resolved.

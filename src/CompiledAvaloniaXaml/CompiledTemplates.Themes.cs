@@ -25,7 +25,7 @@ public partial class CompiledTemplates
     /// <summary>The resource under <paramref name="key" />, looked up as a setter's value from where the build stands.</summary>
     private static object Resource(XamlIlContext.Context<ResourceDictionary> context, string key)
     {
-        context.ProvideTargetProperty = XamlIlHelpers.ins();
+        context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
         var value = new StaticResourceExtension(key).ProvideValue(context);
         context.ProvideTargetProperty = null;
         return value!;

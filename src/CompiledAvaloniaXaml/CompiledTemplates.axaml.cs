@@ -207,7 +207,7 @@ namespace CompiledAvaloniaXaml
                 SetResource(icon, Border.CornerRadiusProperty, "SmallCornerRadius");
                 var iconBrush = new ImageBrush();
                 context.PushParent(iconBrush);
-                CompiledBindingExtension iconBinding = CompiledPath(XamlIlHelpers.irm(), XamlIlHelpers.irp());
+                CompiledBindingExtension iconBinding = CompiledPath(XamlIlHelpers.Basic(), XamlIlHelpers.Thumbnail());
                 // With a null fallback the image brush draws nothing when the path cannot resolve,
                 // so only the gradient shows.
                 iconBinding.FallbackValue = null;
@@ -237,7 +237,7 @@ namespace CompiledAvaloniaXaml
                 SetResource(sourceText, TextBlock.FontSizeProperty, "SmallFontSize");
                 SetResource(sourceText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
                 sourceText.SetValue(TextBlock.MaxLinesProperty, 1, BindingPriority.Template);
-                CompiledBindingExtension sourceBinding = CompiledPath(XamlIlHelpers.irm(), XamlIlHelpers.irs());
+                CompiledBindingExtension sourceBinding = CompiledPath(XamlIlHelpers.Basic(), XamlIlHelpers.Source());
                 // The source label is shown in upper case; when the path cannot resolve, the
                 // fallback is already upper case, so it reads the same as a converted value.
                 sourceBinding.Converter = StringConverters.ToUpper;
@@ -256,7 +256,7 @@ namespace CompiledAvaloniaXaml
                 // The name may take two lines and is cut with an ellipsis after that; both
                 // wrapping and a line limit are needed, since trimming alone keeps one line.
                 nameText.SetValue(TextBlock.MaxLinesProperty, 2, BindingPriority.Template);
-                CompiledBindingExtension nameBinding = CompiledPath(XamlIlHelpers.irm(), XamlIlHelpers.irv());
+                CompiledBindingExtension nameBinding = CompiledPath(XamlIlHelpers.Basic(), XamlIlHelpers.Name());
                 nameBinding.FallbackValue = "NAME";
                 BindPath(nameText, TextBlock.TextProperty, nameBinding);
                 nameText.SetValue(TextBlock.TextTrimmingProperty, TextTrimming.CharacterEllipsis, BindingPriority.Template);
@@ -290,7 +290,7 @@ namespace CompiledAvaloniaXaml
                 var loaderRun = new Run();
                 ((ISupportInitialize)loaderRun).BeginInit();
                 context.PushParent(loaderRun);
-                CompiledBindingExtension loaderPath = CompiledPath(XamlIlHelpers.irm(), XamlIlHelpers.iry());
+                CompiledBindingExtension loaderPath = CompiledPath(XamlIlHelpers.Basic(), XamlIlHelpers.Loader());
                 // The loader path is first turned into a binding and then handed to
                 // LocalizedKeyExtension, so the bound value is used as a key and the displayed
                 // text comes from that extension rather than from the raw value.
@@ -314,7 +314,7 @@ namespace CompiledAvaloniaXaml
                 var versionRun = new Run();
                 ((ISupportInitialize)versionRun).BeginInit();
                 context.PushParent(versionRun);
-                CompiledBindingExtension versionBinding = CompiledPath(XamlIlHelpers.irm(), XamlIlHelpers.isb());
+                CompiledBindingExtension versionBinding = CompiledPath(XamlIlHelpers.Basic(), XamlIlHelpers.Version());
                 versionBinding.FallbackValue = "Unknown";
                 BindPath(versionRun, Run.TextProperty, versionBinding);
                 context.PopParent();
@@ -331,10 +331,10 @@ namespace CompiledAvaloniaXaml
                 // Visibility and items come from the same first step; the list is hidden when the
                 // second step's value is zero, so an empty tag set takes no space in the stack,
                 // whose 10 pixel spacing would otherwise still count it.
-                CompiledBindingExtension tagCountBinding = CompiledPath(XamlIlHelpers.isd(), XamlIlHelpers.isf());
+                CompiledBindingExtension tagCountBinding = CompiledPath(XamlIlHelpers.Tags(), XamlIlHelpers.Count());
                 tagCountBinding.Converter = NumberConverters.IsNonZero;
                 BindPath(tagList, Visual.IsVisibleProperty, tagCountBinding);
-                BindPath(tagList, ItemsControl.ItemsSourceProperty, CompiledPath(XamlIlHelpers.isd()));
+                BindPath(tagList, ItemsControl.ItemsSourceProperty, CompiledPath(XamlIlHelpers.Tags()));
                 tagList.SetValue(ItemsControl.ItemsPanelProperty, (ITemplate<Panel>)new ItemsPanelTemplate
                 {
                     // The items panel and the item template are built lazily (a horizontal row
@@ -358,7 +358,7 @@ namespace CompiledAvaloniaXaml
                 context.PushParent(footerText);
                 SetResource(footerText, TextBlock.FontSizeProperty, "SmallFontSize");
                 SetResource(footerText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
-                CompiledBindingExtension footerBinding = CompiledPath(XamlIlHelpers.ish());
+                CompiledBindingExtension footerBinding = CompiledPath(XamlIlHelpers.LastPlayedText());
                 footerBinding.FallbackValue = "Unknown";
                 BindPath(footerText, TextBlock.TextProperty, footerBinding);
                 context.PopParent();
@@ -379,7 +379,7 @@ namespace CompiledAvaloniaXaml
                 pinnedBadge.SetValue(Decorator.PaddingProperty, new Thickness(4d, 4d, 4d, 4d), BindingPriority.Template);
                 pinnedBadge.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Right, BindingPriority.Template);
                 pinnedBadge.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Top, BindingPriority.Template);
-                BindPath(pinnedBadge, Visual.IsVisibleProperty, CompiledPath(XamlIlHelpers.isk()));
+                BindPath(pinnedBadge, Visual.IsVisibleProperty, CompiledPath(XamlIlHelpers.IsPinned()));
                 SetResource(pinnedBadge, Border.BackgroundProperty, "ControlAccentBackgroundBrush");
                 SetResource(pinnedBadge, Border.CornerRadiusProperty, "SmallCornerRadius");
 

@@ -30,7 +30,7 @@ namespace CompiledAvaloniaXaml {
             global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension mainFontResource = new global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)("MainFontFamily")));
             // The target property is set only for the duration of ProvideValue and cleared right
             // after, so the next extension never sees a stale target.
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             global::Avalonia.Data.BindingBase mainFont = mainFontResource.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             windowFontSetter.Value = ((object)(mainFont));
@@ -87,7 +87,7 @@ namespace CompiledAvaloniaXaml {
             // MediumFontSize is a static resource, read once here. Changing it later at run time
             // does not resize icons that already exist.
             global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension cutIconSizeExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(((object)("MediumFontSize")));
-            context.ProvideTargetProperty = XamlIlHelpers.jfu();
+            context.ProvideTargetProperty = XamlIlHelpers.SymbolIconFontSize();
             object cutIconSize = cutIconSizeExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             // The cast expects the resource to hold a double. A resource of any other type throws
@@ -131,7 +131,7 @@ namespace CompiledAvaloniaXaml {
             context.PushParent(copyIconExtension);
             copyIconExtension.Symbol = global::FluentIcons.Common.Symbol.Copy;
             global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension copyIconSizeExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(((object)("MediumFontSize")));
-            context.ProvideTargetProperty = XamlIlHelpers.jfu();
+            context.ProvideTargetProperty = XamlIlHelpers.SymbolIconFontSize();
             object copyIconSize = copyIconSizeExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             copyIconExtension.FontSize = ((global::System.Nullable<double>)(copyIconSize));
@@ -171,7 +171,7 @@ namespace CompiledAvaloniaXaml {
             // name used here.
             pasteIconExtension.Symbol = global::FluentIcons.Common.Symbol.ClipboardPaste;
             global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension pasteIconSizeExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension(((object)("MediumFontSize")));
-            context.ProvideTargetProperty = XamlIlHelpers.jfu();
+            context.ProvideTargetProperty = XamlIlHelpers.SymbolIconFontSize();
             object pasteIconSize = pasteIconSizeExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             pasteIconExtension.FontSize = ((global::System.Nullable<double>)(pasteIconSize));
@@ -202,7 +202,7 @@ namespace CompiledAvaloniaXaml {
             // Dynamic, so swapping CodeFontFamily while the app runs restyles code views already
             // on screen.
             global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension codeViewerFontResource = new global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)("CodeFontFamily")));
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             global::Avalonia.Data.BindingBase codeViewerFont = codeViewerFontResource.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             codeViewerFontSetter.Value = ((object)(codeViewerFont));
@@ -218,7 +218,7 @@ namespace CompiledAvaloniaXaml {
             context.PushParent(diffViewFontSetter);
             diffViewFontSetter.Property = ((global::Avalonia.AvaloniaProperty)(global::Avalonia.Controls.Primitives.TemplatedControl.FontFamilyProperty));
             global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension diffViewFontResource = new global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)("CodeFontFamily")));
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             global::Avalonia.Data.BindingBase diffViewFont = diffViewFontResource.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             diffViewFontSetter.Value = ((object)(diffViewFont));
@@ -234,7 +234,7 @@ namespace CompiledAvaloniaXaml {
             context.PushParent(highlightBlockFontSetter);
             highlightBlockFontSetter.Property = ((global::Avalonia.AvaloniaProperty)(global::Avalonia.Controls.Primitives.TemplatedControl.FontFamilyProperty));
             global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension highlightBlockFontResource = new global::Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension(((object)("CodeFontFamily")));
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             global::Avalonia.Data.BindingBase highlightBlockFont = highlightBlockFontResource.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             highlightBlockFontSetter.Value = ((object)(highlightBlockFont));
@@ -252,7 +252,7 @@ namespace CompiledAvaloniaXaml {
             // Primary and secondary captions are style setters, so a Dialog that sets its own
             // PrimaryText or SecondaryText locally wins over these defaults.
             global::Irihi.Lingua.Extensions.TranslateExtension primaryTextExtension = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.Dialog_ConfirmButtonText);
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             object primaryText = primaryTextExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             primaryTextSetter.Value = primaryText;
@@ -262,7 +262,7 @@ namespace CompiledAvaloniaXaml {
             context.PushParent(secondaryTextSetter);
             secondaryTextSetter.Property = ((global::Avalonia.AvaloniaProperty)(global::Huskui.Avalonia.Controls.Dialog.SecondaryTextProperty));
             global::Irihi.Lingua.Extensions.TranslateExtension secondaryTextExtension = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.Dialog_CancelButtonText);
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             object secondaryText = secondaryTextExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             secondaryTextSetter.Value = secondaryText;
@@ -280,7 +280,7 @@ namespace CompiledAvaloniaXaml {
             // Off and On captions are translated once per style load through Lingua keys. Whether
             // they follow a language switch later depends on what the extension returns.
             global::Irihi.Lingua.Extensions.TranslateExtension offContentExtension = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.Enum_Off);
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             object offContent = offContentExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             offContentSetter.Value = offContent;
@@ -290,7 +290,7 @@ namespace CompiledAvaloniaXaml {
             context.PushParent(onContentSetter);
             onContentSetter.Property = ((global::Avalonia.AvaloniaProperty)((global::Avalonia.StyledProperty<object>)(global::Avalonia.Controls.ToggleSwitch.OnContentProperty)));
             global::Irihi.Lingua.Extensions.TranslateExtension onContentExtension = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.Enum_On);
-            context.ProvideTargetProperty = XamlIlHelpers.ins();
+            context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
             object onContent = onContentExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             onContentSetter.Value = onContent;

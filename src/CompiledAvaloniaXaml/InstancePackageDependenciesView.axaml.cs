@@ -78,7 +78,7 @@ namespace CompiledAvaloniaXaml
                 icon.SetValue(Layoutable.HeightProperty, 24d, BindingPriority.Template);
                 ApplyValue(icon, Border.CornerRadiusProperty, StaticResource(context, Border.CornerRadiusProperty, "SmallCornerRadius"), BindingPriority.Template);
                 var iconBrush = new ImageBrush();
-                ApplyValue(iconBrush, ImageBrush.SourceProperty, ProvideValue(context, ImageBrush.SourceProperty, CreateBinding(XamlIlHelpers.ius()).ProvideValue), BindingPriority.LocalValue);
+                ApplyValue(iconBrush, ImageBrush.SourceProperty, ProvideValue(context, ImageBrush.SourceProperty, CreateBinding(XamlIlHelpers.Thumbnail()).ProvideValue), BindingPriority.LocalValue);
                 icon.SetValue(Border.BackgroundProperty, iconBrush, BindingPriority.Template);
 
                 var title = new TextBlock();
@@ -86,7 +86,7 @@ namespace CompiledAvaloniaXaml
                 title.SetValue(Grid.ColumnProperty, 1, BindingPriority.Template);
                 title.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 ApplyValue(title, TextBlock.FontSizeProperty, StaticResource(context, TextBlock.FontSizeProperty, "LargeFontSize"), BindingPriority.Template);
-                ApplyValue(title, TextBlock.TextProperty, ProvideValue(context, TextBlock.TextProperty, CreateBinding(XamlIlHelpers.iuu()).ProvideValue), BindingPriority.LocalValue);
+                ApplyValue(title, TextBlock.TextProperty, ProvideValue(context, TextBlock.TextProperty, CreateBinding(XamlIlHelpers.Title()).ProvideValue), BindingPriority.LocalValue);
                 title.SetValue(TextBlock.TextTrimmingProperty, TextTrimming.CharacterEllipsis, BindingPriority.Template);
 
                 var tags = new StackPanel();
@@ -99,7 +99,7 @@ namespace CompiledAvaloniaXaml
                 var requiredTag = new Huskui.Avalonia.Controls.Tag();
                 tags.Children.Add(requiredTag);
                 requiredTag.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
-                ApplyValue(requiredTag, Visual.IsVisibleProperty, ProvideValue(context, Visual.IsVisibleProperty, CreateBinding(XamlIlHelpers.iuw()).ProvideValue), BindingPriority.LocalValue);
+                ApplyValue(requiredTag, Visual.IsVisibleProperty, ProvideValue(context, Visual.IsVisibleProperty, CreateBinding(XamlIlHelpers.IsRequired()).ProvideValue), BindingPriority.LocalValue);
                 // The tag text is a translation key resolved through the localisation extension,
                 // not a fixed string.
                 ApplyValue(requiredTag, ContentControl.ContentProperty, ProvideValue(context, ContentControl.ContentProperty, new TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.InstancePackageDependencyButton_RequiredTagText).ProvideValue), BindingPriority.Template);
@@ -116,7 +116,7 @@ namespace CompiledAvaloniaXaml
                 refCountText.Inlines.Add(refCountLabel);
                 refCountText.Inlines.Add(" ");
                 var refCount = new Run();
-                ApplyValue(refCount, Run.TextProperty, ProvideValue(context, Run.TextProperty, CreateBinding(XamlIlHelpers.iuy()).ProvideValue), BindingPriority.LocalValue);
+                ApplyValue(refCount, Run.TextProperty, ProvideValue(context, Run.TextProperty, CreateBinding(XamlIlHelpers.RefCount()).ProvideValue), BindingPriority.LocalValue);
                 refCountText.Inlines.Add(refCount);
 
                 // The overlay is added after the grid, so it draws on top of the icon, title and
@@ -149,7 +149,7 @@ namespace CompiledAvaloniaXaml
                 indicator.SetValue(Layoutable.WidthProperty, 3d, BindingPriority.Template);
                 indicator.SetValue(Layoutable.MarginProperty, new Thickness(0, 4, 0, 4), BindingPriority.Template);
                 indicator.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Left, BindingPriority.Template);
-                var indicatorVisibility = CreateBinding(XamlIlHelpers.ivb(), XamlIlHelpers.itf());
+                var indicatorVisibility = CreateBinding(XamlIlHelpers.ViewModel(), XamlIlHelpers.IsSelected());
                 indicatorVisibility.Mode = BindingMode.OneWay;
                 // If the binding path cannot be resolved, the indicator stays hidden rather than
                 // taking the property's default.

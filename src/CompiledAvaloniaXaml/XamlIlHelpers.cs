@@ -16,14 +16,14 @@ using Polymerium.Avalonia.Controls;
 public static class XamlIlHelpers
 {
     // Targets of markup extensions: Setter.Value, ControlTheme.BasedOn, SymbolIconExtension.FontSize.
-    private static readonly IPropertyInfo SetterValue =
+    private static readonly IPropertyInfo SetterValueInfo =
         new ClrPropertyInfo(nameof(Setter.Value), o => ((Setter)o).Value, (o, v) => ((Setter)o).Value = v, typeof(object));
 
-    private static readonly IPropertyInfo ControlThemeBasedOn =
+    private static readonly IPropertyInfo ControlThemeBasedOnInfo =
         new ClrPropertyInfo(nameof(ControlTheme.BasedOn), o => ((ControlTheme)o).BasedOn,
                             (o, v) => ((ControlTheme)o).BasedOn = (ControlTheme?)v, typeof(ControlTheme));
 
-    private static readonly IPropertyInfo SymbolIconFontSize =
+    private static readonly IPropertyInfo SymbolIconFontSizeInfo =
         new ClrPropertyInfo(nameof(SymbolIconExtension.FontSize), o => ((SymbolIconExtension)o).FontSize,
                             (o, v) => ((SymbolIconExtension)o).FontSize = (double?)v, typeof(double?));
 
@@ -37,31 +37,26 @@ public static class XamlIlHelpers
 
     private static readonly ConcurrentDictionary<string, IPropertyInfo> Named = new();
 
-    public static IPropertyInfo ins() => SetterValue;
+    public static IPropertyInfo SetterValue() => SetterValueInfo;
 
-    public static IPropertyInfo iok() => ControlThemeBasedOn;
+    public static IPropertyInfo ControlThemeBasedOn() => ControlThemeBasedOnInfo;
 
-    public static IPropertyInfo jfu() => SymbolIconFontSize;
+    public static IPropertyInfo SymbolIconFontSize() => SymbolIconFontSizeInfo;
 
     // Bounds.Height of the element itself (square thumbnails).
-    public static IPropertyInfo ipj() => RectHeight;
-
     public static IPropertyInfo BoundsHeight() => RectHeight;
 
     // The drop targets the drag surface offers.
-    public static IPropertyInfo ivd() => DragSurfaceTargetItems;
+    public static IPropertyInfo TargetItems() => DragSurfaceTargetItems;
 
     // A modpack of the marketplace (ExhibitModel) and the page model's install command.
-    public static IPropertyInfo ipl() => Property("Thumbnail");
-    public static IPropertyInfo ipn() => Property("ProjectName");
-    public static IPropertyInfo ipp() => Property("Summary");
-    public static IPropertyInfo ipr() => Property("Author");
-    public static IPropertyInfo ipt() => Property("Downloads");
-    public static IPropertyInfo ipv() => Property("DownloadCount");
-    public static IPropertyInfo ipx() => Property("UpdatedAt");
-    public static IPropertyInfo ipz() => Property("UpdatedAtRaw");
-    public static IPropertyInfo iqb() => Property("InstallLatestCommand");
-    public static IPropertyInfo iqd() => Property("Tags");
+    public static IPropertyInfo ProjectName() => Property("ProjectName");
+    public static IPropertyInfo Summary() => Property("Summary");
+    public static IPropertyInfo Downloads() => Property("Downloads");
+    public static IPropertyInfo DownloadCount() => Property("DownloadCount");
+    public static IPropertyInfo UpdatedAt() => Property("UpdatedAt");
+    public static IPropertyInfo UpdatedAtRaw() => Property("UpdatedAtRaw");
+    public static IPropertyInfo InstallLatestCommand() => Property("InstallLatestCommand");
 
     // A package of an instance: its fetched info, and the entry of the instance's setup under it.
     public static IPropertyInfo Thumbnail() => Property("Thumbnail");
@@ -77,72 +72,53 @@ public static class XamlIlHelpers
     public static IPropertyInfo Version() => Property("Version");
 
     // An instance's entry card: its basic facts, tags, last-played text and pinned mark.
-    public static IPropertyInfo irm() => Property("Basic");
-    public static IPropertyInfo irp() => Property("Thumbnail");
-    public static IPropertyInfo irs() => Property("Source");
-    public static IPropertyInfo irv() => Property("Name");
-    public static IPropertyInfo iry() => Property("Loader");
-    public static IPropertyInfo isb() => Property("Version");
-    public static IPropertyInfo isd() => Property("Tags");
-    public static IPropertyInfo isf() => Property("Count");
-    public static IPropertyInfo ish() => Property("LastPlayedText");
-    public static IPropertyInfo isk() => Property("IsPinned");
+    public static IPropertyInfo Basic() => Property("Basic");
+    public static IPropertyInfo Source() => Property("Source");
+    public static IPropertyInfo Loader() => Property("Loader");
+    public static IPropertyInfo LastPlayedText() => Property("LastPlayedText");
+    public static IPropertyInfo IsPinned() => Property("IsPinned");
 
     // An album-style cover card: two backdrop colours, an image, a name, a type key and a mark.
-    public static IPropertyInfo inv() => Property("StartColor");
-    public static IPropertyInfo inx() => Property("EndColor");
-    public static IPropertyInfo inz() => Property("Image");
-    public static IPropertyInfo iob() => Property("Name");
-    public static IPropertyInfo imk() => Property("TypeKey");
-    public static IPropertyInfo ioe() => Property("IsVerified");
+    public static IPropertyInfo StartColor() => Property("StartColor");
+    public static IPropertyInfo EndColor() => Property("EndColor");
+    public static IPropertyInfo Image() => Property("Image");
+    public static IPropertyInfo TypeKey() => Property("TypeKey");
+    public static IPropertyInfo IsVerified() => Property("IsVerified");
 
     // One dependency of an instance's package.
-    public static IPropertyInfo ius() => Property("Thumbnail");
-    public static IPropertyInfo iuu() => Property("Title");
-    public static IPropertyInfo iuw() => Property("IsRequired");
-    public static IPropertyInfo iuy() => Property("RefCount");
-    public static IPropertyInfo ivb() => Property("ViewModel");
-    public static IPropertyInfo itf() => Property("IsSelected");
+    public static IPropertyInfo Title() => Property("Title");
+    public static IPropertyInfo IsRequired() => Property("IsRequired");
+    public static IPropertyInfo RefCount() => Property("RefCount");
+    public static IPropertyInfo ViewModel() => Property("ViewModel");
+    public static IPropertyInfo IsSelected() => Property("IsSelected");
 
     // A workspace file (WorkspaceFileModel) and InstanceWorkspacePageModel's commands and flag.
-    public static IPropertyInfo lrx() => Property("Kind");
-    public static IPropertyInfo ket() => Property("Name");
-    public static IPropertyInfo kew() => Property("Path");
-    public static IPropertyInfo lsa() => Property("Type");
-    public static IPropertyInfo lsd() => Property("LastModified");
-    public static IPropertyInfo lsg() => Property("Size");
-    public static IPropertyInfo lsp() => Property("FullPath");
-    public static IPropertyInfo lsi() => Property("ViewDiffCommand");
-    public static IPropertyInfo lsk() => Property("PushCommand");
-    public static IPropertyInfo lsm() => Property("PullCommand");
-    public static IPropertyInfo lrf() => Property("PreferPull");
-    public static IPropertyInfo lub() => Property("Path");
-    public static IPropertyInfo lue() => Property("Type");
-    public static IPropertyInfo luh() => Property("LastModified");
-    public static IPropertyInfo ltu() => Property("IsDirectory");
-    public static IPropertyInfo luk() => Property("Size");
+    public static IPropertyInfo Path() => Property("Path");
+    public static IPropertyInfo Type() => Property("Type");
+    public static IPropertyInfo LastModified() => Property("LastModified");
+    public static IPropertyInfo Size() => Property("Size");
+    public static IPropertyInfo FullPath() => Property("FullPath");
+    public static IPropertyInfo ViewDiffCommand() => Property("ViewDiffCommand");
+    public static IPropertyInfo PushCommand() => Property("PushCommand");
+    public static IPropertyInfo PullCommand() => Property("PullCommand");
+    public static IPropertyInfo PreferPull() => Property("PreferPull");
+    public static IPropertyInfo IsDirectory() => Property("IsDirectory");
 
     // A world of the instance (AssetWorldModel) and InstanceFilesPageModel's world lists, selected player and open command.
-    public static IPropertyInfo kvs() => Property("Thumbnail");
-    public static IPropertyInfo kvu() => Property("Title");
-    public static IPropertyInfo kvy() => Property("Version");
-    public static IPropertyInfo kwa() => Property("GameMode");
-    public static IPropertyInfo kwc() => Property("Difficulty");
-    public static IPropertyInfo kwe() => Property("IsHardcore");
-    public static IPropertyInfo kwg() => Property("LastPlayed");
-    public static IPropertyInfo kwi() => Property("FullPath");
-    public static IPropertyInfo kwk() => Property("GameTime");
-    public static IPropertyInfo kwm() => Property("Day");
-    public static IPropertyInfo kwo() => Property("DayTime");
-    public static IPropertyInfo kwq() => Property("AllowCommands");
-    public static IPropertyInfo kws() => Property("Folder");
-    public static IPropertyInfo kpz() => Property("OpenCommand");
-    public static IPropertyInfo kwv() => Property("DataPacks");
-    public static IPropertyInfo kwx() => Property("Count");
-    public static IPropertyInfo kxm() => Property("Players");
-    public static IPropertyInfo kxo() => Property("Count");
-    public static IPropertyInfo kxr() => Property("SelectedPlayer");
-    public static IPropertyInfo kxy() => Property("Statistics");
+    public static IPropertyInfo GameMode() => Property("GameMode");
+    public static IPropertyInfo Difficulty() => Property("Difficulty");
+    public static IPropertyInfo IsHardcore() => Property("IsHardcore");
+    public static IPropertyInfo LastPlayed() => Property("LastPlayed");
+    public static IPropertyInfo GameTime() => Property("GameTime");
+    public static IPropertyInfo Day() => Property("Day");
+    public static IPropertyInfo DayTime() => Property("DayTime");
+    public static IPropertyInfo AllowCommands() => Property("AllowCommands");
+    public static IPropertyInfo Folder() => Property("Folder");
+    public static IPropertyInfo OpenCommand() => Property("OpenCommand");
+    public static IPropertyInfo DataPacks() => Property("DataPacks");
+    public static IPropertyInfo Players() => Property("Players");
+    public static IPropertyInfo SelectedPlayer() => Property("SelectedPlayer");
+    public static IPropertyInfo Statistics() => Property("Statistics");
 
     private static IPropertyInfo Property(string name) => Named.GetOrAdd(name, ByName);
 

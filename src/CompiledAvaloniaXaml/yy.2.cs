@@ -105,7 +105,7 @@ namespace CompiledAvaloniaXaml
                     new CompiledBinding(new CompiledBindingPathBuilder()
                         .Self()
                         .Property(Visual.BoundsProperty, PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
-                        .Property(XamlIlHelpers.ipj(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
+                        .Property(XamlIlHelpers.BoundsHeight(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build()));
                 ApplyTemplateValue(cover, Border.CornerRadiusProperty, FindStaticResource("SmallCornerRadius"));
                 var coverBrush = new ImageBrush();
@@ -116,7 +116,7 @@ namespace CompiledAvaloniaXaml
                     new CompiledBinding(new CompiledBindingPathBuilder()
                         .Property(StyledElement.DataContextProperty,
                             PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
-                        .Property(XamlIlHelpers.ipl(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
+                        .Property(XamlIlHelpers.Thumbnail(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build())
                     {
                         Source = cover
@@ -136,7 +136,7 @@ namespace CompiledAvaloniaXaml
                 headerPanel.Children.Add(titleText);
                 ApplyTemplateValue(titleText, TextBlock.FontSizeProperty, FindStaticResource("LargeFontSize"));
                 ApplyTemplateValue(titleText, TextBlock.FontWeightProperty, FindStaticResource("ControlStrongFontWeight"));
-                titleText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ipn()));
+                titleText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ProjectName()));
 
                 var summaryText = new TextBlock();
                 headerPanel.Children.Add(summaryText);
@@ -144,7 +144,7 @@ namespace CompiledAvaloniaXaml
                 // an ellipsis. Wrapping has to stay on, or the limit never applies and a long
                 // summary is cut on a single line.
                 summaryText.SetValue(TextBlock.MaxLinesProperty, 2, BindingPriority.Template);
-                summaryText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ipp()));
+                summaryText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.Summary()));
                 summaryText.SetValue(TextBlock.TextTrimmingProperty, TextTrimming.CharacterEllipsis,
                     BindingPriority.Template);
                 summaryText.SetValue(TextBlock.TextWrappingProperty, TextWrapping.Wrap, BindingPriority.Template);
@@ -178,10 +178,10 @@ namespace CompiledAvaloniaXaml
                 firstStatPanel.Children.Add(firstStatText);
                 ApplyTemplateValue(firstStatText, TextBlock.ForegroundProperty,
                     FindStaticResource("ControlSecondaryForegroundBrush"));
-                firstStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ipr()));
+                firstStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.Author()));
                 // The tooltip repeats the displayed text, so a value clipped by the narrow column
                 // can still be read in full.
-                firstStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.ipr()));
+                firstStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.Author()));
 
                 var secondStatPanel = new StackPanel();
                 statsPanel.Children.Add(secondStatPanel);
@@ -205,10 +205,10 @@ namespace CompiledAvaloniaXaml
                 secondStatPanel.Children.Add(secondStatText);
                 ApplyTemplateValue(secondStatText, TextBlock.ForegroundProperty,
                     FindStaticResource("ControlSecondaryForegroundBrush"));
-                secondStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ipt()));
+                secondStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.Downloads()));
                 // Text and tooltip come from different properties here, so the tooltip can show a
                 // different form of the value than the label.
-                secondStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.ipv()));
+                secondStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.DownloadCount()));
 
                 var thirdStatPanel = new StackPanel();
                 statsPanel.Children.Add(thirdStatPanel);
@@ -237,8 +237,8 @@ namespace CompiledAvaloniaXaml
                     BindingPriority.Template);
                 ApplyTemplateValue(thirdStatText, TextBlock.ForegroundProperty,
                     FindStaticResource("ControlSecondaryForegroundBrush"));
-                thirdStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.ipx()));
-                thirdStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.ipz()));
+                thirdStatText.Bind(TextBlock.TextProperty, DataBinding(XamlIlHelpers.UpdatedAt()));
+                thirdStatText.Bind(ToolTip.TipProperty, DataBinding(XamlIlHelpers.UpdatedAtRaw()));
 
                 var divider = new Divider();
                 grid.Children.Add(divider);
@@ -276,7 +276,7 @@ namespace CompiledAvaloniaXaml
                         .Property(StyledElement.DataContextProperty,
                             PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor)
                         .TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>()
-                        .Property(XamlIlHelpers.iqb(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
+                        .Property(XamlIlHelpers.InstallLatestCommand(), PropertyInfoAccessorFactory.CreateInpcPropertyAccessor)
                         .Build())
                     {
                         FallbackValue = null
@@ -308,7 +308,7 @@ namespace CompiledAvaloniaXaml
 
                 var tagList = new ItemsControl();
                 footer.Children.Add(tagList);
-                tagList.Bind(ItemsControl.ItemsSourceProperty, DataBinding(XamlIlHelpers.iqd()));
+                tagList.Bind(ItemsControl.ItemsSourceProperty, DataBinding(XamlIlHelpers.Tags()));
                 // The items panel and the per-tag template are built lazily by Build_4 and
                 // Build_5, and a new one is made each time the list needs them. The template only
                 // matches string items.

@@ -46,7 +46,7 @@ namespace CompiledAvaloniaXaml
                 // ProvideTargetProperty is set only for the ProvideValue call and is cleared right
                 // after it. Leaving it set would leak this target into whatever value is resolved
                 // next.
-                ctx.ProvideTargetProperty = XamlIlHelpers.ins();
+                ctx.ProvideTargetProperty = XamlIlHelpers.SetterValue();
                 object cornerValue = cornerResource.ProvideValue(cornerProvider);
                 ctx.ProvideTargetProperty = null;
                 cornerTarget.Value = cornerValue;

@@ -24,7 +24,7 @@ public partial class yy
             var context = CreateContext(serviceProvider);
             var theme = new ControlTheme();
             context.PushParent(theme);
-            context.ProvideTargetProperty = XamlIlHelpers.iok();
+            context.ProvideTargetProperty = XamlIlHelpers.ControlThemeBasedOn();
             var basedOn = new StaticResourceExtension(typeof(Button)).ProvideValue(context);
             context.ProvideTargetProperty = null;
             theme.BasedOn = (ControlTheme?)basedOn;

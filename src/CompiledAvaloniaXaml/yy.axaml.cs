@@ -210,12 +210,12 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.PushParent(_6);
                 global::Avalonia.Media.ImageBrush imageBrush2 = _6;
                 global::Avalonia.Media.ImageBrush imageBrush3 = _6;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension extImage = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipl(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension extImage = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Thumbnail(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextImage = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::AsyncImageLoader.ImageBrushLoader.SourceProperty;
                 global::Avalonia.Data.CompiledBinding binding = extImage.ProvideValue((IServiceProvider)contextImage);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The source comes from the item via the ipl path. If the binding yields nothing,
+                // The source comes from the item via the Thumbnail path. If the binding yields nothing,
                 // the brush has no image and only the empty 80 by 80 square shows.
                 imageBrush3.Bind((global::Avalonia.AvaloniaProperty)global::AsyncImageLoader.ImageBrushLoader.SourceProperty, (global::Avalonia.Data.BindingBase)binding);
                 // UniformToFill scales the image to cover the whole square and crops the overflow.
@@ -280,8 +280,8 @@ namespace CompiledAvaloniaXaml;
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.MaxLinesProperty, 2, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock6 = textBlock3;
                 global::Avalonia.StyledProperty<string> prop3 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipn(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                // The "Name" fallback is shown only when the ipn path cannot be resolved, for
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ProjectName(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // The "Name" fallback is shown only when the ProjectName path cannot be resolved, for
                 // example when there is no data context. A null value that does resolve is not
                 // replaced by it.
                 ext4.FallbackValue = "Name";
@@ -295,12 +295,12 @@ namespace CompiledAvaloniaXaml;
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.TextWrappingProperty, global::Avalonia.Media.TextWrapping.Wrap, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority4 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext5 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipn(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext5 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ProjectName(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context4 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value4 = ext5.ProvideValue((IServiceProvider)context4);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The tooltip binds the same ipn path as the text, so the full title can be read
+                // The tooltip binds the same ProjectName path as the text, so the full title can be read
                 // on hover even when it has been trimmed to two lines.
                 XamlDynamicSetters.mvu(textBlock3, priority4, value4);
                 __xamlIlAvares.PopParent();
@@ -327,10 +327,10 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.StyledProperty<global::System.Windows.Input.ICommand?> prop4 = global::Avalonia.Controls.Button.CommandProperty;
                 // The command is not on the card's item. The path climbs to the nearest
                 // MarketplaceModpacksPage ancestor, reads its DataContext, casts it to
-                // MarketplaceModpacksPageModel and then takes the iqb path. The card must
+                // MarketplaceModpacksPageModel and then takes the InstallLatestCommand path. The card must
                 // therefore be inside that page whose data context is that model, or the path
                 // fails.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.InstallLatestCommand(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 // With a null fallback, a failed ancestor or cast leaves the button without a
                 // command, so clicking it runs nothing instead of raising an error.
                 ext6.FallbackValue = null;
@@ -431,12 +431,12 @@ namespace CompiledAvaloniaXaml;
                 border8.SetValue(global::Avalonia.Controls.Grid.RowProperty, 1, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.Border border9 = border8;
                 global::Avalonia.Data.BindingPriority priority8 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipp(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Summary(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context8 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value8 = ext10.ProvideValue((IServiceProvider)context8);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The border's tooltip uses the same ipp path as the summary text, so the full
+                // The border's tooltip uses the same Summary path as the summary text, so the full
                 // summary is available when the two-line text below is trimmed.
                 XamlDynamicSetters.mvu(border9, priority8, value8);
                 global::Avalonia.Controls.Border border10 = border8;
@@ -456,8 +456,8 @@ namespace CompiledAvaloniaXaml;
                 textBlock12.SetValue(global::Avalonia.Controls.TextBlock.MaxLinesProperty, 2, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock13 = textBlock12;
                 global::Avalonia.StyledProperty<string> prop5 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext11 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipp(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                // This fallback text is shown only while the ipp path cannot be resolved, as with
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext11 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Summary(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // This fallback text is shown only while the Summary path cannot be resolved, as with
                 // the title's fallback.
                 ext11.FallbackValue = "Summmmmmmmmmmmmmmmmmmmmmmmmmary";
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context9 = __xamlIlAvares;
@@ -503,9 +503,9 @@ namespace CompiledAvaloniaXaml;
                 itemsControl3.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty, new global::Avalonia.Media.Immutable.ImmutableSolidColorBrush(new global::Avalonia.Media.Color(0, 0xff, 0xff, 0xff)), global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl4 = itemsControl3;
                 global::Avalonia.StyledProperty<global::System.Collections.IEnumerable?> prop6 = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                // The tag list is bound through the iqd path. A null source leaves the list empty,
+                // The tag list is bound through the Tags path. A null source leaves the list empty,
                 // and the Star row then stays blank.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext12 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.iqd(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext12 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context10 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
                 global::Avalonia.Data.CompiledBinding binding5 = ext12.ProvideValue((IServiceProvider)context10);
@@ -526,9 +526,9 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.ItemsControl itemsControl8 = _l18;
                 global::Avalonia.Controls.ItemsControl itemsControl9 = _l18;
                 global::Avalonia.StyledProperty<global::System.Collections.IEnumerable?> prop8 = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                // The tooltip list binds the same iqd path as the inline list. Both show one
+                // The tooltip list binds the same Tags path as the inline list. Both show one
                 // source and must be changed together.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext13 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.iqd(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext13 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context11 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
                 global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue((IServiceProvider)context11);
@@ -659,21 +659,21 @@ namespace CompiledAvaloniaXaml;
                 XamlDynamicSetters.mvj(textBlock17, priority10, value10);
                 global::Avalonia.Controls.TextBlock textBlock18 = textBlock16;
                 global::Avalonia.StyledProperty<string> prop11 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipr(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context14 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Data.CompiledBinding binding7 = ext16.ProvideValue((IServiceProvider)context14);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The text uses the ipr path.
+                // The text uses the Author path.
                 textBlock18.Bind((global::Avalonia.AvaloniaProperty)prop11, (global::Avalonia.Data.BindingBase)binding7);
                 textBlock16.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority11 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext17 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipr(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext17 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context15 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value11 = ext17.ProvideValue((IServiceProvider)context15);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The tooltip repeats the ipr path, so the first fact can still be read in full
+                // The tooltip repeats the Author path, so the first fact can still be read in full
                 // after it has been trimmed.
                 XamlDynamicSetters.mvu(textBlock16, priority11, value11);
                 __xamlIlAvares.PopParent();
@@ -723,17 +723,17 @@ namespace CompiledAvaloniaXaml;
                 XamlDynamicSetters.mvj(textBlock22, priority13, value13);
                 global::Avalonia.Controls.TextBlock textBlock23 = textBlock21;
                 global::Avalonia.StyledProperty<string> prop12 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Downloads(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context18 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Data.CompiledBinding binding8 = ext20.ProvideValue((IServiceProvider)context18);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The caption uses the ipt path, but its tooltip below uses ipv. The hover text
+                // The caption uses the Downloads path, but its tooltip below uses DownloadCount. The hover text
                 // therefore shows a different value from the caption, and the two paths are
                 // changed independently.
                 textBlock23.Bind((global::Avalonia.AvaloniaProperty)prop12, (global::Avalonia.Data.BindingBase)binding8);
                 global::Avalonia.Data.BindingPriority priority14 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext21 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipv(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext21 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.DownloadCount(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context19 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue((IServiceProvider)context19);
@@ -787,16 +787,16 @@ namespace CompiledAvaloniaXaml;
                 XamlDynamicSetters.mvj(textBlock27, priority16, value16);
                 global::Avalonia.Controls.TextBlock textBlock28 = textBlock26;
                 global::Avalonia.StyledProperty<string> prop13 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipx(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context22 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Data.CompiledBinding binding9 = ext24.ProvideValue((IServiceProvider)context22);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The caption uses ipx, while the tooltip below uses ipz, another path that
+                // The caption uses UpdatedAt, while the tooltip below uses UpdatedAtRaw, another path that
                 // differs from the caption as in the second pair.
                 textBlock28.Bind((global::Avalonia.AvaloniaProperty)prop13, (global::Avalonia.Data.BindingBase)binding9);
                 global::Avalonia.Data.BindingPriority priority17 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext25 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipz(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext25 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAtRaw(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context23 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue((IServiceProvider)context23);

@@ -296,7 +296,7 @@ namespace CompiledAvaloniaXaml
                 // follows it through change notifications.
                 targetItems.Bind(ItemsControl.ItemsSourceProperty,
                     ProvideBinding(
-                        FromTemplatedParent(XamlIlHelpers.ivd(),
+                        FromTemplatedParent(XamlIlHelpers.TargetItems(),
                             PropertyInfoAccessorFactory.CreateInpcPropertyAccessor),
                         ItemsControl.ItemsSourceProperty));
                 // The items panel and the item template are built lazily from the shared context,

@@ -74,7 +74,7 @@ namespace CompiledAvaloniaXaml
 				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(prov);
 				var theme = new global::Avalonia.Styling.ControlTheme();
 				context.PushParent(theme);
-				context.ProvideTargetProperty = XamlIlHelpers.iok();
+				context.ProvideTargetProperty = XamlIlHelpers.ControlThemeBasedOn();
 				// StaticResource is resolved once while the theme is built, so the base theme must
 				// already be defined above this resource or in an ancestor dictionary, and later
 				// changes to it are not picked up.
@@ -110,7 +110,7 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
 						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlAccentInteractiveBorderBrush").ProvideValue((global::System.IServiceProvider)context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
@@ -130,7 +130,7 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
 						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("OverlayFullBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
@@ -150,7 +150,7 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
 						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledInteractiveBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
@@ -171,7 +171,7 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
 						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
@@ -182,7 +182,7 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
 						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBorderBrush").ProvideValue((global::System.IServiceProvider)context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;

@@ -40,7 +40,7 @@ public partial class InstanceFilesPage : Subpage
             Grid.SetColumn(thumbnail, 0);
             SetResource(thumbnail, Border.CornerRadiusProperty, "MediumCornerRadius");
             var thumbnailBrush = new ImageBrush { Stretch = Stretch.Uniform };
-            var thumbnailSource = ItemBinding(XamlIlHelpers.kvs());
+            var thumbnailSource = ItemBinding(XamlIlHelpers.Thumbnail());
             // The anchor is held weakly so that this binding does not keep the thumbnail control
             // alive.
             thumbnailSource.DefaultAnchor = new WeakReference(thumbnail);
@@ -55,17 +55,17 @@ public partial class InstanceFilesPage : Subpage
             var title = new TextBlock();
             SetResource(title, TextBlock.FontSizeProperty, "ExtraLargeFontSize");
             SetResource(title, TextBlock.FontWeightProperty, "ControlStrongFontWeight");
-            title.Bind(TextBlock.TextProperty, ItemBinding(XamlIlHelpers.kvu()));
+            title.Bind(TextBlock.TextProperty, ItemBinding(XamlIlHelpers.Title()));
             summary.Children.Add(title);
 
             var tags = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 4 };
             summary.Children.Add(tags);
-            tags.Children.Add(CreateTag(XamlIlHelpers.kvy()));
-            tags.Children.Add(CreateTag(XamlIlHelpers.kwa()));
-            tags.Children.Add(CreateTag(XamlIlHelpers.kwc()));
+            tags.Children.Add(CreateTag(XamlIlHelpers.Version()));
+            tags.Children.Add(CreateTag(XamlIlHelpers.GameMode()));
+            tags.Children.Add(CreateTag(XamlIlHelpers.Difficulty()));
             var hardcoreTag = new Huskui.Avalonia.Controls.Tag();
             hardcoreTag.Classes.Add("Danger");
-            hardcoreTag.Bind(Visual.IsVisibleProperty, ItemBinding(XamlIlHelpers.kwe()));
+            hardcoreTag.Bind(Visual.IsVisibleProperty, ItemBinding(XamlIlHelpers.IsHardcore()));
             hardcoreTag.Content = "Hardcore";
             tags.Children.Add(hardcoreTag);
 
@@ -75,7 +75,7 @@ public partial class InstanceFilesPage : Subpage
             lastPlayed.Inlines.Add(lastPlayedLabel);
             lastPlayed.Inlines.Add(" ");
             var lastPlayedValue = new Run();
-            lastPlayedValue.Bind(Run.TextProperty, ItemBinding(XamlIlHelpers.kwg()));
+            lastPlayedValue.Bind(Run.TextProperty, ItemBinding(XamlIlHelpers.LastPlayed()));
             lastPlayed.Inlines.Add(lastPlayedValue);
             summary.Children.Add(lastPlayed);
 
@@ -83,12 +83,12 @@ public partial class InstanceFilesPage : Subpage
             root.Children.Add(actions);
             var openButton = new Button();
             actions.Items.Add(openButton);
-            var openCommand = PageBinding(XamlIlHelpers.kpz());
+            var openCommand = PageBinding(XamlIlHelpers.OpenCommand());
             // If the page model is not reachable yet, the command falls back to null and the
             // button has no command.
             openCommand.FallbackValue = null;
             openButton.Bind(Button.CommandProperty, openCommand);
-            openButton.Bind(Button.CommandParameterProperty, ItemBinding(XamlIlHelpers.kwi()));
+            openButton.Bind(Button.CommandParameterProperty, ItemBinding(XamlIlHelpers.FullPath()));
             var openIcon = new SymbolIcon();
             SetResource(openIcon, FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, "MediumFontSize");
             openIcon.Symbol = FluentIcons.Common.Symbol.Open;
@@ -122,7 +122,7 @@ public partial class InstanceFilesPage : Subpage
             Grid.SetRow(gameTime, 0);
             Grid.SetColumn(gameTime, 1);
             var gameTimeValue = new Run();
-            gameTimeValue.Bind(Run.TextProperty, ItemBinding(XamlIlHelpers.kwk()));
+            gameTimeValue.Bind(Run.TextProperty, ItemBinding(XamlIlHelpers.GameTime()));
             gameTime.Inlines.Add(gameTimeValue);
             gameTime.Inlines.Add(" ");
             var gameTimeUnit = new Run { Text = "ticks" };
@@ -131,16 +131,16 @@ public partial class InstanceFilesPage : Subpage
             detailsGrid.Children.Add(gameTime);
 
             detailsGrid.Children.Add(CreateLabel("Day:", 1));
-            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.kwm(), 1));
+            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.Day(), 1));
 
             detailsGrid.Children.Add(CreateLabel("Day Time:", 2));
-            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.kwo(), 2));
+            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.DayTime(), 2));
 
             detailsGrid.Children.Add(CreateLabel("Commands:", 3));
-            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.kwq(), 3));
+            detailsGrid.Children.Add(CreateValue(XamlIlHelpers.AllowCommands(), 3));
 
             detailsGrid.Children.Add(CreateLabel("Folder:", 4));
-            var folder = CreateValue(XamlIlHelpers.kws(), 4);
+            var folder = CreateValue(XamlIlHelpers.Folder(), 4);
             // Folder paths can be long, so this value wraps and does not widen the value column.
             folder.TextWrapping = TextWrapping.Wrap;
             detailsGrid.Children.Add(folder);
@@ -154,7 +154,7 @@ public partial class InstanceFilesPage : Subpage
             // The collection and then its count are read, and IsZero turns the count into the
             // empty flag. If the path cannot resolve, for example before the page DataContext is
             // set, the fallback of false keeps the empty state hidden.
-            var dataPacksEmpty = PageBinding(XamlIlHelpers.kwv(), XamlIlHelpers.kwx());
+            var dataPacksEmpty = PageBinding(XamlIlHelpers.DataPacks(), XamlIlHelpers.Count());
             dataPacksEmpty.Converter = NumberConverters.IsZero;
             dataPacksEmpty.FallbackValue = false;
             dataPacksContainer.Bind(EmptyContainer.IsEmptyProperty, dataPacksEmpty);
@@ -165,7 +165,7 @@ public partial class InstanceFilesPage : Subpage
             var dataPackList = new ItemsControl();
             dataPacksScroll.Content = dataPackList;
             SetResource(dataPackList, Layoutable.MarginProperty, "ExpanderContentMargin");
-            var dataPackItems = PageBinding(XamlIlHelpers.kwv());
+            var dataPackItems = PageBinding(XamlIlHelpers.DataPacks());
             dataPackItems.FallbackValue = null;
             dataPackList.Bind(ItemsControl.ItemsSourceProperty, dataPackItems);
             // The items panel and the item template are factories, so each list builds its own
@@ -181,7 +181,7 @@ public partial class InstanceFilesPage : Subpage
             players.Content = playersContainer;
             // Same empty check as the data packs: the player collection's count goes through
             // IsZero, with a fallback of false.
-            var playersEmpty = PageBinding(XamlIlHelpers.kxm(), XamlIlHelpers.kxo());
+            var playersEmpty = PageBinding(XamlIlHelpers.Players(), XamlIlHelpers.Count());
             playersEmpty.Converter = NumberConverters.IsZero;
             playersEmpty.FallbackValue = false;
             playersContainer.Bind(EmptyContainer.IsEmptyProperty, playersEmpty);
@@ -191,10 +191,10 @@ public partial class InstanceFilesPage : Subpage
             var playerTabs = new TabStrip();
             Grid.SetRow(playerTabs, 0);
             playersGrid.Children.Add(playerTabs);
-            var playerItems = PageBinding(XamlIlHelpers.kxm());
+            var playerItems = PageBinding(XamlIlHelpers.Players());
             playerItems.FallbackValue = null;
             playerTabs.Bind(ItemsControl.ItemsSourceProperty, playerItems);
-            var selectedPlayer = PageBinding(XamlIlHelpers.kxr());
+            var selectedPlayer = PageBinding(XamlIlHelpers.SelectedPlayer());
             // TwoWay lets a tab click write the selection back to the page model, so the
             // statistics list below follows the chosen player.
             selectedPlayer.Mode = BindingMode.TwoWay;
@@ -214,7 +214,7 @@ public partial class InstanceFilesPage : Subpage
             statistics.Children.Add(statisticsTitle);
             var statisticList = new ItemsControl();
             statistics.Children.Add(statisticList);
-            var statisticItems = PageBinding(XamlIlHelpers.kxy());
+            var statisticItems = PageBinding(XamlIlHelpers.Statistics());
             statisticItems.FallbackValue = null;
             statisticList.Bind(ItemsControl.ItemsSourceProperty, statisticItems);
             statisticList.ItemsPanel = new FuncTemplate<Panel>(() => (Panel)Build_27(serviceProvider));

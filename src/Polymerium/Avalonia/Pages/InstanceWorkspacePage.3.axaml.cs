@@ -39,7 +39,7 @@ public partial class InstanceWorkspacePage : Subpage
             layoutRoot.Children.Add(title);
             Grid.SetRow(title, 0);
             SetStaticResource(title, TextBlock.FontWeightProperty, "ControlStrongFontWeight");
-            title.Bind(TextBlock.TextProperty, CreateBinding(XamlIlHelpers.lub()));
+            title.Bind(TextBlock.TextProperty, CreateBinding(XamlIlHelpers.Path()));
             title.TextTrimming = TextTrimming.CharacterEllipsis;
 
             StackPanel details = new StackPanel
@@ -53,12 +53,12 @@ public partial class InstanceWorkspacePage : Subpage
             TextBlock detailText = new TextBlock();
             details.Children.Add(detailText);
             SetStaticResource(detailText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
-            detailText.Bind(TextBlock.TextProperty, CreateBinding(XamlIlHelpers.lue()));
+            detailText.Bind(TextBlock.TextProperty, CreateBinding(XamlIlHelpers.Type()));
 
             TextBlock dateText = new TextBlock();
             details.Children.Add(dateText);
             SetStaticResource(dateText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
-            CompiledBindingExtension dateBinding = CreateBinding(XamlIlHelpers.luh());
+            CompiledBindingExtension dateBinding = CreateBinding(XamlIlHelpers.LastModified());
             // "g" is the general short date and short time pattern of the current culture.
             dateBinding.StringFormat = "{0:g}";
             dateText.Bind(TextBlock.TextProperty, dateBinding);
@@ -66,9 +66,9 @@ public partial class InstanceWorkspacePage : Subpage
             TextBlock sizeText = new TextBlock();
             details.Children.Add(sizeText);
             // Negated binding: the size text is shown only while the bound flag is false.
-            sizeText.Bind(Visual.IsVisibleProperty, CreateBinding(XamlIlHelpers.ltu(), true));
+            sizeText.Bind(Visual.IsVisibleProperty, CreateBinding(XamlIlHelpers.IsDirectory(), true));
             SetStaticResource(sizeText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
-            CompiledBindingExtension sizeBinding = CreateBinding(XamlIlHelpers.luk());
+            CompiledBindingExtension sizeBinding = CreateBinding(XamlIlHelpers.Size());
             // OneTime reads the size once at bind time, so later changes to it are not shown; the
             // date and detail texts keep the default mode.
             sizeBinding.Mode = BindingMode.OneTime;

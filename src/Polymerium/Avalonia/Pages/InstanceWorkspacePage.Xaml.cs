@@ -34,7 +34,7 @@ public partial class InstanceWorkspacePage
                 TargetType = typeof(Polymerium.Avalonia.Models.WorkspaceChangeKind)
             };
             Grid.SetColumn(indicator, 0);
-            indicator.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.lrx()));
+            indicator.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.Kind()));
             indicator.Cases.Add(IndicatorCase("Updated", "ControlSuccessBackgroundBrush"));
             indicator.Cases.Add(IndicatorCase("Outdated", "ControlWarningBackgroundBrush"));
             indicator.Cases.Add(IndicatorCase("Deleted", "ControlDangerBackgroundBrush"));
@@ -43,16 +43,16 @@ public partial class InstanceWorkspacePage
             var titleText = new TextBlock { TextWrapping = TextWrapping.Wrap };
             BindResource(titleText, TextBlock.FontSizeProperty, "ExtraLargeFontSize");
             BindResource(titleText, TextBlock.FontWeightProperty, "ControlStrongFontWeight");
-            titleText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.ket()));
+            titleText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.Name()));
 
             var pathText = new TextBlock { TextWrapping = TextWrapping.Wrap };
             BindResource(pathText, TextBlock.ForegroundProperty, "ControlSecondaryForegroundBrush");
-            pathText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.kew()));
+            pathText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.Path()));
 
             var titlePanel = new StackPanel { Spacing = 4d, Children = { titleText, pathText } };
 
             var typeTag = new Tag();
-            var typeTagBinding = ItemBinding(global::XamlIlHelpers.lsa());
+            var typeTagBinding = ItemBinding(global::XamlIlHelpers.Type());
             // Upper-cases the type only in the tag. The quick info row binds the same property
             // without a converter.
             typeTagBinding.Converter = Huskui.Avalonia.Converters.StringConverters.ToUpper;
@@ -62,7 +62,7 @@ public partial class InstanceWorkspacePage
             // colour: Success for Updated, Warning for Outdated, Danger for Deleted, Primary for
             // Same.
             var kindTags = new SwitchContainer { TargetType = typeof(Polymerium.Avalonia.Models.WorkspaceChangeKind) };
-            kindTags.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.lrx()));
+            kindTags.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.Kind()));
             kindTags.Cases.Add(TagCase("Updated", "Success",
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_UpdatedTagText), serviceProvider));
             kindTags.Cases.Add(TagCase("Outdated", "Warning",
@@ -106,7 +106,7 @@ public partial class InstanceWorkspacePage
             var fileTypeText = new TextBlock();
             Grid.SetRow(fileTypeText, 0);
             Grid.SetColumn(fileTypeText, 1);
-            fileTypeText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.lsa()));
+            fileTypeText.Bind(TextBlock.TextProperty, ItemBinding(global::XamlIlHelpers.Type()));
             quickInfoGrid.Children.Add(fileTypeText);
 
             quickInfoGrid.Children.Add(InfoLabel(1,
@@ -117,7 +117,7 @@ public partial class InstanceWorkspacePage
             Grid.SetColumn(lastModifiedText, 1);
 
             var relativeRun = new Run();
-            var relativeBinding = ItemBinding(global::XamlIlHelpers.lsd());
+            var relativeBinding = ItemBinding(global::XamlIlHelpers.LastModified());
             // OneTime: the relative text is computed once when bound and does not refresh as time
             // passes or when the item changes later. The absolute run below keeps the default
             // mode.
@@ -130,7 +130,7 @@ public partial class InstanceWorkspacePage
 
             var absoluteRun = new Run();
             BindResource(absoluteRun, TextElement.ForegroundProperty, "ControlSecondaryForegroundBrush");
-            var absoluteBinding = ItemBinding(global::XamlIlHelpers.lsd());
+            var absoluteBinding = ItemBinding(global::XamlIlHelpers.LastModified());
             // "g" is the general short date and time pattern of the current culture, so the text
             // shown depends on the UI culture.
             absoluteBinding.StringFormat = "{0:g}";
@@ -151,7 +151,7 @@ public partial class InstanceWorkspacePage
             var fileSizeText = new TextBlock();
             Grid.SetRow(fileSizeText, 2);
             Grid.SetColumn(fileSizeText, 1);
-            var fileSizeBinding = ItemBinding(global::XamlIlHelpers.lsg());
+            var fileSizeBinding = ItemBinding(global::XamlIlHelpers.Size());
             // Bound once. A later change to the size on the same item is not shown until the view
             // is rebuilt.
             fileSizeBinding.Mode = BindingMode.OneTime;
@@ -171,7 +171,7 @@ public partial class InstanceWorkspacePage
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_SuggestedActionsTitle), serviceProvider);
 
             var actions = new SwitchContainer { TargetType = typeof(Polymerium.Avalonia.Models.WorkspaceChangeKind) };
-            actions.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.lrx()));
+            actions.Bind(SwitchContainer.ValueProperty, ItemBinding(global::XamlIlHelpers.Kind()));
             actions.Cases.Add(new SwitchCase
             {
                 Value = "Updated",
@@ -191,7 +191,7 @@ public partial class InstanceWorkspacePage
 
             // Deleted offers only discard. It shares the command used by the pull button of the
             // choice grids, and its Primary class follows the same flag as pushButton.
-            var deletedDiscardButton = ActionButton(global::XamlIlHelpers.lsm(), (Symbol)484,
+            var deletedDiscardButton = ActionButton(global::XamlIlHelpers.PullCommand(), (Symbol)484,
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_DiscardButtonText), serviceProvider);
             BindPrimary(deletedDiscardButton, true);
             actions.Cases.Add(new SwitchCase
@@ -206,12 +206,12 @@ public partial class InstanceWorkspacePage
             // Opens the folder for the value of the item property bound below. Copy Path uses the
             // same property that the path text shows.
             var openLocationButton = new Button { Command = Polymerium.Avalonia.Models.InternalCommands.OpenFolderCommand };
-            openLocationButton.Bind(Button.CommandParameterProperty, ItemBinding(global::XamlIlHelpers.lsp()));
+            openLocationButton.Bind(Button.CommandParameterProperty, ItemBinding(global::XamlIlHelpers.FullPath()));
             openLocationButton.Content = IconText((Symbol)355,
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_OpenLocationButtonText), serviceProvider);
 
             var copyPathButton = new Button { Command = Polymerium.Avalonia.Models.InternalCommands.CopyToClipboardCommand };
-            copyPathButton.Bind(Button.CommandParameterProperty, ItemBinding(global::XamlIlHelpers.kew()));
+            copyPathButton.Bind(Button.CommandParameterProperty, ItemBinding(global::XamlIlHelpers.Path()));
             copyPathButton.Content = IconText((Symbol)119,
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_CopyPathButtonText), serviceProvider);
 
@@ -243,20 +243,20 @@ public partial class InstanceWorkspacePage
                 RowSpacing = 10d
             };
 
-            var viewDiffButton = ActionButton(global::XamlIlHelpers.lsi(), (Symbol)1216,
+            var viewDiffButton = ActionButton(global::XamlIlHelpers.ViewDiffCommand(), (Symbol)1216,
                 new TranslateExtension(LanguageManager.Keys.InstanceWorkspacePage_ViewDiffButtonText), serviceProvider);
             Grid.SetRow(viewDiffButton, 0);
             Grid.SetColumn(viewDiffButton, 0);
             Grid.SetColumnSpan(viewDiffButton, 2);
             grid.Children.Add(viewDiffButton);
 
-            var pushButton = ActionButton(global::XamlIlHelpers.lsk(), (Symbol)484, pushText, serviceProvider);
+            var pushButton = ActionButton(global::XamlIlHelpers.PushCommand(), (Symbol)484, pushText, serviceProvider);
             Grid.SetRow(pushButton, 1);
             Grid.SetColumn(pushButton, 0);
             BindPrimary(pushButton, true);
             grid.Children.Add(pushButton);
 
-            var pullButton = ActionButton(global::XamlIlHelpers.lsm(), (Symbol)474, pullText, serviceProvider);
+            var pullButton = ActionButton(global::XamlIlHelpers.PullCommand(), (Symbol)474, pullText, serviceProvider);
             Grid.SetRow(pullButton, 1);
             Grid.SetColumn(pullButton, 1);
             BindPrimary(pullButton, false);
@@ -287,7 +287,7 @@ public partial class InstanceWorkspacePage
             // and pullButton false, so exactly one of them carries the Primary class while the
             // flag resolves. The Deleted discard button also passes true, so it matches
             // pushButton.
-            var binding = PageModelBinding(global::XamlIlHelpers.lrf(), negate);
+            var binding = PageModelBinding(global::XamlIlHelpers.PreferPull(), negate);
             // False keeps the Primary class off the button while the page model path cannot
             // resolve, so neither choice button is highlighted before the page is attached.
             binding.FallbackValue = false;
