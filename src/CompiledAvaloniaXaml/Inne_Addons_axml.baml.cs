@@ -69,7 +69,7 @@ namespace CompiledAvaloniaXaml {
             ((global::Avalonia.AvaloniaObject)(cutItem)).Bind(((global::Avalonia.AvaloniaProperty)(global::Avalonia.Input.InputElement.IsEnabledProperty)), ((global::Avalonia.Data.BindingBase)(canCutBinding)));
             // "Cut" is bound as a method command on that same ancestor TextBox. No can-execute
             // delegate is passed, so enablement comes only from the IsEnabled binding above.
-            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension cutCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Cut", new global::System.Action<object, object>(XamlIlTrampolines.mud), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
+            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension cutCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Cut", new global::System.Action<object, object>(XamlIlTrampolines.TextBoxCut), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
             context.ProvideTargetProperty = global::Avalonia.Controls.MenuItem.CommandProperty;
             global::Avalonia.Data.CompiledBinding cutCommandBinding = cutCommandExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
@@ -80,7 +80,7 @@ namespace CompiledAvaloniaXaml {
             context.ProvideTargetProperty = null;
             // Header is set through a dynamic setter because the translated value comes back as an
             // untyped object whose exact type is only known when the app runs.
-            XamlDynamicSetters.mxc(cutItem, cutHeader);
+            XamlDynamicSetters.SetMenuItemHeaderDynamic(cutItem, cutHeader);
             global::FluentIcons.Avalonia.Markup.SymbolIconExtension cutIconExtension = new global::FluentIcons.Avalonia.Markup.SymbolIconExtension();
             context.PushParent(cutIconExtension);
             cutIconExtension.Symbol = global::FluentIcons.Common.Symbol.Cut;
@@ -117,7 +117,7 @@ namespace CompiledAvaloniaXaml {
             ((global::Avalonia.AvaloniaObject)(copyItem)).Bind(((global::Avalonia.AvaloniaProperty)(global::Avalonia.Input.InputElement.IsEnabledProperty)), ((global::Avalonia.Data.BindingBase)(canCopyBinding)));
             // The Copy method of the ancestor TextBox runs, and enablement again depends only on
             // the IsEnabled binding.
-            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension copyCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Copy", new global::System.Action<object, object>(XamlIlTrampolines.mue), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
+            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension copyCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Copy", new global::System.Action<object, object>(XamlIlTrampolines.TextBoxCopy), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
             context.ProvideTargetProperty = global::Avalonia.Controls.MenuItem.CommandProperty;
             global::Avalonia.Data.CompiledBinding copyCommandBinding = copyCommandExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
@@ -126,7 +126,7 @@ namespace CompiledAvaloniaXaml {
             context.ProvideTargetProperty = ((global::Avalonia.StyledProperty<object>)(global::Avalonia.Controls.Primitives.HeaderedSelectingItemsControl.HeaderProperty));
             object copyHeader = copyHeaderExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
-            XamlDynamicSetters.mxc(copyItem, copyHeader);
+            XamlDynamicSetters.SetMenuItemHeaderDynamic(copyItem, copyHeader);
             global::FluentIcons.Avalonia.Markup.SymbolIconExtension copyIconExtension = new global::FluentIcons.Avalonia.Markup.SymbolIconExtension();
             context.PushParent(copyIconExtension);
             copyIconExtension.Symbol = global::FluentIcons.Common.Symbol.Copy;
@@ -155,7 +155,7 @@ namespace CompiledAvaloniaXaml {
             global::Avalonia.Data.CompiledBinding canPasteBinding = canPasteExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
             ((global::Avalonia.AvaloniaObject)(pasteItem)).Bind(((global::Avalonia.AvaloniaProperty)(global::Avalonia.Input.InputElement.IsEnabledProperty)), ((global::Avalonia.Data.BindingBase)(canPasteBinding)));
-            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension pasteCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Paste", new global::System.Action<object, object>(XamlIlTrampolines.muf), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
+            global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension pasteCommandExtension = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Avalonia.Controls.TextBox), 0).Command("Paste", new global::System.Action<object, object>(XamlIlTrampolines.TextBoxPaste), ((global::System.Func<object, object, bool>)(null)), ((string[])(null))).Build());
             context.ProvideTargetProperty = global::Avalonia.Controls.MenuItem.CommandProperty;
             global::Avalonia.Data.CompiledBinding pasteCommandBinding = pasteCommandExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
@@ -164,7 +164,7 @@ namespace CompiledAvaloniaXaml {
             context.ProvideTargetProperty = ((global::Avalonia.StyledProperty<object>)(global::Avalonia.Controls.Primitives.HeaderedSelectingItemsControl.HeaderProperty));
             object pasteHeader = pasteHeaderExtension.ProvideValue(((global::System.IServiceProvider)(context)));
             context.ProvideTargetProperty = null;
-            XamlDynamicSetters.mxc(pasteItem, pasteHeader);
+            XamlDynamicSetters.SetMenuItemHeaderDynamic(pasteItem, pasteHeader);
             global::FluentIcons.Avalonia.Markup.SymbolIconExtension pasteIconExtension = new global::FluentIcons.Avalonia.Markup.SymbolIconExtension();
             context.PushParent(pasteIconExtension);
             // Paste uses the ClipboardPaste glyph because the symbol set has no plain Paste entry

@@ -15,44 +15,23 @@ using Huskui.Avalonia.Controls;
 /// </summary>
 public static class XamlDynamicSetters
 {
-    public static void mvs(Card target, BindingPriority priority, object? value) =>
+    public static void SetCardBackgroundDynamic(Card target, BindingPriority priority, object? value) =>
         Apply(target, TemplatedControl.BackgroundProperty, priority, value);
 
-    public static void mvt(Card target, BindingPriority priority, object? value) =>
-        Apply(target, TemplatedControl.CornerRadiusProperty, priority, value);
-
     // Duration is a direct property of a transition, so it has no priority to set it at.
-    public static void mve(TransitionBase target, object? value) =>
+    public static void SetTransitionBaseDurationDynamic(TransitionBase target, object? value) =>
         Apply(target, TransitionBase.DurationProperty, BindingPriority.LocalValue, value);
 
-    public static void mvg(Border target, BindingPriority priority, object? value) =>
-        Apply(target, Border.CornerRadiusProperty, priority, value);
-
-    public static void mvh(TextBlock target, BindingPriority priority, object? value) =>
-        Apply(target, TextBlock.FontSizeProperty, priority, value);
-
-    public static void mvi(TextBlock target, BindingPriority priority, object? value) =>
-        Apply(target, TextBlock.FontWeightProperty, priority, value);
-
-    public static void mvj(TextBlock target, BindingPriority priority, object? value) =>
-        Apply(target, TextBlock.ForegroundProperty, priority, value);
-
-    public static void mvk(TextBlock target, BindingPriority priority, object? value) =>
-        Apply(target, TextBlock.TextProperty, priority, value);
-
-    public static void mvl(SymbolIcon target, BindingPriority priority, object? value) =>
+    public static void SetSymbolIconFontSizeDynamic(SymbolIcon target, BindingPriority priority, object? value) =>
         Apply(target, GenericIcon.FontSizeProperty, priority, value);
 
-    public static void mvq(SymbolIcon target, BindingPriority priority, object? value) =>
+    public static void SetSymbolIconForegroundDynamic(SymbolIcon target, BindingPriority priority, object? value) =>
         Apply(target, TemplatedControl.ForegroundProperty, priority, value);
 
-    public static void mvu(Control target, BindingPriority priority, object? value) =>
-        Apply(target, ToolTip.TipProperty, priority, value);
-
-    public static void mvv(Button target, BindingPriority priority, object? value) =>
+    public static void SetButtonCommandParameterDynamic(Button target, BindingPriority priority, object? value) =>
         Apply(target, Button.CommandParameterProperty, priority, value);
 
-    public static void mxc(MenuItem target, object? value) =>
+    public static void SetMenuItemHeaderDynamic(MenuItem target, object? value) =>
         Apply(target, HeaderedSelectingItemsControl.HeaderProperty, BindingPriority.LocalValue, value);
 
     public static void SetLayoutableMarginDynamic(Layoutable target, BindingPriority priority, object? value) =>

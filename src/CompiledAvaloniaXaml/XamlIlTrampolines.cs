@@ -6,9 +6,9 @@ using Avalonia.Controls;
 /// </summary>
 public static class XamlIlTrampolines
 {
-    public static void mud(object target, object? parameter) => ((TextBox)target).Cut();
+    public static void TextBoxCut(object target, object? parameter) => ((TextBox)target).Cut();
 
-    public static void mue(object target, object? parameter) => ((TextBox)target).Copy();
+    public static void TextBoxCopy(object target, object? parameter) => ((TextBox)target).Copy();
 
-    public static void muf(object target, object? parameter) => ((TextBox)target).Paste();
+    public static void TextBoxPaste(object target, object? parameter) => ((TextBox)target).Paste();
 }

@@ -40,10 +40,10 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
                 object value1 = ext1.ProvideValue((IServiceProvider)context1);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The resolved brush is applied through mvs rather than SetValue because the
+                // The resolved brush is applied through SetCardBackgroundDynamic rather than SetValue because the
                 // resource value is only known as object here. The same pattern, with a different
                 // setter per property type, repeats for every static resource below.
-                XamlDynamicSetters.mvs(card2, priority1, value1);
+                XamlDynamicSetters.SetCardBackgroundDynamic(card2, priority1, value1);
                 // InnerBorderEdge keeps the background inside the border. A partly transparent
                 // border brush then does not show the layer brush through it.
                 card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundSizingProperty, global::Avalonia.Media.BackgroundSizing.InnerBorderEdge, global::Avalonia.Data.BindingPriority.Template);
@@ -54,7 +54,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
                 object value2 = ext2.ProvideValue((IServiceProvider)context2);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvt(card3, priority2, value2);
+                XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(card3, priority2, value2);
                 global::Huskui.Avalonia.Controls.Card card4 = card1;
                 // The three transitions animate the properties a style trigger is most likely to
                 // change on this card: background, border brush and opacity. A property missing
@@ -82,7 +82,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
                 object backgroundDuration = backgroundDurationExt.ProvideValue((IServiceProvider)backgroundDurationContext);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(backgroundTransition, backgroundDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(backgroundTransition, backgroundDuration);
                 __xamlIlAvares.PopParent();
                 // The transition is added only after its duration is set and its parent is popped,
                 // so the collection receives a fully configured entry.
@@ -101,7 +101,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
                 object borderBrushDuration = borderBrushDurationExt.ProvideValue((IServiceProvider)borderBrushDurationContext);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(borderBrushTransition, borderBrushDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(borderBrushTransition, borderBrushDuration);
                 __xamlIlAvares.PopParent();
                 transitionList.Add(((global::Avalonia.Animation.Transition<global::Avalonia.Media.IBrush>)brushTransition2));
                 global::Avalonia.Animation.DoubleTransition doubleTransition = new global::Avalonia.Animation.DoubleTransition();
@@ -117,7 +117,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.DoubleTransition.DurationProperty;
                 object opacityDuration = opacityDurationExt.ProvideValue((IServiceProvider)opacityDurationContext);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(opacityTransition, opacityDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(opacityTransition, opacityDuration);
                 __xamlIlAvares.PopParent();
                 transitions2.Add(((global::Avalonia.Animation.Transition<global::System.Double>)doubleTransition));
                 __xamlIlAvares.PopParent();
@@ -199,7 +199,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // SmallCornerRadius rounds the border. Because the image is painted as the
                 // border's background brush, the image is clipped to the same rounded corners.
-                XamlDynamicSetters.mvg(border4, priority, value);
+                XamlDynamicSetters.SetBorderCornerRadiusDynamic(border4, priority, value);
                 global::Avalonia.Controls.Border border5 = border3;
                 global::Avalonia.StyledProperty<global::Avalonia.Media.IBrush> prop2 = global::Avalonia.Controls.Border.BackgroundProperty;
                 // The image is used as a brush instead of an Image element so that it can fill a
@@ -266,7 +266,7 @@ namespace CompiledAvaloniaXaml;
                 // The font size comes from the LargeFontSize resource. Both it and the weight
                 // resource below must exist in scope when the card is built, because static
                 // resources are resolved once, here, and not later.
-                XamlDynamicSetters.mvh(textBlock4, priorityTitle, valueTitle);
+                XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock4, priorityTitle, valueTitle);
                 global::Avalonia.Controls.TextBlock textBlock5 = textBlock3;
                 global::Avalonia.Data.BindingPriority priority3 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlStrongFontWeight");
@@ -274,7 +274,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontWeightProperty;
                 object value3 = ext3.ProvideValue((IServiceProvider)context3);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvi(textBlock5, priority3, value3);
+                XamlDynamicSetters.SetTextBlockFontWeightDynamic(textBlock5, priority3, value3);
                 // The title is capped at two lines. Together with Wrap and CharacterEllipsis
                 // below, a long name wraps once and is then cut with an ellipsis.
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.MaxLinesProperty, 2, global::Avalonia.Data.BindingPriority.Template);
@@ -302,7 +302,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The tooltip binds the same ProjectName path as the text, so the full title can be read
                 // on hover even when it has been trimmed to two lines.
-                XamlDynamicSetters.mvu(textBlock3, priority4, value4);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock3, priority4, value4);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_8).EndInit();
                 global::Avalonia.Controls.Controls controls10 = grid11.Children;
@@ -349,7 +349,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Button.CommandParameterProperty;
                 global::Avalonia.Data.CompiledBinding value5 = ext7.ProvideValue((IServiceProvider)context5);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvv(button5, priority5, value5);
+                XamlDynamicSetters.SetButtonCommandParameterDynamic(button5, priority5, value5);
                 global::Avalonia.Controls.Button button6 = button3;
                 global::Avalonia.Controls.StackPanel stackPanel1 = new global::Avalonia.Controls.StackPanel();
                 global::Avalonia.Controls.StackPanel _10 = stackPanel1;
@@ -381,7 +381,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty;
                 object value6 = ext8.ProvideValue((IServiceProvider)context6);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvl(symbolIcon4, priority6, value6);
+                XamlDynamicSetters.SetSymbolIconFontSizeDynamic(symbolIcon4, priority6, value6);
                 symbolIcon3.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_11).EndInit();
@@ -403,7 +403,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
                 object value7 = ext9.ProvideValue((IServiceProvider)context7);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvk(textBlock9, priority7, value7);
+                XamlDynamicSetters.SetTextBlockTextDynamic(textBlock9, priority7, value7);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_12).EndInit();
                 // The pops from here down unwind, in reverse order, the stack panel, button, inner
@@ -438,7 +438,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The border's tooltip uses the same Summary path as the summary text, so the full
                 // summary is available when the two-line text below is trimmed.
-                XamlDynamicSetters.mvu(border9, priority8, value8);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(border9, priority8, value8);
                 global::Avalonia.Controls.Border border10 = border8;
                 global::Avalonia.Controls.TextBlock textBlock10 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _14 = textBlock10;
@@ -633,7 +633,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // ControlSecondaryForegroundBrush is set separately on each icon and each caption.
                 // Changing the footer's colour means changing all six.
-                XamlDynamicSetters.mvq(symbolIcon8, priority9, value9);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon8, priority9, value9);
                 symbolIcon7.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.Copy, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_21).EndInit();
@@ -656,7 +656,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
                 object value10 = ext15.ProvideValue((IServiceProvider)context13);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock17, priority10, value10);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock17, priority10, value10);
                 global::Avalonia.Controls.TextBlock textBlock18 = textBlock16;
                 global::Avalonia.StyledProperty<string> prop11 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
@@ -675,7 +675,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The tooltip repeats the Author path, so the first fact can still be read in full
                 // after it has been trimmed.
-                XamlDynamicSetters.mvu(textBlock16, priority11, value11);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock16, priority11, value11);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_22).EndInit();
                 global::Avalonia.Controls.Controls controls28 = grid15.Children;
@@ -699,7 +699,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
                 object value12 = ext18.ProvideValue((IServiceProvider)context16);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvq(symbolIcon12, priority12, value12);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon12, priority12, value12);
                 symbolIcon11.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_23).EndInit();
@@ -720,7 +720,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
                 object value13 = ext19.ProvideValue((IServiceProvider)context17);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock22, priority13, value13);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock22, priority13, value13);
                 global::Avalonia.Controls.TextBlock textBlock23 = textBlock21;
                 global::Avalonia.StyledProperty<string> prop12 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Downloads(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
@@ -738,7 +738,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue((IServiceProvider)context19);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvu(textBlock22, priority14, value14);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock22, priority14, value14);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_24).EndInit();
                 global::Avalonia.Controls.Controls controls32 = grid15.Children;
@@ -761,7 +761,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
                 object value15 = ext22.ProvideValue((IServiceProvider)context20);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvq(symbolIcon16, priority15, value15);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon16, priority15, value15);
                 // The Box symbol marks this third fact. Its caption and tooltip follow the same
                 // pattern as the second pair.
                 symbolIcon15.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.Box, global::Avalonia.Data.BindingPriority.Template);
@@ -784,7 +784,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
                 object value16 = ext23.ProvideValue((IServiceProvider)context21);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock27, priority16, value16);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock27, priority16, value16);
                 global::Avalonia.Controls.TextBlock textBlock28 = textBlock26;
                 global::Avalonia.StyledProperty<string> prop13 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
@@ -801,7 +801,7 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
                 global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue((IServiceProvider)context23);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvu(textBlock27, priority17, value17);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock27, priority17, value17);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_26).EndInit();
                 // The closing pops unwind the footer grid, the root grid and finally the card, in

@@ -45,7 +45,7 @@ namespace CompiledAvaloniaXaml
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontSizeProperty;
 					var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize").ProvideValue((global::System.IServiceProvider)context);
 					context.ProvideTargetProperty = null;
-					XamlDynamicSetters.mvh(textBlock, global::Avalonia.Data.BindingPriority.Template, value);
+					XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock, global::Avalonia.Data.BindingPriority.Template, value);
 				}
 				{
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
