@@ -18,7 +18,7 @@ using Symbol = global::FluentIcons.Common.Symbol;
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_29
         {

@@ -20,7 +20,7 @@ public partial class CompiledTemplates
     /// the provider that asked for the build, relative asset paths from this assembly.
     /// </summary>
     private static XamlIlContext.Context<ResourceDictionary> CreateContext(IServiceProvider serviceProvider) =>
-        new(serviceProvider, [yy.zt.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
+        new(serviceProvider, [CompiledThemes.ControlsNamespaceInfo.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
 
     /// <summary>The resource under <paramref name="key" />, looked up as a setter's value from where the build stands.</summary>
     private static object Resource(XamlIlContext.Context<ResourceDictionary> context, string key)

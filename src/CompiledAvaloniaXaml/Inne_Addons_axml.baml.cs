@@ -1,16 +1,16 @@
 namespace CompiledAvaloniaXaml {
     
     
-    public partial class yy {
+    public partial class CompiledThemes {
         
         /// <summary>
         /// Fills an existing Styles instance in place with window, text box, code view, dialog and
         /// toggle switch styles, in the order they are added. A later style wins where selectors
         /// overlap.
         /// </summary>
-        public static void myi(global::System.IServiceProvider sp, global::Avalonia.Styling.Styles rootInstance) {
+        public static void PopulateAddonsStyles(global::System.IServiceProvider sp, global::Avalonia.Styling.Styles rootInstance) {
             XamlIlContext.Context<global::Avalonia.Styling.Styles> context = new XamlIlContext.Context<global::Avalonia.Styling.Styles>(sp, new object[] {
-                        ((object)(global::CompiledAvaloniaXaml.yy.aed.Singleton))}, "avares://Polymerium/Themes/Addons.axaml");
+                        ((object)(global::CompiledAvaloniaXaml.CompiledThemes.AddonsNamespaceInfo.Singleton))}, "avares://Polymerium/Themes/Addons.axaml");
             context.RootObject = rootInstance;
             context.IntermediateRoot = rootInstance;
             global::Avalonia.Styling.Styles styles = rootInstance;
@@ -313,9 +313,9 @@ namespace CompiledAvaloniaXaml {
         /// <summary>
         /// Creates a fresh Styles and populates it. Every call yields a new, independent instance.
         /// </summary>
-        public static global::Avalonia.Styling.Styles myj(global::System.IServiceProvider sp) {
+        public static global::Avalonia.Styling.Styles BuildAddonsStyles(global::System.IServiceProvider sp) {
             global::Avalonia.Styling.Styles rootInstance = new global::Avalonia.Styling.Styles();
-            myi(sp, rootInstance);
+            PopulateAddonsStyles(sp, rootInstance);
             return rootInstance;
         }
         
@@ -324,9 +324,9 @@ namespace CompiledAvaloniaXaml {
         /// BlurBackdrop entry. It is meant to run once per dictionary, because repeated keys would
         /// throw.
         /// </summary>
-        public static unsafe void myk(global::System.IServiceProvider sp, global::Avalonia.Controls.ResourceDictionary rootInstance) {
+        public static unsafe void PopulateBlurBackdropResources(global::System.IServiceProvider sp, global::Avalonia.Controls.ResourceDictionary rootInstance) {
             XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = new XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary>(sp, new object[] {
-                        ((object)(global::CompiledAvaloniaXaml.yy.zt.Singleton))}, "avares://Polymerium/Controls/BlurBackdrop.axaml");
+                        ((object)(global::CompiledAvaloniaXaml.CompiledThemes.ControlsNamespaceInfo.Singleton))}, "avares://Polymerium/Controls/BlurBackdrop.axaml");
             context.RootObject = rootInstance;
             context.IntermediateRoot = rootInstance;
             global::Avalonia.Controls.ResourceDictionary resources = rootInstance;
@@ -364,9 +364,9 @@ namespace CompiledAvaloniaXaml {
         /// Creates a fresh ResourceDictionary and populates it, so each call returns an independent
         /// instance.
         /// </summary>
-        public static global::Avalonia.Controls.ResourceDictionary myl(global::System.IServiceProvider sp) {
+        public static global::Avalonia.Controls.ResourceDictionary BuildBlurBackdropResources(global::System.IServiceProvider sp) {
             global::Avalonia.Controls.ResourceDictionary rootInstance = new global::Avalonia.Controls.ResourceDictionary();
-            myk(sp, rootInstance);
+            PopulateBlurBackdropResources(sp, rootInstance);
             return rootInstance;
         }
     }

@@ -20,7 +20,7 @@ using Irihi.Lingua.Extensions;
 
 namespace CompiledAvaloniaXaml
 {
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_16
         {

@@ -1,6 +1,6 @@
 namespace CompiledAvaloniaXaml
 {
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_26
         {

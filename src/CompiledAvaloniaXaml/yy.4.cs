@@ -1,6 +1,6 @@
 namespace CompiledAvaloniaXaml
 {
-    public partial class yy
+    public partial class CompiledThemes
     {
         /// <summary >Polymerium.Avalonia.Controls.LaunchBar</summary>
         private partial class XamlClosure_29

@@ -19,7 +19,7 @@ using Polymerium.Avalonia.Converters;
 #nullable disable
 namespace CompiledAvaloniaXaml
 {
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_36
         {

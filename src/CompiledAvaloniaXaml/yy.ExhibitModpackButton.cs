@@ -13,7 +13,7 @@ using Avalonia.Styling;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_16
     {

@@ -5,7 +5,7 @@ using Avalonia.Markup.Xaml.XamlIl.Runtime;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_26
     {

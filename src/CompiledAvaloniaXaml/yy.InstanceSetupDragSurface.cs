@@ -16,7 +16,7 @@ using Polymerium.Avalonia.Controls;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_28
     {

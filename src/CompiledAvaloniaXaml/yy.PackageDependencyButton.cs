@@ -2,7 +2,7 @@ using System;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_15
     {

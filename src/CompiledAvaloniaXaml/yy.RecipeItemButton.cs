@@ -10,7 +10,7 @@ using Avalonia.Styling;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_36
     {

@@ -5,14 +5,14 @@ using Avalonia.Markup.Xaml.XamlIl.Runtime;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     /// <summary>
     /// The context every closure of this class builds with: resources and bindings resolve from
     /// the provider that asked for the build, relative asset paths from this assembly.
     /// </summary>
     private static XamlIlContext.Context<ResourceDictionary> CreateContext(IServiceProvider serviceProvider) =>
-        new(serviceProvider, [zt.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/yy.axaml");
+        new(serviceProvider, [ControlsNamespaceInfo.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledThemes.axaml");
 
     /// <summary>
     /// Fills <paramref name="resources" /> with the control themes these closures build, each under
@@ -34,10 +34,10 @@ public partial class yy
         themes.Complete();
     }
 
-    /// <summary>The namespace information of Themes/Addons.axaml (see <see cref="myi" />).</summary>
-    public sealed class aed : IAvaloniaXamlIlXmlNamespaceInfoProvider
+    /// <summary>The namespace information of Themes/Addons.axaml (see <see cref="PopulateAddonsStyles" />).</summary>
+    public sealed class AddonsNamespaceInfo : IAvaloniaXamlIlXmlNamespaceInfoProvider
     {
-        public static readonly aed Singleton = new();
+        public static readonly AddonsNamespaceInfo Singleton = new();
 
         public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces { get; } =
             new Dictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>>
@@ -52,12 +52,12 @@ public partial class yy
     }
 
     /// <summary>
-    /// The namespace information of Controls/BlurBackdrop.axaml (see <see cref="myk" />), and of the
+    /// The namespace information of Controls/BlurBackdrop.axaml (see <see cref="PopulateBlurBackdropResources" />), and of the
     /// closures of this class and of CompiledTemplates.
     /// </summary>
-    public sealed class zt : IAvaloniaXamlIlXmlNamespaceInfoProvider
+    public sealed class ControlsNamespaceInfo : IAvaloniaXamlIlXmlNamespaceInfoProvider
     {
-        public static readonly zt Singleton = new();
+        public static readonly ControlsNamespaceInfo Singleton = new();
 
         public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces { get; } =
             new Dictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>>

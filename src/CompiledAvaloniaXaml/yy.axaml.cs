@@ -2,7 +2,7 @@ using System;
 
 namespace CompiledAvaloniaXaml;
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public partial class yy {
+    public partial class CompiledThemes {
         private partial class XamlClosure_16 {
             /// <summary>
             /// Builds one marketplace modpack card and returns it with its whole subtree attached.

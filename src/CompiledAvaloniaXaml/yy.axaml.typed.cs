@@ -24,7 +24,7 @@ using Polymerium.Avalonia.Controls;
 namespace CompiledAvaloniaXaml
 {
     // /Views/Controls/InstanceSetupDragSurface.axaml
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_28
         {

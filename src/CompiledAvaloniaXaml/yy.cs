@@ -12,7 +12,7 @@ namespace CompiledAvaloniaXaml {
     using global::Avalonia.Media.Transformation;
     
     
-    public partial class yy {
+    public partial class CompiledThemes {
         private partial class XamlClosure_15 {
             
             /// <summary>

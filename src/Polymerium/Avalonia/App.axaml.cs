@@ -30,16 +30,16 @@ public partial class App : Application
     {
         var services = XamlIlRuntimeHelpers.CreateRootServiceProviderV3(null);
         var themes = new ResourceDictionary();
-        CompiledAvaloniaXaml.yy.PopulateThemes(services, themes);
+        CompiledAvaloniaXaml.CompiledThemes.PopulateThemes(services, themes);
         CompiledAvaloniaXaml.CompiledTemplates.PopulateThemes(services, themes);
         Resources.MergedDictionaries.Add(themes);
-        Resources.MergedDictionaries.Add(CompiledAvaloniaXaml.yy.myl(services));
+        Resources.MergedDictionaries.Add(CompiledAvaloniaXaml.CompiledThemes.BuildBlurBackdropResources(services));
         if (!Resources.ContainsKey("MainFontFamily"))
             Resources["MainFontFamily"] =
                 TryGetResource("ContentControlThemeFontFamily", ActualThemeVariant, out var font) && font is FontFamily
                     ? font
                     : FontFamily.Default;
-        Styles.Add(CompiledAvaloniaXaml.yy.myj(services));
+        Styles.Add(CompiledAvaloniaXaml.CompiledThemes.BuildAddonsStyles(services));
     }
 
     public override void OnFrameworkInitializationCompleted()
