@@ -103,14 +103,14 @@ public partial class CompiledTemplates
     {
         /// <summary>
         /// The theme of DateRangePicker: the template with the two date buttons, the popups and
-        /// their calendars (Polymerium.App/Avalonia/Controls/DateRangePicker.axaml) over the
+        /// their calendars (Polymerium/Avalonia/Controls/DateRangePicker.axaml) over the
         /// frame, error and disabled looks of <see cref="BuildDateRangePickerTheme" />.
         /// </summary>
         public static object BuildJoinedTheme(IServiceProvider serviceProvider)
         {
             var frame = (ControlTheme)BuildDateRangePickerTheme(serviceProvider);
             var markup = (ResourceDictionary)AvaloniaXamlLoader.Load(
-                new Uri("avares://Polymerium/Polymerium.App/Avalonia/Controls/DateRangePicker.axaml"));
+                new Uri("avares://Polymerium/Polymerium/Avalonia/Controls/DateRangePicker.axaml"));
             var theme = (ControlTheme)markup[typeof(DateRangePicker)]!;
             theme.BasedOn = frame;
             return theme;
