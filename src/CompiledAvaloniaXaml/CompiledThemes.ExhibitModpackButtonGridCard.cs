@@ -32,13 +32,12 @@ namespace CompiledAvaloniaXaml;
                 card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.PaddingProperty, new global::Avalonia.Thickness(0, (global::System.Double)0, (global::System.Double)0, (global::System.Double)0), global::Avalonia.Data.BindingPriority.Template);
                 global::Huskui.Avalonia.Controls.Card card2 = card1;
                 global::Avalonia.Data.BindingPriority priority1 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"LayerBackgroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context1 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("LayerBackgroundBrush");
                 // ProvideTargetProperty tells the static resource which property it is resolving
                 // for, so the value can be converted to that property's type. It is cleared right
                 // after so the next extension never sees a stale target.
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-                object value1 = ext1.ProvideValue((IServiceProvider)context1);
+                object value1 = ext1.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The resolved brush is applied through SetCardBackgroundDynamic rather than SetValue because the
                 // resource value is only known as object here. The same pattern, with a different
@@ -49,10 +48,9 @@ namespace CompiledAvaloniaXaml;
                 card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundSizingProperty, global::Avalonia.Media.BackgroundSizing.InnerBorderEdge, global::Avalonia.Data.BindingPriority.Template);
                 global::Huskui.Avalonia.Controls.Card card3 = card1;
                 global::Avalonia.Data.BindingPriority priority2 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"MediumCornerRadius");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context2 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("MediumCornerRadius");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
-                object value2 = ext2.ProvideValue((IServiceProvider)context2);
+                object value2 = ext2.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(card3, priority2, value2);
                 global::Huskui.Avalonia.Controls.Card card4 = card1;
@@ -77,10 +75,9 @@ namespace CompiledAvaloniaXaml;
                 // change will snap.
                 _l4.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
                 global::Avalonia.Animation.BrushTransition backgroundTransition = _l4;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension backgroundDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> backgroundDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension backgroundDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
-                object backgroundDuration = backgroundDurationExt.ProvideValue((IServiceProvider)backgroundDurationContext);
+                object backgroundDuration = backgroundDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTransitionBaseDurationDynamic(backgroundTransition, backgroundDuration);
                 __xamlIlAvares.PopParent();
@@ -96,10 +93,9 @@ namespace CompiledAvaloniaXaml;
                 // instance can target only one property.
                 _l4.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
                 global::Avalonia.Animation.BrushTransition borderBrushTransition = _l4;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension borderBrushDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> borderBrushDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension borderBrushDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
-                object borderBrushDuration = borderBrushDurationExt.ProvideValue((IServiceProvider)borderBrushDurationContext);
+                object borderBrushDuration = borderBrushDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTransitionBaseDurationDynamic(borderBrushTransition, borderBrushDuration);
                 __xamlIlAvares.PopParent();
@@ -112,10 +108,9 @@ namespace CompiledAvaloniaXaml;
                 // transition.
                 _l5.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Visual.OpacityProperty;
                 global::Avalonia.Animation.DoubleTransition opacityTransition = _l5;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension opacityDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> opacityDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension opacityDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.DoubleTransition.DurationProperty;
-                object opacityDuration = opacityDurationExt.ProvideValue((IServiceProvider)opacityDurationContext);
+                object opacityDuration = opacityDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTransitionBaseDurationDynamic(opacityTransition, opacityDuration);
                 __xamlIlAvares.PopParent();
@@ -192,10 +187,9 @@ namespace CompiledAvaloniaXaml;
                 border3.SetValue(global::Avalonia.Layout.Layoutable.HeightProperty, (global::System.Double)80, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.Border border4 = border3;
                 global::Avalonia.Data.BindingPriority priority = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Border.CornerRadiusProperty;
-                object value = ext.ProvideValue((IServiceProvider)context);
+                object value = ext.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // SmallCornerRadius rounds the border. Because the image is painted as the
                 // border's background brush, the image is clipped to the same rounded corners.
@@ -211,9 +205,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Media.ImageBrush imageBrush2 = _6;
                 global::Avalonia.Media.ImageBrush imageBrush3 = _6;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension extImage = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Thumbnail(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextImage = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::AsyncImageLoader.ImageBrushLoader.SourceProperty;
-                global::Avalonia.Data.CompiledBinding binding = extImage.ProvideValue((IServiceProvider)contextImage);
+                global::Avalonia.Data.CompiledBinding binding = extImage.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The source comes from the item via the Thumbnail path. If the binding yields nothing,
                 // the brush has no image and only the empty 80 by 80 square shows.
@@ -258,10 +251,9 @@ namespace CompiledAvaloniaXaml;
                 textBlock3.SetValue(global::Avalonia.Controls.Grid.RowProperty, 0, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock4 = textBlock3;
                 global::Avalonia.Data.BindingPriority priorityTitle = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension extTitle = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"LargeFontSize");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextTitle = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension extTitle = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("LargeFontSize");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontSizeProperty;
-                object valueTitle = extTitle.ProvideValue((IServiceProvider)contextTitle);
+                object valueTitle = extTitle.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The font size comes from the LargeFontSize resource. Both it and the weight
                 // resource below must exist in scope when the card is built, because static
@@ -269,10 +261,9 @@ namespace CompiledAvaloniaXaml;
                 XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock4, priorityTitle, valueTitle);
                 global::Avalonia.Controls.TextBlock textBlock5 = textBlock3;
                 global::Avalonia.Data.BindingPriority priority3 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlStrongFontWeight");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context3 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlStrongFontWeight");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontWeightProperty;
-                object value3 = ext3.ProvideValue((IServiceProvider)context3);
+                object value3 = ext3.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTextBlockFontWeightDynamic(textBlock5, priority3, value3);
                 // The title is capped at two lines. Together with Wrap and CharacterEllipsis
@@ -285,9 +276,8 @@ namespace CompiledAvaloniaXaml;
                 // example when there is no data context. A null value that does resolve is not
                 // replaced by it.
                 ext4.FallbackValue = "Name";
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextName = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding2 = ext4.ProvideValue((IServiceProvider)contextName);
+                global::Avalonia.Data.CompiledBinding binding2 = ext4.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 textBlock6.Bind((global::Avalonia.AvaloniaProperty)prop3, (global::Avalonia.Data.BindingBase)binding2);
                 // Trimming only takes effect because MaxLines and Wrap are both set. Without Wrap,
@@ -296,9 +286,8 @@ namespace CompiledAvaloniaXaml;
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.TextWrappingProperty, global::Avalonia.Media.TextWrapping.Wrap, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority4 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext5 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ProjectName(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context4 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value4 = ext5.ProvideValue((IServiceProvider)context4);
+                global::Avalonia.Data.CompiledBinding value4 = ext5.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The tooltip binds the same ProjectName path as the text, so the full title can be read
                 // on hover even when it has been trimmed to two lines.
@@ -334,9 +323,8 @@ namespace CompiledAvaloniaXaml;
                 // With a null fallback, a failed ancestor or cast leaves the button without a
                 // command, so clicking it runs nothing instead of raising an error.
                 ext6.FallbackValue = null;
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextCommand = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Button.CommandProperty;
-                global::Avalonia.Data.CompiledBinding binding3 = ext6.ProvideValue((IServiceProvider)contextCommand);
+                global::Avalonia.Data.CompiledBinding binding3 = ext6.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 button4.Bind((global::Avalonia.AvaloniaProperty)prop4, (global::Avalonia.Data.BindingBase)binding3);
                 global::Avalonia.Controls.Button button5 = button3;
@@ -345,9 +333,8 @@ namespace CompiledAvaloniaXaml;
                 // therefore receives this card's whole item as its parameter, not one property of
                 // it.
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext7 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension();
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context5 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Button.CommandParameterProperty;
-                global::Avalonia.Data.CompiledBinding value5 = ext7.ProvideValue((IServiceProvider)context5);
+                global::Avalonia.Data.CompiledBinding value5 = ext7.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetButtonCommandParameterDynamic(button5, priority5, value5);
                 global::Avalonia.Controls.Button button6 = button3;
@@ -376,10 +363,9 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Data.BindingPriority priority6 = global::Avalonia.Data.BindingPriority.Template;
                 // The download icon takes its size from SmallFontSize, keeping it in proportion to
                 // the small button's text.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext8 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallFontSize");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context6 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext8 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize");
                 __xamlIlAvares.ProvideTargetProperty = global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty;
-                object value6 = ext8.ProvideValue((IServiceProvider)context6);
+                object value6 = ext8.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetSymbolIconFontSizeDynamic(symbolIcon4, priority6, value6);
                 symbolIcon3.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
@@ -399,9 +385,8 @@ namespace CompiledAvaloniaXaml;
                 // key, so the button text follows the current language instead of being fixed
                 // text.
                 global::Irihi.Lingua.Extensions.TranslateExtension ext9 = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.ExhibitModpackButton_InstallButtonText);
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context7 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                object value7 = ext9.ProvideValue((IServiceProvider)context7);
+                object value7 = ext9.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTextBlockTextDynamic(textBlock9, priority7, value7);
                 __xamlIlAvares.PopParent();
@@ -432,9 +417,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border border9 = border8;
                 global::Avalonia.Data.BindingPriority priority8 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Summary(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context8 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value8 = ext10.ProvideValue((IServiceProvider)context8);
+                global::Avalonia.Data.CompiledBinding value8 = ext10.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The border's tooltip uses the same Summary path as the summary text, so the full
                 // summary is available when the two-line text below is trimmed.
@@ -460,9 +444,8 @@ namespace CompiledAvaloniaXaml;
                 // This fallback text is shown only while the Summary path cannot be resolved, as with
                 // the title's fallback.
                 ext11.FallbackValue = "Summmmmmmmmmmmmmmmmmmmmmmmmmary";
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context9 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding4 = ext11.ProvideValue((IServiceProvider)context9);
+                global::Avalonia.Data.CompiledBinding binding4 = ext11.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 textBlock13.Bind((global::Avalonia.AvaloniaProperty)prop5, (global::Avalonia.Data.BindingBase)binding4);
                 textBlock12.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
@@ -506,9 +489,8 @@ namespace CompiledAvaloniaXaml;
                 // The tag list is bound through the Tags path. A null source leaves the list empty,
                 // and the Star row then stays blank.
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext12 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context10 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                global::Avalonia.Data.CompiledBinding binding5 = ext12.ProvideValue((IServiceProvider)context10);
+                global::Avalonia.Data.CompiledBinding binding5 = ext12.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 itemsControl4.Bind((global::Avalonia.AvaloniaProperty)prop6, (global::Avalonia.Data.BindingBase)binding5);
                 global::Avalonia.Controls.ItemsControl itemsControl5 = itemsControl3;
@@ -529,15 +511,14 @@ namespace CompiledAvaloniaXaml;
                 // The tooltip list binds the same Tags path as the inline list. Both show one
                 // source and must be changed together.
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext13 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context11 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue((IServiceProvider)context11);
+                global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 itemsControl9.Bind((global::Avalonia.AvaloniaProperty)prop8, (global::Avalonia.Data.BindingBase)binding6);
                 // The tooltip's panel comes from Build_8, and the inline list's panel too (both
                 // wrap). The template defers creation, so each list gets a new panel when it is
                 // realized instead of sharing one instance.
-                itemsControl8.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
+                itemsControl8.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), __xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl10 = itemsControl8;
                 global::Avalonia.StyledProperty<global::Avalonia.Controls.Templates.IDataTemplate?> prop9 = global::Avalonia.Controls.ItemsControl.ItemTemplateProperty;
                 global::Avalonia.Markup.Xaml.Templates.DataTemplate dataTemplate1 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
@@ -549,14 +530,14 @@ namespace CompiledAvaloniaXaml;
                 // Build_5 builds each tooltip entry on demand. The two lists use separate item
                 // template instances, this one and the one below, both built by Build_5 (the tag
                 // chip of the list card), so the tags look the same in the tooltip and on the card.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
+                _18.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), __xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl10.SetValue(prop9, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_17).EndInit();
                 // Build_8 supplies the inline list's panel as well. It is set after the tooltip is
                 // finished so that the tooltip's push and pop pair is already closed.
-                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
+                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), __xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl11 = itemsControl3;
                 global::Avalonia.StyledProperty<global::Avalonia.Controls.Templates.IDataTemplate?> prop10 = global::Avalonia.Controls.ItemsControl.ItemTemplateProperty;
                 global::Avalonia.Markup.Xaml.Templates.DataTemplate dataTemplate2 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
@@ -565,7 +546,7 @@ namespace CompiledAvaloniaXaml;
                 _18.DataType = typeof(global::System.String);
                 // Build_5 builds each inline tag. It applies only to string items, the same as
                 // the tooltip template.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
+                _18.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), __xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl11.SetValue(prop10, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
@@ -626,10 +607,9 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon7.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon8 = symbolIcon7;
                 global::Avalonia.Data.BindingPriority priority9 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext14 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context12 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext14 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value9 = ext14.ProvideValue((IServiceProvider)context12);
+                object value9 = ext14.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // ControlSecondaryForegroundBrush is set separately on each icon and each caption.
                 // Changing the footer's colour means changing all six.
@@ -651,27 +631,24 @@ namespace CompiledAvaloniaXaml;
                 textBlock16.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 1, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock17 = textBlock16;
                 global::Avalonia.Data.BindingPriority priority10 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext15 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context13 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext15 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value10 = ext15.ProvideValue((IServiceProvider)context13);
+                object value10 = ext15.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock17, priority10, value10);
                 global::Avalonia.Controls.TextBlock textBlock18 = textBlock16;
                 global::Avalonia.StyledProperty<string> prop11 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context14 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding7 = ext16.ProvideValue((IServiceProvider)context14);
+                global::Avalonia.Data.CompiledBinding binding7 = ext16.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The text uses the Author path.
                 textBlock18.Bind((global::Avalonia.AvaloniaProperty)prop11, (global::Avalonia.Data.BindingBase)binding7);
                 textBlock16.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority11 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext17 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context15 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value11 = ext17.ProvideValue((IServiceProvider)context15);
+                global::Avalonia.Data.CompiledBinding value11 = ext17.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The tooltip repeats the Author path, so the first fact can still be read in full
                 // after it has been trimmed.
@@ -694,10 +671,9 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon11.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon12 = symbolIcon11;
                 global::Avalonia.Data.BindingPriority priority12 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext18 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context16 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext18 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value12 = ext18.ProvideValue((IServiceProvider)context16);
+                object value12 = ext18.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon12, priority12, value12);
                 symbolIcon11.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
@@ -715,18 +691,16 @@ namespace CompiledAvaloniaXaml;
                 textBlock21.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 3, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock22 = textBlock21;
                 global::Avalonia.Data.BindingPriority priority13 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext19 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context17 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext19 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value13 = ext19.ProvideValue((IServiceProvider)context17);
+                object value13 = ext19.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock22, priority13, value13);
                 global::Avalonia.Controls.TextBlock textBlock23 = textBlock21;
                 global::Avalonia.StyledProperty<string> prop12 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Downloads(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context18 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding8 = ext20.ProvideValue((IServiceProvider)context18);
+                global::Avalonia.Data.CompiledBinding binding8 = ext20.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The caption uses the Downloads path, but its tooltip below uses DownloadCount. The hover text
                 // therefore shows a different value from the caption, and the two paths are
@@ -734,9 +708,8 @@ namespace CompiledAvaloniaXaml;
                 textBlock23.Bind((global::Avalonia.AvaloniaProperty)prop12, (global::Avalonia.Data.BindingBase)binding8);
                 global::Avalonia.Data.BindingPriority priority14 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext21 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.DownloadCount(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context19 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue((IServiceProvider)context19);
+                global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock22, priority14, value14);
                 __xamlIlAvares.PopParent();
@@ -756,10 +729,9 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon15.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon16 = symbolIcon15;
                 global::Avalonia.Data.BindingPriority priority15 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext22 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context20 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext22 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value15 = ext22.ProvideValue((IServiceProvider)context20);
+                object value15 = ext22.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon16, priority15, value15);
                 // The Box symbol marks this third fact. Its caption and tooltip follow the same
@@ -779,27 +751,24 @@ namespace CompiledAvaloniaXaml;
                 textBlock26.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 5, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock27 = textBlock26;
                 global::Avalonia.Data.BindingPriority priority16 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext23 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context21 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext23 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value16 = ext23.ProvideValue((IServiceProvider)context21);
+                object value16 = ext23.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock27, priority16, value16);
                 global::Avalonia.Controls.TextBlock textBlock28 = textBlock26;
                 global::Avalonia.StyledProperty<string> prop13 = global::Avalonia.Controls.TextBlock.TextProperty;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context22 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding9 = ext24.ProvideValue((IServiceProvider)context22);
+                global::Avalonia.Data.CompiledBinding binding9 = ext24.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The caption uses UpdatedAt, while the tooltip below uses UpdatedAtRaw, another path that
                 // differs from the caption as in the second pair.
                 textBlock28.Bind((global::Avalonia.AvaloniaProperty)prop13, (global::Avalonia.Data.BindingBase)binding9);
                 global::Avalonia.Data.BindingPriority priority17 = global::Avalonia.Data.BindingPriority.Template;
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext25 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAtRaw(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context23 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue((IServiceProvider)context23);
+                global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock27, priority17, value17);
                 __xamlIlAvares.PopParent();

@@ -43,7 +43,7 @@ namespace CompiledAvaloniaXaml
 					// ProvideTargetProperty is set only for the ProvideValue call and cleared
 					// right after, so the next extension does not see a stale target.
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontSizeProperty;
-					var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize").ProvideValue((global::System.IServiceProvider)context);
+					var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize").ProvideValue(context);
 					context.ProvideTargetProperty = null;
 					XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock, global::Avalonia.Data.BindingPriority.Template, value);
 				}
@@ -51,7 +51,7 @@ namespace CompiledAvaloniaXaml
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
 					// A CompiledBindingExtension with no path binds to the data context itself, so
 					// the whole item becomes the displayed text.
-					var binding = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension().ProvideValue((global::System.IServiceProvider)context);
+					var binding = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension().ProvideValue(context);
 					context.ProvideTargetProperty = null;
 					((global::Avalonia.AvaloniaObject)textBlock).Bind((global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.TextBlock.TextProperty, (global::Avalonia.Data.BindingBase)binding);
 				}
@@ -78,7 +78,7 @@ namespace CompiledAvaloniaXaml
 				// StaticResource is resolved once while the theme is built, so the base theme must
 				// already be defined above this resource or in an ancestor dictionary, and later
 				// changes to it are not picked up.
-				var basedOn = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("BaseExhibitModpackButtonTheme").ProvideValue((global::System.IServiceProvider)context);
+				var basedOn = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("BaseExhibitModpackButtonTheme").ProvideValue(context);
 				context.ProvideTargetProperty = null;
 				theme.BasedOn = (global::Avalonia.Styling.ControlTheme)basedOn;
 				theme.TargetType = typeof(global::Polymerium.Avalonia.Controls.ExhibitModpackButton);
@@ -111,7 +111,7 @@ namespace CompiledAvaloniaXaml
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
 						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlAccentInteractiveBorderBrush").ProvideValue((global::System.IServiceProvider)context);
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlAccentInteractiveBorderBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
@@ -131,7 +131,7 @@ namespace CompiledAvaloniaXaml
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
 						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("OverlayFullBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("OverlayFullBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
@@ -151,7 +151,7 @@ namespace CompiledAvaloniaXaml
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
 						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledInteractiveBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledInteractiveBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
@@ -172,7 +172,7 @@ namespace CompiledAvaloniaXaml
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
 						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
@@ -183,7 +183,7 @@ namespace CompiledAvaloniaXaml
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
 						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBorderBrush").ProvideValue((global::System.IServiceProvider)context);
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBorderBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();

@@ -40,7 +40,7 @@ namespace CompiledAvaloniaXaml
                             // The margin comes from the "CardContentMargin" resource, looked up
                             // once when the card is built. A later change to that resource does
                             // not reach cards that already exist.
-                            var __value_6 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"CardContentMargin")).ProvideValue((global::System.IServiceProvider)context);
+                            var __value_6 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("CardContentMargin")).ProvideValue(context);
                             context.ProvideTargetProperty = null;
                             XamlDynamicSetters.SetLayoutableMarginDynamic(__element_2, __priority, __value_6);
                             var __element_0 = __element_3;
@@ -95,7 +95,7 @@ namespace CompiledAvaloniaXaml
                                             // filled in after arrange. The width then updates and
                                             // triggers a second pass. The loop settles because
                                             // height comes from the rows and never from the width.
-                                            var __bindingValue_0 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Self().Property(global::Avalonia.Visual.BoundsProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).Property(XamlIlHelpers.BoundsHeight(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                            var __bindingValue_0 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Self().Property(global::Avalonia.Visual.BoundsProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).Property(XamlIlHelpers.BoundsHeight(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                             context.ProvideTargetProperty = null;
                                             __element_5.Bind(global::Avalonia.Layout.Layoutable.WidthProperty, __bindingValue_0);
                                             // ClipToBounds keeps anything drawn by the border
@@ -114,7 +114,7 @@ namespace CompiledAvaloniaXaml
                                             // Source follows Thumbnail. With no thumbnail the
                                             // brush has nothing to paint, and the square stays
                                             // empty but keeps its size.
-                                            var __bindingValue_1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Thumbnail(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                            var __bindingValue_1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Thumbnail(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                             context.ProvideTargetProperty = null;
                                             __brush_0.Bind(global::Avalonia.Media.ImageBrush.SourceProperty, __bindingValue_1);
                                             context.PopParent();
@@ -122,7 +122,7 @@ namespace CompiledAvaloniaXaml
                                             // like the other values here.
                                             __element_4.SetValue(global::Avalonia.Controls.Border.BackgroundProperty, __brush_0, __priority);
                                             context.ProvideTargetProperty = global::Avalonia.Controls.Border.CornerRadiusProperty;
-                                            var __value_7 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius")).ProvideValue((global::System.IServiceProvider)context);
+                                            var __value_7 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius")).ProvideValue(context);
                                             context.ProvideTargetProperty = null;
                                             XamlDynamicSetters.SetBorderCornerRadiusDynamic(__element_4, __priority, __value_7);
                                             context.PopParent();
@@ -202,14 +202,14 @@ namespace CompiledAvaloniaXaml
                                                                             var __bindingValue_3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.IsUserAdded(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build())
                                                                             {
                                                                                 Converter = global::Avalonia.Data.Converters.BoolConverters.Not,
-                                                                            }.ProvideValue((global::System.IServiceProvider)context);
+                                                                            }.ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             __element_11.Bind(global::Avalonia.Visual.IsVisibleProperty, __bindingValue_3);
                                                                             var __element_10 = __parent_10;
                                                                             context.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
                                                                             // All three tags and the thumbnail share the
                                                                             // "SmallCornerRadius" resource, so they round alike.
-                                                                            var __value_13 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius")).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __value_13 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius")).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(__element_10, __priority, __value_13);
                                                                             var __element_8 = __parent_10;
@@ -217,7 +217,7 @@ namespace CompiledAvaloniaXaml
                                                                             // The tooltip text comes from a translation key
                                                                             // rather than a literal, so it follows the chosen
                                                                             // language.
-                                                                            var __value_14 = (new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.InstancePackageButton_ImportTagText)).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __value_14 = (new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.InstancePackageButton_ImportTagText)).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             XamlDynamicSetters.SetControlToolTipTipDynamic(__element_8, __priority, __value_14);
                                                                             var __property_12 = __element_8;
@@ -267,17 +267,17 @@ namespace CompiledAvaloniaXaml
                                                                             // The warning tag is bound directly to
                                                                             // Entry.IsUpdateHeld, so it appears only while
                                                                             // updates for this package are held back.
-                                                                            var __bindingValue_4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.IsUpdateHeld(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __bindingValue_4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.IsUpdateHeld(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             __element_15.Bind(global::Avalonia.Visual.IsVisibleProperty, __bindingValue_4);
                                                                             var __element_14 = __parent_12;
                                                                             context.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
-                                                                            var __value_19 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius")).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __value_19 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius")).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(__element_14, __priority, __value_19);
                                                                             var __element_12 = __parent_12;
                                                                             context.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                                                                            var __value_20 = (new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.InstancePackageButton_UpdateHeldToolTipText)).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __value_20 = (new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.InstancePackageButton_UpdateHeldToolTipText)).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             XamlDynamicSetters.SetControlToolTipTipDynamic(__element_12, __priority, __value_20);
                                                                             var __property_24 = __element_12;
@@ -324,7 +324,7 @@ namespace CompiledAvaloniaXaml
                                                                             context.PushParent(__parent_14);
                                                                             var __element_19 = __parent_14;
                                                                             context.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
-                                                                            var __value_27 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius")).ProvideValue((global::System.IServiceProvider)context);
+                                                                            var __value_27 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius")).ProvideValue(context);
                                                                             context.ProvideTargetProperty = null;
                                                                             XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(__element_19, __priority, __value_27);
                                                                             var __property_35 = __element_19;
@@ -346,7 +346,7 @@ namespace CompiledAvaloniaXaml
                                                                                             // current language rather than the enum member name.
                                                                                             // "Kind" is the FallbackValue shown when the binding
                                                                                             // cannot produce a value.
-                                                                                            var __bindingValue_2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Kind(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                                                                            var __bindingValue_2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Kind(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                                                                             context.ProvideTargetProperty = null;
                                                                                             // The binding is wrapped by the extension rather
                                                                                             // than applied directly, so it is the extension's
@@ -356,7 +356,7 @@ namespace CompiledAvaloniaXaml
                                                                                                 FallbackValue = "Kind",
                                                                                             };
                                                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                                                                                            var __value_33 = __extension_0.ProvideValue((global::System.IServiceProvider)context);
+                                                                                            var __value_33 = __extension_0.ProvideValue(context);
                                                                                             context.ProvideTargetProperty = null;
                                                                                             XamlDynamicSetters.SetTextBlockTextDynamic(__element_21, __priority, __value_33);
                                                                                             context.PopParent();
@@ -403,12 +403,12 @@ namespace CompiledAvaloniaXaml
                                                             // The name uses the "LargeFontSize" and
                                                             // "ControlStrongFontWeight" resources so it stands
                                                             // out from the footer text.
-                                                            var __value_44 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"LargeFontSize")).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __value_44 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("LargeFontSize")).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             XamlDynamicSetters.SetTextBlockFontSizeDynamic(__element_16, __priority, __value_44);
                                                             var __element_15 = __parent_16;
                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontWeightProperty;
-                                                            var __value_45 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlStrongFontWeight")).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __value_45 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlStrongFontWeight")).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             XamlDynamicSetters.SetTextBlockFontWeightDynamic(__element_15, __priority, __value_45);
                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
@@ -417,7 +417,7 @@ namespace CompiledAvaloniaXaml
                                                                 // "Name" is shown only when the Name binding cannot
                                                                 // produce a value.
                                                                 FallbackValue = "Name",
-                                                            }.ProvideValue((global::System.IServiceProvider)context);
+                                                            }.ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             __element_17.Bind(global::Avalonia.Controls.TextBlock.TextProperty, __bindingValue_5);
                                                             // Character ellipsis trimming stops a long name from
@@ -457,7 +457,7 @@ namespace CompiledAvaloniaXaml
                                                             var __bindingValue_6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.IsEnabled(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build())
                                                             {
                                                                 Mode = global::Avalonia.Data.BindingMode.TwoWay,
-                                                            }.ProvideValue((global::System.IServiceProvider)context);
+                                                            }.ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             __element_23.Bind(global::Avalonia.Controls.Primitives.ToggleButton.IsCheckedProperty, __bindingValue_6);
                                                             // The on and off labels are set to null so the
@@ -529,13 +529,13 @@ namespace CompiledAvaloniaXaml
                                                             __element_27.SetValue(global::Avalonia.Layout.Layoutable.VerticalAlignmentProperty, global::Avalonia.Layout.VerticalAlignment.Center, global::Avalonia.Data.BindingPriority.Template);
                                                             var __element_26 = __parent_22;
                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontWeightProperty;
-                                                            var __value_61 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlStrongFontWeight")).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __value_61 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlStrongFontWeight")).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             XamlDynamicSetters.SetTextBlockFontWeightDynamic(__element_26, __priority, __value_61);
                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
                                                             // The author is drawn with the secondary foreground
                                                             // brush so it reads as less prominent than the name.
-                                                            var __value_62 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush")).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __value_62 = (new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush")).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             XamlDynamicSetters.SetTextBlockForegroundDynamic(__element_26, __priority, __value_62);
                                                             context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
@@ -547,7 +547,7 @@ namespace CompiledAvaloniaXaml
                                                                 // produce a value.
                                                                 StringFormat = "@{0}",
                                                                 FallbackValue = "Author",
-                                                            }.ProvideValue((global::System.IServiceProvider)context);
+                                                            }.ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             __element_27.Bind(global::Avalonia.Controls.TextBlock.TextProperty, __bindingValue_7);
                                                             context.PopParent();
@@ -586,7 +586,7 @@ namespace CompiledAvaloniaXaml
                                                             var __bindingValue_8 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.Count(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build())
                                                             {
                                                                 Converter = global::Huskui.Avalonia.Converters.NumberConverters.IsNonZero,
-                                                            }.ProvideValue((global::System.IServiceProvider)context);
+                                                            }.ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             __element_29.Bind(global::Avalonia.Visual.IsVisibleProperty, __bindingValue_8);
                                                             // The divider is vertical so it stands between
@@ -619,7 +619,7 @@ namespace CompiledAvaloniaXaml
                                                             // raises collection change notification, the
                                                             // ItemsControl tracks added and removed tags without
                                                             // the card being rebuilt.
-                                                            var __bindingValue_9 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __bindingValue_9 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Entry(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             __element_31.Bind(global::Avalonia.Controls.ItemsControl.ItemsSourceProperty, __bindingValue_9);
                                                             var __template_0 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
@@ -630,7 +630,7 @@ namespace CompiledAvaloniaXaml
                                                             // than now. DataType is string, so Tags is expected
                                                             // to hold strings. Items of another type would not
                                                             // match this template.
-                                                            __template_0.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildLabelTag, (global::System.IServiceProvider)context);
+                                                            __template_0.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildLabelTag, context);
                                                             context.PopParent();
                                                             __element_31.SetValue(global::Avalonia.Controls.ItemsControl.ItemTemplateProperty, __template_0, global::Avalonia.Data.BindingPriority.Template);
                                                             __element_31.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate()
@@ -638,7 +638,7 @@ namespace CompiledAvaloniaXaml
                                                                 // The items panel content is likewise deferred, to
                                                                 // a horizontal row, created when the ItemsControl
                                                                 // first needs a panel.
-                                                                Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildHorizontalPanel, (global::System.IServiceProvider)context),
+                                                                Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildHorizontalPanel, context),
                                                             }, global::Avalonia.Data.BindingPriority.Template);
                                                             context.PopParent();
                                                         }
@@ -674,7 +674,7 @@ namespace CompiledAvaloniaXaml
                                                             // A Version of any other type matches neither
                                                             // template here, so lookup continues further up the
                                                             // tree.
-                                                            var __bindingValue_10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Version(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue((global::System.IServiceProvider)context);
+                                                            var __bindingValue_10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Version(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build()).ProvideValue(context);
                                                             context.ProvideTargetProperty = null;
                                                             XamlDynamicSetters.SetContentControlContentDynamic(__element_33, __priority, __bindingValue_10);
                                                             // These DataTemplates are scoped to this
@@ -689,14 +689,14 @@ namespace CompiledAvaloniaXaml
                                                             // inheritance, this order decides which template
                                                             // wins.
                                                             __template_1.DataType = typeof(global::Polymerium.Avalonia.Models.InstancePackageVersionModel);
-                                                            __template_1.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildVersionText, (global::System.IServiceProvider)context);
+                                                            __template_1.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildVersionText, context);
                                                             context.PopParent();
                                                             __collection_1.Add(__template_1);
                                                             var __collection_2 = ((global::Avalonia.Controls.Control)__element_33).DataTemplates;
                                                             var __template_2 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
                                                             context.PushParent(__template_2);
                                                             __template_2.DataType = typeof(global::Polymerium.Avalonia.Models.InstancePackageUnspecifiedVersionModel);
-                                                            __template_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildAutoVersionTag, (global::System.IServiceProvider)context);
+                                                            __template_2.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)&global::Polymerium.Avalonia.Controls.InstancePackageButtonParts.BuildAutoVersionTag, context);
                                                             context.PopParent();
                                                             __collection_2.Add(__template_2);
                                                             // This pop matches the push for the version control,
