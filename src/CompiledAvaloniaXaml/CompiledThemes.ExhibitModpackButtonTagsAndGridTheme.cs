@@ -97,7 +97,7 @@ namespace CompiledAvaloniaXaml
 						templateSetter.Value = template;
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.SetterBase)templateSetter);
+					theme.Add(templateSetter);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -115,10 +115,10 @@ namespace CompiledAvaloniaXaml
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -135,10 +135,10 @@ namespace CompiledAvaloniaXaml
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -155,10 +155,10 @@ namespace CompiledAvaloniaXaml
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -176,7 +176,7 @@ namespace CompiledAvaloniaXaml
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					{
 						var setter = new global::Avalonia.Styling.Setter();
@@ -187,10 +187,10 @@ namespace CompiledAvaloniaXaml
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				context.PopParent();
 				return theme;

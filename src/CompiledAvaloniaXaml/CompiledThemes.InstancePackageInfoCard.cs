@@ -62,7 +62,7 @@ namespace CompiledAvaloniaXaml
                             __value_4.Add(new global::Avalonia.Controls.RowDefinition(new global::Avalonia.Controls.GridLength(0D, global::Avalonia.Controls.GridUnitType.Auto)));
                             __value_4.Add(new global::Avalonia.Controls.RowDefinition(new global::Avalonia.Controls.GridLength(0D, global::Avalonia.Controls.GridUnitType.Auto)));
                             __element_1.RowDefinitions = __value_4;
-                            var __items_0 = ((global::Avalonia.Controls.Panel)__element_3).Children;
+                            var __items_0 = __element_3.Children;
                             var __item_1 = new global::Avalonia.Controls.Border();
                             var __property_4 = __item_1;
                             {
@@ -133,7 +133,7 @@ namespace CompiledAvaloniaXaml
                                 }
                                 ;
                             }
-                            var __items_1 = ((global::Avalonia.Controls.Panel)__element_3).Children;
+                            var __items_1 = __element_3.Children;
                             var __item_2 = new global::Avalonia.Controls.Grid();
                             var __property_5 = __item_2;
                             {
@@ -161,7 +161,7 @@ namespace CompiledAvaloniaXaml
                                             __element_6.ColumnDefinitions = __value_10;
                                             // 6 units of spacing separate tags, name and switch.
                                             __element_7.SetValue(global::Avalonia.Controls.Grid.ColumnSpacingProperty, 6d, global::Avalonia.Data.BindingPriority.Template);
-                                            var __items_2 = ((global::Avalonia.Controls.Panel)__element_7).Children;
+                                            var __items_2 = __element_7.Children;
                                             var __item_3 = new global::Avalonia.Controls.StackPanel();
                                             var __property_6 = __item_3;
                                             {
@@ -180,7 +180,7 @@ namespace CompiledAvaloniaXaml
                                                             // between them. Hidden tags take no space, so the
                                                             // visible ones close up.
                                                             __element_9.SetValue(global::Avalonia.Controls.StackPanel.SpacingProperty, 4d, global::Avalonia.Data.BindingPriority.Template);
-                                                            var __items_4 = ((global::Avalonia.Controls.Panel)__element_9).Children;
+                                                            var __items_4 = __element_9.Children;
                                                             var __item_5 = new global::Huskui.Avalonia.Controls.Tag();
                                                             var __property_7 = __item_5;
                                                             {
@@ -249,7 +249,7 @@ namespace CompiledAvaloniaXaml
                                                                 }
                                                                 ;
                                                             }
-                                                            var __items_5 = ((global::Avalonia.Controls.Panel)__element_9).Children;
+                                                            var __items_5 = __element_9.Children;
                                                             var __item_9 = new global::Huskui.Avalonia.Controls.Tag();
                                                             var __property_13 = __item_9;
                                                             {
@@ -310,7 +310,7 @@ namespace CompiledAvaloniaXaml
                                                                 }
                                                                 ;
                                                             }
-                                                            var __items_6 = ((global::Avalonia.Controls.Panel)__element_9).Children;
+                                                            var __items_6 = __element_9.Children;
                                                             var __item_10 = new global::Huskui.Avalonia.Controls.Tag();
                                                             var __property_25 = __item_10;
                                                             {
@@ -383,7 +383,7 @@ namespace CompiledAvaloniaXaml
                                                 }
                                                 ;
                                             }
-                                            var __items_3 = ((global::Avalonia.Controls.Panel)__element_7).Children;
+                                            var __items_3 = __element_7.Children;
                                             var __item_11 = new global::Avalonia.Controls.TextBlock();
                                             var __property_8 = __item_11;
                                             {
@@ -433,7 +433,7 @@ namespace CompiledAvaloniaXaml
                                                 }
                                                 ;
                                             }
-                                            var __items_7 = ((global::Avalonia.Controls.Panel)__element_7).Children;
+                                            var __items_7 = __element_7.Children;
                                             var __item_12 = new global::Avalonia.Controls.ToggleSwitch();
                                             var __property_9 = __item_12;
                                             {
@@ -481,7 +481,7 @@ namespace CompiledAvaloniaXaml
                                 }
                                 ;
                             }
-                            var __items_8 = ((global::Avalonia.Controls.Panel)__element_3).Children;
+                            var __items_8 = __element_3.Children;
                             var __item_13 = new global::Avalonia.Controls.Grid();
                             var __property_10 = __item_13;
                             {
@@ -512,7 +512,7 @@ namespace CompiledAvaloniaXaml
                                             // The footer uses 8 units of spacing, wider than the
                                             // header's 6.
                                             __element_25.SetValue(global::Avalonia.Controls.Grid.ColumnSpacingProperty, 8d, global::Avalonia.Data.BindingPriority.Template);
-                                            var __items_10 = ((global::Avalonia.Controls.Panel)__element_25).Children;
+                                            var __items_10 = __element_25.Children;
                                             var __item_15 = new global::Avalonia.Controls.TextBlock();
                                             var __property_14 = __item_15;
                                             {
@@ -558,7 +558,7 @@ namespace CompiledAvaloniaXaml
                                                 }
                                                 ;
                                             }
-                                            var __items_11 = ((global::Avalonia.Controls.Panel)__element_25).Children;
+                                            var __items_11 = __element_25.Children;
                                             var __item_16 = new global::Huskui.Avalonia.Controls.Divider();
                                             var __property_15 = __item_16;
                                             {
@@ -600,7 +600,7 @@ namespace CompiledAvaloniaXaml
                                                 }
                                                 ;
                                             }
-                                            var __items_12 = ((global::Avalonia.Controls.Panel)__element_25).Children;
+                                            var __items_12 = __element_25.Children;
                                             var __item_18 = new global::Avalonia.Controls.ItemsControl();
                                             var __property_26 = __item_18;
                                             {
@@ -648,7 +648,7 @@ namespace CompiledAvaloniaXaml
                                                 }
                                                 ;
                                             }
-                                            var __items_13 = ((global::Avalonia.Controls.Panel)__element_25).Children;
+                                            var __items_13 = __element_25.Children;
                                             var __item_20 = new global::Avalonia.Controls.ContentControl();
                                             var __property_27 = __item_20;
                                             {
