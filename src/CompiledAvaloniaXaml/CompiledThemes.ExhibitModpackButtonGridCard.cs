@@ -11,21 +11,19 @@ namespace CompiledAvaloniaXaml;
             /// card can still change its background, border brush or opacity, and the transitions
             /// below will animate that change.
             /// </summary>
-            public static unsafe object Build_7(IServiceProvider _l) {
+            public static unsafe object Build_7(IServiceProvider serviceProvider) {
                 // The context carries the parent stack and the target property that the resource
                 // and binding extensions read. Each PushParent below must be matched by a
                 // PopParent, or later resource lookups will search from the wrong element.
-                var __xamlIlAvares = CreateContext(_l);
+                var __xamlIlAvares = CreateContext(serviceProvider);
                 __xamlIlAvares.IntermediateRoot = new global::Huskui.Avalonia.Controls.Card();
-                object ___top = __xamlIlAvares.IntermediateRoot;
-                ((System.ComponentModel.ISupportInitialize)___top).BeginInit();
-                global::Huskui.Avalonia.Controls.Card _1 = (global::Huskui.Avalonia.Controls.Card)___top;
+                object root = __xamlIlAvares.IntermediateRoot;
+                ((System.ComponentModel.ISupportInitialize)root).BeginInit();
+                global::Huskui.Avalonia.Controls.Card _1 = (global::Huskui.Avalonia.Controls.Card)root;
                 __xamlIlAvares.PushParent(_1);
-                object ___top2 = ___top;
                 global::Huskui.Avalonia.Controls.Card card1 = _1;
                 ((global::Avalonia.StyledElement)_1).Name = "Background";
-                object _2 = _1;
-                __xamlIlAvares.AvaloniaNameScope.Register("Background", _2);
+                __xamlIlAvares.AvaloniaNameScope.Register("Background", _1);
                 // Padding is zero so the card's edge belongs to its children. Each row below sets
                 // its own margin, such as 12 on the header and 12 horizontally on the summary, and
                 // the thumbnail and divider sit flush with the card where no margin is given.
@@ -124,8 +122,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid _3 = grid1;
                 ((System.ComponentModel.ISupportInitialize)_3).BeginInit();
                 card5.Content = _3;
-                global::Avalonia.Controls.Grid grid2 = _3;
-                global::Avalonia.Controls.Grid _l6 = grid2;
+                global::Avalonia.Controls.Grid _l6 = _3;
                 __xamlIlAvares.PushParent(_l6);
                 global::Avalonia.Controls.Grid grid3 = _l6;
                 global::Avalonia.Controls.Grid grid4 = _l6;
@@ -151,8 +148,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid _4 = grid5;
                 ((System.ComponentModel.ISupportInitialize)_4).BeginInit();
                 controls1.Add(_4);
-                global::Avalonia.Controls.Grid grid6 = _4;
-                global::Avalonia.Controls.Grid _l7 = grid6;
+                global::Avalonia.Controls.Grid _l7 = _4;
                 __xamlIlAvares.PushParent(_l7);
                 global::Avalonia.Controls.Grid grid7 = _l7;
                 // The header row holds the thumbnail on the left and the title and install button
@@ -176,8 +172,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border _5 = border1;
                 ((System.ComponentModel.ISupportInitialize)_5).BeginInit();
                 controls4.Add(_5);
-                global::Avalonia.Controls.Border border2 = _5;
-                global::Avalonia.Controls.Border _l8 = border2;
+                global::Avalonia.Controls.Border _l8 = _5;
                 __xamlIlAvares.PushParent(_l8);
                 global::Avalonia.Controls.Border border3 = _l8;
                 // The thumbnail is a fixed 80 by 80 square. This keeps every card's header the
@@ -223,8 +218,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid _7 = grid9;
                 ((System.ComponentModel.ISupportInitialize)_7).BeginInit();
                 controls6.Add(_7);
-                global::Avalonia.Controls.Grid grid10 = _7;
-                global::Avalonia.Controls.Grid _l9 = grid10;
+                global::Avalonia.Controls.Grid _l9 = _7;
                 __xamlIlAvares.PushParent(_l9);
                 global::Avalonia.Controls.Grid grid11 = _l9;
                 // The right side of the header is a two-row grid. The title row is Star so it
@@ -244,8 +238,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _8 = textBlock1;
                 ((System.ComponentModel.ISupportInitialize)_8).BeginInit();
                 controls8.Add(_8);
-                global::Avalonia.Controls.TextBlock textBlock2 = _8;
-                global::Avalonia.Controls.TextBlock _l10 = textBlock2;
+                global::Avalonia.Controls.TextBlock _l10 = _8;
                 __xamlIlAvares.PushParent(_l10);
                 global::Avalonia.Controls.TextBlock textBlock3 = _l10;
                 textBlock3.SetValue(global::Avalonia.Controls.Grid.RowProperty, 0, global::Avalonia.Data.BindingPriority.Template);
@@ -299,8 +292,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Button _9 = button1;
                 ((System.ComponentModel.ISupportInitialize)_9).BeginInit();
                 controls10.Add(_9);
-                global::Avalonia.Controls.Button button2 = _9;
-                global::Avalonia.Controls.Button _l11 = button2;
+                global::Avalonia.Controls.Button _l11 = _9;
                 __xamlIlAvares.PushParent(_l11);
                 global::Avalonia.Controls.Button button3 = _l11;
                 // The install button sits in row 1 of the inner grid, under the title. Because
@@ -342,8 +334,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.StackPanel _10 = stackPanel1;
                 ((System.ComponentModel.ISupportInitialize)_10).BeginInit();
                 button6.Content = _10;
-                global::Avalonia.Controls.StackPanel stackPanel2 = _10;
-                global::Avalonia.Controls.StackPanel _l12 = stackPanel2;
+                global::Avalonia.Controls.StackPanel _l12 = _10;
                 __xamlIlAvares.PushParent(_l12);
                 global::Avalonia.Controls.StackPanel stackPanel3 = _l12;
                 // The icon and caption sit side by side with 12 pixels between them, and the stack
@@ -355,8 +346,7 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon _11 = symbolIcon1;
                 ((System.ComponentModel.ISupportInitialize)_11).BeginInit();
                 controls12.Add(_11);
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon2 = _11;
-                global::FluentIcons.Avalonia.SymbolIcon _l13 = symbolIcon2;
+                global::FluentIcons.Avalonia.SymbolIcon _l13 = _11;
                 __xamlIlAvares.PushParent(_l13);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon3 = _l13;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon4 = _l13;
@@ -376,8 +366,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _12 = textBlock7;
                 ((System.ComponentModel.ISupportInitialize)_12).BeginInit();
                 controls14.Add(_12);
-                global::Avalonia.Controls.TextBlock textBlock8 = _12;
-                global::Avalonia.Controls.TextBlock _l14 = textBlock8;
+                global::Avalonia.Controls.TextBlock _l14 = _12;
                 __xamlIlAvares.PushParent(_l14);
                 global::Avalonia.Controls.TextBlock textBlock9 = _l14;
                 global::Avalonia.Data.BindingPriority priority7 = global::Avalonia.Data.BindingPriority.Template;
@@ -407,8 +396,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border _13 = border6;
                 ((System.ComponentModel.ISupportInitialize)_13).BeginInit();
                 controls15.Add(_13);
-                global::Avalonia.Controls.Border border7 = _13;
-                global::Avalonia.Controls.Border _l15 = border7;
+                global::Avalonia.Controls.Border _l15 = _13;
                 __xamlIlAvares.PushParent(_l15);
                 global::Avalonia.Controls.Border border8 = _l15;
                 // Row 1 holds the summary, wrapped in a border so that the tooltip covers the
@@ -428,8 +416,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _14 = textBlock10;
                 ((System.ComponentModel.ISupportInitialize)_14).BeginInit();
                 border10.Child = _14;
-                global::Avalonia.Controls.TextBlock textBlock11 = _14;
-                global::Avalonia.Controls.TextBlock _l16 = textBlock11;
+                global::Avalonia.Controls.TextBlock _l16 = _14;
                 __xamlIlAvares.PushParent(_l16);
                 global::Avalonia.Controls.TextBlock textBlock12 = _l16;
                 // Only the horizontal margin is 12. The vertical margin is zero, so the 12 pixel
@@ -470,8 +457,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.ItemsControl _16 = itemsControl1;
                 ((System.ComponentModel.ISupportInitialize)_16).BeginInit();
                 controls18.Add(_16);
-                global::Avalonia.Controls.ItemsControl itemsControl2 = _16;
-                global::Avalonia.Controls.ItemsControl _l17 = itemsControl2;
+                global::Avalonia.Controls.ItemsControl _l17 = _16;
                 __xamlIlAvares.PushParent(_l17);
                 global::Avalonia.Controls.ItemsControl itemsControl3 = _l17;
                 // Row 3 is the Star row, so the tag list gets whatever height is left and absorbs
@@ -502,8 +488,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.ItemsControl _17 = itemsControl6;
                 ((System.ComponentModel.ISupportInitialize)_17).BeginInit();
                 itemsControl5.SetValue(prop7, _17, global::Avalonia.Data.BindingPriority.Template);
-                global::Avalonia.Controls.ItemsControl itemsControl7 = _17;
-                global::Avalonia.Controls.ItemsControl _l18 = itemsControl7;
+                global::Avalonia.Controls.ItemsControl _l18 = _17;
                 __xamlIlAvares.PushParent(_l18);
                 global::Avalonia.Controls.ItemsControl itemsControl8 = _l18;
                 global::Avalonia.Controls.ItemsControl itemsControl9 = _l18;
@@ -567,8 +552,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid _20 = grid13;
                 ((System.ComponentModel.ISupportInitialize)_20).BeginInit();
                 controls22.Add(_20);
-                global::Avalonia.Controls.Grid grid14 = _20;
-                global::Avalonia.Controls.Grid _l19 = grid14;
+                global::Avalonia.Controls.Grid _l19 = _20;
                 __xamlIlAvares.PushParent(_l19);
                 global::Avalonia.Controls.Grid grid15 = _l19;
                 // The footer is the last row. Its margin of 12 horizontally and 8 vertically is
@@ -596,8 +580,7 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon _21 = symbolIcon5;
                 ((System.ComponentModel.ISupportInitialize)_21).BeginInit();
                 controls24.Add(_21);
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon6 = _21;
-                global::FluentIcons.Avalonia.SymbolIcon _l20 = symbolIcon6;
+                global::FluentIcons.Avalonia.SymbolIcon _l20 = _21;
                 __xamlIlAvares.PushParent(_l20);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon7 = _l20;
                 symbolIcon7.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 0, global::Avalonia.Data.BindingPriority.Template);
@@ -622,8 +605,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _22 = textBlock14;
                 ((System.ComponentModel.ISupportInitialize)_22).BeginInit();
                 controls26.Add(_22);
-                global::Avalonia.Controls.TextBlock textBlock15 = _22;
-                global::Avalonia.Controls.TextBlock _l21 = textBlock15;
+                global::Avalonia.Controls.TextBlock _l21 = _22;
                 __xamlIlAvares.PushParent(_l21);
                 global::Avalonia.Controls.TextBlock textBlock16 = _l21;
                 // The first fact goes in the Star column, the only footer cell narrow enough to
@@ -660,8 +642,7 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon _23 = symbolIcon9;
                 ((System.ComponentModel.ISupportInitialize)_23).BeginInit();
                 controls28.Add(_23);
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon10 = _23;
-                global::FluentIcons.Avalonia.SymbolIcon _l22 = symbolIcon10;
+                global::FluentIcons.Avalonia.SymbolIcon _l22 = _23;
                 __xamlIlAvares.PushParent(_l22);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon11 = _l22;
                 // The second pair starts at column 2. Its Auto width means it never shrinks below
@@ -684,8 +665,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _24 = textBlock19;
                 ((System.ComponentModel.ISupportInitialize)_24).BeginInit();
                 controls30.Add(_24);
-                global::Avalonia.Controls.TextBlock textBlock20 = _24;
-                global::Avalonia.Controls.TextBlock _l23 = textBlock20;
+                global::Avalonia.Controls.TextBlock _l23 = _24;
                 __xamlIlAvares.PushParent(_l23);
                 global::Avalonia.Controls.TextBlock textBlock21 = _l23;
                 textBlock21.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 3, global::Avalonia.Data.BindingPriority.Template);
@@ -719,8 +699,7 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon _25 = symbolIcon13;
                 ((System.ComponentModel.ISupportInitialize)_25).BeginInit();
                 controls32.Add(_25);
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon14 = _25;
-                global::FluentIcons.Avalonia.SymbolIcon _l24 = symbolIcon14;
+                global::FluentIcons.Avalonia.SymbolIcon _l24 = _25;
                 __xamlIlAvares.PushParent(_l24);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon15 = _l24;
                 // The third pair is in columns 4 and 5, at the far right of the footer.
@@ -744,8 +723,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock _26 = textBlock24;
                 ((System.ComponentModel.ISupportInitialize)_26).BeginInit();
                 controls34.Add(_26);
-                global::Avalonia.Controls.TextBlock textBlock25 = _26;
-                global::Avalonia.Controls.TextBlock _l25 = textBlock25;
+                global::Avalonia.Controls.TextBlock _l25 = _26;
                 __xamlIlAvares.PushParent(_l25);
                 global::Avalonia.Controls.TextBlock textBlock26 = _l25;
                 textBlock26.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 5, global::Avalonia.Data.BindingPriority.Template);
@@ -781,10 +759,10 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_3).EndInit();
                 __xamlIlAvares.PopParent();
-                ((System.ComponentModel.ISupportInitialize)___top2).EndInit();
+                ((System.ComponentModel.ISupportInitialize)root).EndInit();
                 // The card is returned only after EndInit has run on it. Callers receive a fully
                 // initialized control tree.
-                return ___top;
+                return root;
             }
         }
     }
