@@ -20,12 +20,12 @@ public partial class CompiledTemplates
     /// the provider that asked for the build, relative asset paths from this assembly.
     /// </summary>
     private static XamlIlContext.Context<ResourceDictionary> CreateContext(IServiceProvider serviceProvider) =>
-        new(serviceProvider, [yy.zt.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
+        new(serviceProvider, [CompiledThemes.ControlsNamespaceInfo.Singleton], "avares://Polymerium/CompiledAvaloniaXaml/CompiledTemplates.axaml");
 
     /// <summary>The resource under <paramref name="key" />, looked up as a setter's value from where the build stands.</summary>
     private static object Resource(XamlIlContext.Context<ResourceDictionary> context, string key)
     {
-        context.ProvideTargetProperty = XamlIlHelpers.ins();
+        context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
         var value = new StaticResourceExtension(key).ProvideValue(context);
         context.ProvideTargetProperty = null;
         return value!;
@@ -103,14 +103,14 @@ public partial class CompiledTemplates
     {
         /// <summary>
         /// The theme of DateRangePicker: the template with the two date buttons, the popups and
-        /// their calendars (Polymerium.App/Avalonia/Controls/DateRangePicker.axaml) over the
+        /// their calendars (Polymerium/Avalonia/Controls/DateRangePicker.axaml) over the
         /// frame, error and disabled looks of <see cref="BuildDateRangePickerTheme" />.
         /// </summary>
         public static object BuildJoinedTheme(IServiceProvider serviceProvider)
         {
             var frame = (ControlTheme)BuildDateRangePickerTheme(serviceProvider);
             var markup = (ResourceDictionary)AvaloniaXamlLoader.Load(
-                new Uri("avares://Polymerium/Polymerium.App/Avalonia/Controls/DateRangePicker.axaml"));
+                new Uri("avares://Polymerium/Polymerium/Avalonia/Controls/DateRangePicker.axaml"));
             var theme = (ControlTheme)markup[typeof(DateRangePicker)]!;
             theme.BasedOn = frame;
             return theme;

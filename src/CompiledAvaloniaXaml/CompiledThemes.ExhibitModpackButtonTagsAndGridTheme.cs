@@ -1,6 +1,6 @@
 namespace CompiledAvaloniaXaml
 {
-	public partial class yy
+	public partial class CompiledThemes
 	{
 		private partial class XamlClosure_16
 		{
@@ -43,15 +43,15 @@ namespace CompiledAvaloniaXaml
 					// ProvideTargetProperty is set only for the ProvideValue call and cleared
 					// right after, so the next extension does not see a stale target.
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontSizeProperty;
-					var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize").ProvideValue((global::System.IServiceProvider)context);
+					var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize").ProvideValue(context);
 					context.ProvideTargetProperty = null;
-					XamlDynamicSetters.mvh(textBlock, global::Avalonia.Data.BindingPriority.Template, value);
+					XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock, global::Avalonia.Data.BindingPriority.Template, value);
 				}
 				{
 					context.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
 					// A CompiledBindingExtension with no path binds to the data context itself, so
 					// the whole item becomes the displayed text.
-					var binding = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension().ProvideValue((global::System.IServiceProvider)context);
+					var binding = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension().ProvideValue(context);
 					context.ProvideTargetProperty = null;
 					((global::Avalonia.AvaloniaObject)textBlock).Bind((global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.TextBlock.TextProperty, (global::Avalonia.Data.BindingBase)binding);
 				}
@@ -74,11 +74,11 @@ namespace CompiledAvaloniaXaml
 				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(prov);
 				var theme = new global::Avalonia.Styling.ControlTheme();
 				context.PushParent(theme);
-				context.ProvideTargetProperty = XamlIlHelpers.iok();
+				context.ProvideTargetProperty = XamlIlHelpers.ControlThemeBasedOn();
 				// StaticResource is resolved once while the theme is built, so the base theme must
 				// already be defined above this resource or in an ancestor dictionary, and later
 				// changes to it are not picked up.
-				var basedOn = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("BaseExhibitModpackButtonTheme").ProvideValue((global::System.IServiceProvider)context);
+				var basedOn = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("BaseExhibitModpackButtonTheme").ProvideValue(context);
 				context.ProvideTargetProperty = null;
 				theme.BasedOn = (global::Avalonia.Styling.ControlTheme)basedOn;
 				theme.TargetType = typeof(global::Polymerium.Avalonia.Controls.ExhibitModpackButton);
@@ -97,7 +97,7 @@ namespace CompiledAvaloniaXaml
 						templateSetter.Value = template;
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.SetterBase)templateSetter);
+					theme.Add(templateSetter);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -110,15 +110,15 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlAccentInteractiveBorderBrush").ProvideValue((global::System.IServiceProvider)context);
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlAccentInteractiveBorderBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -130,15 +130,15 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("OverlayFullBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("OverlayFullBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -150,15 +150,15 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledInteractiveBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledInteractiveBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				{
 					var style = new global::Avalonia.Styling.Style();
@@ -171,26 +171,26 @@ namespace CompiledAvaloniaXaml
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBackgroundBrush").ProvideValue((global::System.IServiceProvider)context);
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBackgroundBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					{
 						var setter = new global::Avalonia.Styling.Setter();
 						context.PushParent(setter);
 						setter.Property = global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
-						context.ProvideTargetProperty = XamlIlHelpers.ins();
-						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBorderBrush").ProvideValue((global::System.IServiceProvider)context);
+						context.ProvideTargetProperty = XamlIlHelpers.SetterValue();
+						var value = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlDisabledBorderBrush").ProvideValue(context);
 						context.ProvideTargetProperty = null;
 						setter.Value = value;
 						context.PopParent();
-						((global::Avalonia.Styling.StyleBase)style).Add((global::Avalonia.Styling.SetterBase)setter);
+						style.Add(setter);
 					}
 					context.PopParent();
-					((global::Avalonia.Styling.StyleBase)theme).Add((global::Avalonia.Styling.IStyle)style);
+					theme.Add(style);
 				}
 				context.PopParent();
 				return theme;

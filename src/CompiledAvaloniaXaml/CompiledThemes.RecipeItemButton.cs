@@ -10,7 +10,7 @@ using Avalonia.Styling;
 
 namespace CompiledAvaloniaXaml;
 
-public partial class yy
+public partial class CompiledThemes
 {
     private partial class XamlClosure_36
     {
@@ -24,7 +24,7 @@ public partial class yy
             var context = CreateContext(serviceProvider);
             var theme = new ControlTheme();
             context.PushParent(theme);
-            context.ProvideTargetProperty = XamlIlHelpers.iok();
+            context.ProvideTargetProperty = XamlIlHelpers.ControlThemeBasedOn();
             var basedOn = new StaticResourceExtension(typeof(Button)).ProvideValue(context);
             context.ProvideTargetProperty = null;
             theme.BasedOn = (ControlTheme?)basedOn;

@@ -2,7 +2,7 @@ using System;
 
 namespace CompiledAvaloniaXaml;
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-    public partial class yy {
+    public partial class CompiledThemes {
         private partial class XamlClosure_16 {
             /// <summary>
             /// Builds one marketplace modpack card and returns it with its whole subtree attached.
@@ -11,50 +11,46 @@ namespace CompiledAvaloniaXaml;
             /// card can still change its background, border brush or opacity, and the transitions
             /// below will animate that change.
             /// </summary>
-            public static unsafe object Build_7(IServiceProvider _l) {
+            public static unsafe object Build_7(IServiceProvider serviceProvider) {
                 // The context carries the parent stack and the target property that the resource
                 // and binding extensions read. Each PushParent below must be matched by a
                 // PopParent, or later resource lookups will search from the wrong element.
-                var __xamlIlAvares = CreateContext(_l);
+                var __xamlIlAvares = CreateContext(serviceProvider);
                 __xamlIlAvares.IntermediateRoot = new global::Huskui.Avalonia.Controls.Card();
-                object ___top = __xamlIlAvares.IntermediateRoot;
-                ((System.ComponentModel.ISupportInitialize)___top).BeginInit();
-                global::Huskui.Avalonia.Controls.Card _1 = (global::Huskui.Avalonia.Controls.Card)___top;
+                object root = __xamlIlAvares.IntermediateRoot;
+                ((System.ComponentModel.ISupportInitialize)root).BeginInit();
+                global::Huskui.Avalonia.Controls.Card _1 = (global::Huskui.Avalonia.Controls.Card)root;
                 __xamlIlAvares.PushParent(_1);
-                object ___top2 = ___top;
                 global::Huskui.Avalonia.Controls.Card card1 = _1;
                 ((global::Avalonia.StyledElement)_1).Name = "Background";
-                object _2 = _1;
-                __xamlIlAvares.AvaloniaNameScope.Register("Background", _2);
+                __xamlIlAvares.AvaloniaNameScope.Register("Background", _1);
                 // Padding is zero so the card's edge belongs to its children. Each row below sets
                 // its own margin, such as 12 on the header and 12 horizontally on the summary, and
                 // the thumbnail and divider sit flush with the card where no margin is given.
-                card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.PaddingProperty, new global::Avalonia.Thickness(0, (global::System.Double)0, (global::System.Double)0, (global::System.Double)0), global::Avalonia.Data.BindingPriority.Template);
+                card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.PaddingProperty, new global::Avalonia.Thickness(0, 0, 0, 0), global::Avalonia.Data.BindingPriority.Template);
                 global::Huskui.Avalonia.Controls.Card card2 = card1;
                 global::Avalonia.Data.BindingPriority priority1 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"LayerBackgroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context1 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext1 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("LayerBackgroundBrush");
                 // ProvideTargetProperty tells the static resource which property it is resolving
                 // for, so the value can be converted to that property's type. It is cleared right
                 // after so the next extension never sees a stale target.
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
-                object value1 = ext1.ProvideValue((IServiceProvider)context1);
+                object value1 = ext1.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The resolved brush is applied through mvs rather than SetValue because the
+                // The resolved brush is applied through SetCardBackgroundDynamic rather than SetValue because the
                 // resource value is only known as object here. The same pattern, with a different
                 // setter per property type, repeats for every static resource below.
-                XamlDynamicSetters.mvs(card2, priority1, value1);
+                XamlDynamicSetters.SetCardBackgroundDynamic(card2, priority1, value1);
                 // InnerBorderEdge keeps the background inside the border. A partly transparent
                 // border brush then does not show the layer brush through it.
                 card1.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundSizingProperty, global::Avalonia.Media.BackgroundSizing.InnerBorderEdge, global::Avalonia.Data.BindingPriority.Template);
                 global::Huskui.Avalonia.Controls.Card card3 = card1;
                 global::Avalonia.Data.BindingPriority priority2 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"MediumCornerRadius");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context2 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext2 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("MediumCornerRadius");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.CornerRadiusProperty;
-                object value2 = ext2.ProvideValue((IServiceProvider)context2);
+                object value2 = ext2.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvt(card3, priority2, value2);
+                XamlDynamicSetters.SetTemplatedControlCornerRadiusDynamic(card3, priority2, value2);
                 global::Huskui.Avalonia.Controls.Card card4 = card1;
                 // The three transitions animate the properties a style trigger is most likely to
                 // change on this card: background, border brush and opacity. A property missing
@@ -77,12 +73,11 @@ namespace CompiledAvaloniaXaml;
                 // change will snap.
                 _l4.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty;
                 global::Avalonia.Animation.BrushTransition backgroundTransition = _l4;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension backgroundDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> backgroundDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension backgroundDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
-                object backgroundDuration = backgroundDurationExt.ProvideValue((IServiceProvider)backgroundDurationContext);
+                object backgroundDuration = backgroundDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(backgroundTransition, backgroundDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(backgroundTransition, backgroundDuration);
                 __xamlIlAvares.PopParent();
                 // The transition is added only after its duration is set and its parent is popped,
                 // so the collection receives a fully configured entry.
@@ -96,12 +91,11 @@ namespace CompiledAvaloniaXaml;
                 // instance can target only one property.
                 _l4.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Controls.Primitives.TemplatedControl.BorderBrushProperty;
                 global::Avalonia.Animation.BrushTransition borderBrushTransition = _l4;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension borderBrushDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> borderBrushDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension borderBrushDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.BrushTransition.DurationProperty;
-                object borderBrushDuration = borderBrushDurationExt.ProvideValue((IServiceProvider)borderBrushDurationContext);
+                object borderBrushDuration = borderBrushDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(borderBrushTransition, borderBrushDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(borderBrushTransition, borderBrushDuration);
                 __xamlIlAvares.PopParent();
                 transitionList.Add(((global::Avalonia.Animation.Transition<global::Avalonia.Media.IBrush>)brushTransition2));
                 global::Avalonia.Animation.DoubleTransition doubleTransition = new global::Avalonia.Animation.DoubleTransition();
@@ -112,12 +106,11 @@ namespace CompiledAvaloniaXaml;
                 // transition.
                 _l5.Property = (global::Avalonia.AvaloniaProperty)global::Avalonia.Visual.OpacityProperty;
                 global::Avalonia.Animation.DoubleTransition opacityTransition = _l5;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension opacityDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlFasterAnimationDuration");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> opacityDurationContext = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension opacityDurationExt = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlFasterAnimationDuration");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Animation.DoubleTransition.DurationProperty;
-                object opacityDuration = opacityDurationExt.ProvideValue((IServiceProvider)opacityDurationContext);
+                object opacityDuration = opacityDurationExt.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mve(opacityTransition, opacityDuration);
+                XamlDynamicSetters.SetTransitionBaseDurationDynamic(opacityTransition, opacityDuration);
                 __xamlIlAvares.PopParent();
                 transitions2.Add(((global::Avalonia.Animation.Transition<global::System.Double>)doubleTransition));
                 __xamlIlAvares.PopParent();
@@ -129,8 +122,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid _3 = grid1;
                 ((System.ComponentModel.ISupportInitialize)_3).BeginInit();
                 card5.Content = _3;
-                global::Avalonia.Controls.Grid grid2 = _3;
-                global::Avalonia.Controls.Grid _l6 = grid2;
+                global::Avalonia.Controls.Grid _l6 = _3;
                 __xamlIlAvares.PushParent(_l6);
                 global::Avalonia.Controls.Grid grid3 = _l6;
                 global::Avalonia.Controls.Grid grid4 = _l6;
@@ -155,9 +147,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid grid5 = new global::Avalonia.Controls.Grid();
                 global::Avalonia.Controls.Grid _4 = grid5;
                 ((System.ComponentModel.ISupportInitialize)_4).BeginInit();
-                controls1.Add(((global::Avalonia.Controls.Control)_4));
-                global::Avalonia.Controls.Grid grid6 = _4;
-                global::Avalonia.Controls.Grid _l7 = grid6;
+                controls1.Add(_4);
+                global::Avalonia.Controls.Grid _l7 = _4;
                 __xamlIlAvares.PushParent(_l7);
                 global::Avalonia.Controls.Grid grid7 = _l7;
                 // The header row holds the thumbnail on the left and the title and install button
@@ -165,7 +156,7 @@ namespace CompiledAvaloniaXaml;
                 grid7.SetValue(global::Avalonia.Controls.Grid.RowProperty, 0, global::Avalonia.Data.BindingPriority.Template);
                 // This margin of 12 on every side gives the header its inset, because the card
                 // itself has no padding.
-                grid7.SetValue(global::Avalonia.Layout.Layoutable.MarginProperty, new global::Avalonia.Thickness(12, (global::System.Double)12, (global::System.Double)12, (global::System.Double)12), global::Avalonia.Data.BindingPriority.Template);
+                grid7.SetValue(global::Avalonia.Layout.Layoutable.MarginProperty, new global::Avalonia.Thickness(12, 12, 12, 12), global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.Grid grid8 = grid7;
                 global::Avalonia.Controls.ColumnDefinitions columnDefinitions = new global::Avalonia.Controls.ColumnDefinitions();
                 columnDefinitions.Capacity = 2;
@@ -180,9 +171,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border border1 = new global::Avalonia.Controls.Border();
                 global::Avalonia.Controls.Border _5 = border1;
                 ((System.ComponentModel.ISupportInitialize)_5).BeginInit();
-                controls4.Add(((global::Avalonia.Controls.Control)_5));
-                global::Avalonia.Controls.Border border2 = _5;
-                global::Avalonia.Controls.Border _l8 = border2;
+                controls4.Add(_5);
+                global::Avalonia.Controls.Border _l8 = _5;
                 __xamlIlAvares.PushParent(_l8);
                 global::Avalonia.Controls.Border border3 = _l8;
                 // The thumbnail is a fixed 80 by 80 square. This keeps every card's header the
@@ -192,14 +182,13 @@ namespace CompiledAvaloniaXaml;
                 border3.SetValue(global::Avalonia.Layout.Layoutable.HeightProperty, (global::System.Double)80, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.Border border4 = border3;
                 global::Avalonia.Data.BindingPriority priority = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallCornerRadius");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallCornerRadius");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Border.CornerRadiusProperty;
-                object value = ext.ProvideValue((IServiceProvider)context);
+                object value = ext.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // SmallCornerRadius rounds the border. Because the image is painted as the
                 // border's background brush, the image is clipped to the same rounded corners.
-                XamlDynamicSetters.mvg(border4, priority, value);
+                XamlDynamicSetters.SetBorderCornerRadiusDynamic(border4, priority, value);
                 global::Avalonia.Controls.Border border5 = border3;
                 global::Avalonia.StyledProperty<global::Avalonia.Media.IBrush> prop2 = global::Avalonia.Controls.Border.BackgroundProperty;
                 // The image is used as a brush instead of an Image element so that it can fill a
@@ -210,12 +199,11 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.PushParent(_6);
                 global::Avalonia.Media.ImageBrush imageBrush2 = _6;
                 global::Avalonia.Media.ImageBrush imageBrush3 = _6;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension extImage = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipl(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextImage = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension extImage = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Thumbnail(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::AsyncImageLoader.ImageBrushLoader.SourceProperty;
-                global::Avalonia.Data.CompiledBinding binding = extImage.ProvideValue((IServiceProvider)contextImage);
+                global::Avalonia.Data.CompiledBinding binding = extImage.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The source comes from the item via the ipl path. If the binding yields nothing,
+                // The source comes from the item via the Thumbnail path. If the binding yields nothing,
                 // the brush has no image and only the empty 80 by 80 square shows.
                 imageBrush3.Bind((global::Avalonia.AvaloniaProperty)global::AsyncImageLoader.ImageBrushLoader.SourceProperty, (global::Avalonia.Data.BindingBase)binding);
                 // UniformToFill scales the image to cover the whole square and crops the overflow.
@@ -229,9 +217,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid grid9 = new global::Avalonia.Controls.Grid();
                 global::Avalonia.Controls.Grid _7 = grid9;
                 ((System.ComponentModel.ISupportInitialize)_7).BeginInit();
-                controls6.Add(((global::Avalonia.Controls.Control)_7));
-                global::Avalonia.Controls.Grid grid10 = _7;
-                global::Avalonia.Controls.Grid _l9 = grid10;
+                controls6.Add(_7);
+                global::Avalonia.Controls.Grid _l9 = _7;
                 __xamlIlAvares.PushParent(_l9);
                 global::Avalonia.Controls.Grid grid11 = _l9;
                 // The right side of the header is a two-row grid. The title row is Star so it
@@ -250,44 +237,40 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock textBlock1 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _8 = textBlock1;
                 ((System.ComponentModel.ISupportInitialize)_8).BeginInit();
-                controls8.Add(((global::Avalonia.Controls.Control)_8));
-                global::Avalonia.Controls.TextBlock textBlock2 = _8;
-                global::Avalonia.Controls.TextBlock _l10 = textBlock2;
+                controls8.Add(_8);
+                global::Avalonia.Controls.TextBlock _l10 = _8;
                 __xamlIlAvares.PushParent(_l10);
                 global::Avalonia.Controls.TextBlock textBlock3 = _l10;
                 textBlock3.SetValue(global::Avalonia.Controls.Grid.RowProperty, 0, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock4 = textBlock3;
                 global::Avalonia.Data.BindingPriority priorityTitle = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension extTitle = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"LargeFontSize");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextTitle = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension extTitle = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("LargeFontSize");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontSizeProperty;
-                object valueTitle = extTitle.ProvideValue((IServiceProvider)contextTitle);
+                object valueTitle = extTitle.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // The font size comes from the LargeFontSize resource. Both it and the weight
                 // resource below must exist in scope when the card is built, because static
                 // resources are resolved once, here, and not later.
-                XamlDynamicSetters.mvh(textBlock4, priorityTitle, valueTitle);
+                XamlDynamicSetters.SetTextBlockFontSizeDynamic(textBlock4, priorityTitle, valueTitle);
                 global::Avalonia.Controls.TextBlock textBlock5 = textBlock3;
                 global::Avalonia.Data.BindingPriority priority3 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlStrongFontWeight");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context3 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext3 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlStrongFontWeight");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.FontWeightProperty;
-                object value3 = ext3.ProvideValue((IServiceProvider)context3);
+                object value3 = ext3.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvi(textBlock5, priority3, value3);
+                XamlDynamicSetters.SetTextBlockFontWeightDynamic(textBlock5, priority3, value3);
                 // The title is capped at two lines. Together with Wrap and CharacterEllipsis
                 // below, a long name wraps once and is then cut with an ellipsis.
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.MaxLinesProperty, 2, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock6 = textBlock3;
                 global::Avalonia.StyledProperty<string> prop3 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipn(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                // The "Name" fallback is shown only when the ipn path cannot be resolved, for
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext4 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ProjectName(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // The "Name" fallback is shown only when the ProjectName path cannot be resolved, for
                 // example when there is no data context. A null value that does resolve is not
                 // replaced by it.
                 ext4.FallbackValue = "Name";
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextName = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding2 = ext4.ProvideValue((IServiceProvider)contextName);
+                global::Avalonia.Data.CompiledBinding binding2 = ext4.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 textBlock6.Bind((global::Avalonia.AvaloniaProperty)prop3, (global::Avalonia.Data.BindingBase)binding2);
                 // Trimming only takes effect because MaxLines and Wrap are both set. Without Wrap,
@@ -295,23 +278,21 @@ namespace CompiledAvaloniaXaml;
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
                 textBlock3.SetValue(global::Avalonia.Controls.TextBlock.TextWrappingProperty, global::Avalonia.Media.TextWrapping.Wrap, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority4 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext5 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipn(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context4 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext5 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ProjectName(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value4 = ext5.ProvideValue((IServiceProvider)context4);
+                global::Avalonia.Data.CompiledBinding value4 = ext5.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The tooltip binds the same ipn path as the text, so the full title can be read
+                // The tooltip binds the same ProjectName path as the text, so the full title can be read
                 // on hover even when it has been trimmed to two lines.
-                XamlDynamicSetters.mvu(textBlock3, priority4, value4);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock3, priority4, value4);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_8).EndInit();
                 global::Avalonia.Controls.Controls controls10 = grid11.Children;
                 global::Avalonia.Controls.Button button1 = new global::Avalonia.Controls.Button();
                 global::Avalonia.Controls.Button _9 = button1;
                 ((System.ComponentModel.ISupportInitialize)_9).BeginInit();
-                controls10.Add(((global::Avalonia.Controls.Control)_9));
-                global::Avalonia.Controls.Button button2 = _9;
-                global::Avalonia.Controls.Button _l11 = button2;
+                controls10.Add(_9);
+                global::Avalonia.Controls.Button _l11 = _9;
                 __xamlIlAvares.PushParent(_l11);
                 global::Avalonia.Controls.Button button3 = _l11;
                 // The install button sits in row 1 of the inner grid, under the title. Because
@@ -327,16 +308,15 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.StyledProperty<global::System.Windows.Input.ICommand?> prop4 = global::Avalonia.Controls.Button.CommandProperty;
                 // The command is not on the card's item. The path climbs to the nearest
                 // MarketplaceModpacksPage ancestor, reads its DataContext, casts it to
-                // MarketplaceModpacksPageModel and then takes the iqb path. The card must
+                // MarketplaceModpacksPageModel and then takes the InstallLatestCommand path. The card must
                 // therefore be inside that page whose data context is that model, or the path
                 // fails.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.iqb(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext6 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Ancestor(typeof(global::Polymerium.Avalonia.Pages.MarketplaceModpacksPage), 0).Property((global::Avalonia.Data.Core.IPropertyInfo)(global::Avalonia.StyledProperty<object?>)global::Avalonia.StyledElement.DataContextProperty, global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor).TypeCast<global::Polymerium.Avalonia.PageModels.MarketplaceModpacksPageModel>().Property(XamlIlHelpers.InstallLatestCommand(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 // With a null fallback, a failed ancestor or cast leaves the button without a
                 // command, so clicking it runs nothing instead of raising an error.
                 ext6.FallbackValue = null;
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> contextCommand = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Button.CommandProperty;
-                global::Avalonia.Data.CompiledBinding binding3 = ext6.ProvideValue((IServiceProvider)contextCommand);
+                global::Avalonia.Data.CompiledBinding binding3 = ext6.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 button4.Bind((global::Avalonia.AvaloniaProperty)prop4, (global::Avalonia.Data.BindingBase)binding3);
                 global::Avalonia.Controls.Button button5 = button3;
@@ -345,18 +325,16 @@ namespace CompiledAvaloniaXaml;
                 // therefore receives this card's whole item as its parameter, not one property of
                 // it.
                 global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext7 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension();
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context5 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Button.CommandParameterProperty;
-                global::Avalonia.Data.CompiledBinding value5 = ext7.ProvideValue((IServiceProvider)context5);
+                global::Avalonia.Data.CompiledBinding value5 = ext7.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvv(button5, priority5, value5);
+                XamlDynamicSetters.SetButtonCommandParameterDynamic(button5, priority5, value5);
                 global::Avalonia.Controls.Button button6 = button3;
                 global::Avalonia.Controls.StackPanel stackPanel1 = new global::Avalonia.Controls.StackPanel();
                 global::Avalonia.Controls.StackPanel _10 = stackPanel1;
                 ((System.ComponentModel.ISupportInitialize)_10).BeginInit();
                 button6.Content = _10;
-                global::Avalonia.Controls.StackPanel stackPanel2 = _10;
-                global::Avalonia.Controls.StackPanel _l12 = stackPanel2;
+                global::Avalonia.Controls.StackPanel _l12 = _10;
                 __xamlIlAvares.PushParent(_l12);
                 global::Avalonia.Controls.StackPanel stackPanel3 = _l12;
                 // The icon and caption sit side by side with 12 pixels between them, and the stack
@@ -367,21 +345,19 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon1 = new global::FluentIcons.Avalonia.SymbolIcon();
                 global::FluentIcons.Avalonia.SymbolIcon _11 = symbolIcon1;
                 ((System.ComponentModel.ISupportInitialize)_11).BeginInit();
-                controls12.Add(((global::Avalonia.Controls.Control)_11));
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon2 = _11;
-                global::FluentIcons.Avalonia.SymbolIcon _l13 = symbolIcon2;
+                controls12.Add(_11);
+                global::FluentIcons.Avalonia.SymbolIcon _l13 = _11;
                 __xamlIlAvares.PushParent(_l13);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon3 = _l13;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon4 = _l13;
                 global::Avalonia.Data.BindingPriority priority6 = global::Avalonia.Data.BindingPriority.Template;
                 // The download icon takes its size from SmallFontSize, keeping it in proportion to
                 // the small button's text.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext8 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"SmallFontSize");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context6 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext8 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("SmallFontSize");
                 __xamlIlAvares.ProvideTargetProperty = global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty;
-                object value6 = ext8.ProvideValue((IServiceProvider)context6);
+                object value6 = ext8.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvl(symbolIcon4, priority6, value6);
+                XamlDynamicSetters.SetSymbolIconFontSizeDynamic(symbolIcon4, priority6, value6);
                 symbolIcon3.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_11).EndInit();
@@ -389,9 +365,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock textBlock7 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _12 = textBlock7;
                 ((System.ComponentModel.ISupportInitialize)_12).BeginInit();
-                controls14.Add(((global::Avalonia.Controls.Control)_12));
-                global::Avalonia.Controls.TextBlock textBlock8 = _12;
-                global::Avalonia.Controls.TextBlock _l14 = textBlock8;
+                controls14.Add(_12);
+                global::Avalonia.Controls.TextBlock _l14 = _12;
                 __xamlIlAvares.PushParent(_l14);
                 global::Avalonia.Controls.TextBlock textBlock9 = _l14;
                 global::Avalonia.Data.BindingPriority priority7 = global::Avalonia.Data.BindingPriority.Template;
@@ -399,11 +374,10 @@ namespace CompiledAvaloniaXaml;
                 // key, so the button text follows the current language instead of being fixed
                 // text.
                 global::Irihi.Lingua.Extensions.TranslateExtension ext9 = new global::Irihi.Lingua.Extensions.TranslateExtension(global::Polymerium.Avalonia.LanguageManager.Keys.ExhibitModpackButton_InstallButtonText);
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context7 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                object value7 = ext9.ProvideValue((IServiceProvider)context7);
+                object value7 = ext9.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvk(textBlock9, priority7, value7);
+                XamlDynamicSetters.SetTextBlockTextDynamic(textBlock9, priority7, value7);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_12).EndInit();
                 // The pops from here down unwind, in reverse order, the stack panel, button, inner
@@ -421,9 +395,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border border6 = new global::Avalonia.Controls.Border();
                 global::Avalonia.Controls.Border _13 = border6;
                 ((System.ComponentModel.ISupportInitialize)_13).BeginInit();
-                controls15.Add(((global::Avalonia.Controls.Control)_13));
-                global::Avalonia.Controls.Border border7 = _13;
-                global::Avalonia.Controls.Border _l15 = border7;
+                controls15.Add(_13);
+                global::Avalonia.Controls.Border _l15 = _13;
                 __xamlIlAvares.PushParent(_l15);
                 global::Avalonia.Controls.Border border8 = _l15;
                 // Row 1 holds the summary, wrapped in a border so that the tooltip covers the
@@ -431,38 +404,35 @@ namespace CompiledAvaloniaXaml;
                 border8.SetValue(global::Avalonia.Controls.Grid.RowProperty, 1, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.Border border9 = border8;
                 global::Avalonia.Data.BindingPriority priority8 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipp(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context8 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext10 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Summary(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value8 = ext10.ProvideValue((IServiceProvider)context8);
+                global::Avalonia.Data.CompiledBinding value8 = ext10.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The border's tooltip uses the same ipp path as the summary text, so the full
+                // The border's tooltip uses the same Summary path as the summary text, so the full
                 // summary is available when the two-line text below is trimmed.
-                XamlDynamicSetters.mvu(border9, priority8, value8);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(border9, priority8, value8);
                 global::Avalonia.Controls.Border border10 = border8;
                 global::Avalonia.Controls.TextBlock textBlock10 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _14 = textBlock10;
                 ((System.ComponentModel.ISupportInitialize)_14).BeginInit();
                 border10.Child = _14;
-                global::Avalonia.Controls.TextBlock textBlock11 = _14;
-                global::Avalonia.Controls.TextBlock _l16 = textBlock11;
+                global::Avalonia.Controls.TextBlock _l16 = _14;
                 __xamlIlAvares.PushParent(_l16);
                 global::Avalonia.Controls.TextBlock textBlock12 = _l16;
                 // Only the horizontal margin is 12. The vertical margin is zero, so the 12 pixel
                 // bottom margin of the header and the top margin of the tags provide the space
                 // above and below.
-                textBlock12.SetValue(global::Avalonia.Layout.Layoutable.MarginProperty, new global::Avalonia.Thickness((global::System.Double)12, 0, (global::System.Double)12, 0), global::Avalonia.Data.BindingPriority.Template);
+                textBlock12.SetValue(global::Avalonia.Layout.Layoutable.MarginProperty, new global::Avalonia.Thickness(12, 0, 12, 0), global::Avalonia.Data.BindingPriority.Template);
                 // The summary is capped at two lines, the same way as the title.
                 textBlock12.SetValue(global::Avalonia.Controls.TextBlock.MaxLinesProperty, 2, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock13 = textBlock12;
                 global::Avalonia.StyledProperty<string> prop5 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext11 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipp(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                // This fallback text is shown only while the ipp path cannot be resolved, as with
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext11 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Summary(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
+                // This fallback text is shown only while the Summary path cannot be resolved, as with
                 // the title's fallback.
                 ext11.FallbackValue = "Summmmmmmmmmmmmmmmmmmmmmmmmmary";
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context9 = __xamlIlAvares;
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding4 = ext11.ProvideValue((IServiceProvider)context9);
+                global::Avalonia.Data.CompiledBinding binding4 = ext11.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 textBlock13.Bind((global::Avalonia.AvaloniaProperty)prop5, (global::Avalonia.Data.BindingBase)binding4);
                 textBlock12.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
@@ -475,7 +445,7 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Border border11 = new global::Avalonia.Controls.Border();
                 global::Avalonia.Controls.Border _15 = border11;
                 ((System.ComponentModel.ISupportInitialize)_15).BeginInit();
-                controls16.Add(((global::Avalonia.Controls.Control)_15));
+                controls16.Add(_15);
                 global::Avalonia.Controls.Border border12 = _15;
                 // This border in row 2 has no size, child or background. Its Auto row therefore
                 // takes up no height, but it still keeps the index, so rows 3 to 5 below must stay
@@ -486,9 +456,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.ItemsControl itemsControl1 = new global::Avalonia.Controls.ItemsControl();
                 global::Avalonia.Controls.ItemsControl _16 = itemsControl1;
                 ((System.ComponentModel.ISupportInitialize)_16).BeginInit();
-                controls18.Add(((global::Avalonia.Controls.Control)_16));
-                global::Avalonia.Controls.ItemsControl itemsControl2 = _16;
-                global::Avalonia.Controls.ItemsControl _l17 = itemsControl2;
+                controls18.Add(_16);
+                global::Avalonia.Controls.ItemsControl _l17 = _16;
                 __xamlIlAvares.PushParent(_l17);
                 global::Avalonia.Controls.ItemsControl itemsControl3 = _l17;
                 // Row 3 is the Star row, so the tag list gets whatever height is left and absorbs
@@ -503,12 +472,11 @@ namespace CompiledAvaloniaXaml;
                 itemsControl3.SetValue(global::Avalonia.Controls.Primitives.TemplatedControl.BackgroundProperty, new global::Avalonia.Media.Immutable.ImmutableSolidColorBrush(new global::Avalonia.Media.Color(0, 0xff, 0xff, 0xff)), global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl4 = itemsControl3;
                 global::Avalonia.StyledProperty<global::System.Collections.IEnumerable?> prop6 = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                // The tag list is bound through the iqd path. A null source leaves the list empty,
+                // The tag list is bound through the Tags path. A null source leaves the list empty,
                 // and the Star row then stays blank.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext12 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.iqd(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context10 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext12 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                global::Avalonia.Data.CompiledBinding binding5 = ext12.ProvideValue((IServiceProvider)context10);
+                global::Avalonia.Data.CompiledBinding binding5 = ext12.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 itemsControl4.Bind((global::Avalonia.AvaloniaProperty)prop6, (global::Avalonia.Data.BindingBase)binding5);
                 global::Avalonia.Controls.ItemsControl itemsControl5 = itemsControl3;
@@ -520,24 +488,22 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.ItemsControl _17 = itemsControl6;
                 ((System.ComponentModel.ISupportInitialize)_17).BeginInit();
                 itemsControl5.SetValue(prop7, _17, global::Avalonia.Data.BindingPriority.Template);
-                global::Avalonia.Controls.ItemsControl itemsControl7 = _17;
-                global::Avalonia.Controls.ItemsControl _l18 = itemsControl7;
+                global::Avalonia.Controls.ItemsControl _l18 = _17;
                 __xamlIlAvares.PushParent(_l18);
                 global::Avalonia.Controls.ItemsControl itemsControl8 = _l18;
                 global::Avalonia.Controls.ItemsControl itemsControl9 = _l18;
                 global::Avalonia.StyledProperty<global::System.Collections.IEnumerable?> prop8 = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                // The tooltip list binds the same iqd path as the inline list. Both show one
+                // The tooltip list binds the same Tags path as the inline list. Both show one
                 // source and must be changed together.
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext13 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.iqd(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context11 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext13 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Tags(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ItemsControl.ItemsSourceProperty;
-                global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue((IServiceProvider)context11);
+                global::Avalonia.Data.CompiledBinding binding6 = ext13.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 itemsControl9.Bind((global::Avalonia.AvaloniaProperty)prop8, (global::Avalonia.Data.BindingBase)binding6);
                 // The tooltip's panel comes from Build_8, and the inline list's panel too (both
                 // wrap). The template defers creation, so each list gets a new panel when it is
                 // realized instead of sharing one instance.
-                itemsControl8.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
+                itemsControl8.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), __xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl10 = itemsControl8;
                 global::Avalonia.StyledProperty<global::Avalonia.Controls.Templates.IDataTemplate?> prop9 = global::Avalonia.Controls.ItemsControl.ItemTemplateProperty;
                 global::Avalonia.Markup.Xaml.Templates.DataTemplate dataTemplate1 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
@@ -549,14 +515,14 @@ namespace CompiledAvaloniaXaml;
                 // Build_5 builds each tooltip entry on demand. The two lists use separate item
                 // template instances, this one and the one below, both built by Build_5 (the tag
                 // chip of the list card), so the tags look the same in the tooltip and on the card.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
+                _18.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), __xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl10.SetValue(prop9, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_17).EndInit();
                 // Build_8 supplies the inline list's panel as well. It is set after the tooltip is
                 // finished so that the tooltip's push and pop pair is already closed.
-                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), (global::System.IServiceProvider)__xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
+                itemsControl3.SetValue(global::Avalonia.Controls.ItemsControl.ItemsPanelProperty, (global::Avalonia.Controls.ITemplate<global::Avalonia.Controls.Panel?>)new global::Avalonia.Markup.Xaml.Templates.ItemsPanelTemplate { Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_8), __xamlIlAvares)}, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.ItemsControl itemsControl11 = itemsControl3;
                 global::Avalonia.StyledProperty<global::Avalonia.Controls.Templates.IDataTemplate?> prop10 = global::Avalonia.Controls.ItemsControl.ItemTemplateProperty;
                 global::Avalonia.Markup.Xaml.Templates.DataTemplate dataTemplate2 = new global::Avalonia.Markup.Xaml.Templates.DataTemplate();
@@ -565,7 +531,7 @@ namespace CompiledAvaloniaXaml;
                 _18.DataType = typeof(global::System.String);
                 // Build_5 builds each inline tag. It applies only to string items, the same as
                 // the tooltip template.
-                _18.Content = (object)global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), (global::System.IServiceProvider)__xamlIlAvares);
+                _18.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((global::System.IntPtr)(delegate*<global::System.IServiceProvider, object?>)(&Build_5), __xamlIlAvares);
                 __xamlIlAvares.PopParent();
                 itemsControl11.SetValue(prop10, _18, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
@@ -574,7 +540,7 @@ namespace CompiledAvaloniaXaml;
                 global::Huskui.Avalonia.Controls.Divider divider1 = new global::Huskui.Avalonia.Controls.Divider();
                 global::Huskui.Avalonia.Controls.Divider _19 = divider1;
                 ((System.ComponentModel.ISupportInitialize)_19).BeginInit();
-                controls20.Add(((global::Avalonia.Controls.Control)_19));
+                controls20.Add(_19);
                 global::Huskui.Avalonia.Controls.Divider divider2 = _19;
                 // The divider sits alone in Auto row 4, between the Star tag row above and the
                 // footer below. It therefore always appears just above the footer at the bottom of
@@ -585,9 +551,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.Grid grid13 = new global::Avalonia.Controls.Grid();
                 global::Avalonia.Controls.Grid _20 = grid13;
                 ((System.ComponentModel.ISupportInitialize)_20).BeginInit();
-                controls22.Add(((global::Avalonia.Controls.Control)_20));
-                global::Avalonia.Controls.Grid grid14 = _20;
-                global::Avalonia.Controls.Grid _l19 = grid14;
+                controls22.Add(_20);
+                global::Avalonia.Controls.Grid _l19 = _20;
                 __xamlIlAvares.PushParent(_l19);
                 global::Avalonia.Controls.Grid grid15 = _l19;
                 // The footer is the last row. Its margin of 12 horizontally and 8 vertically is
@@ -614,9 +579,8 @@ namespace CompiledAvaloniaXaml;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon5 = new global::FluentIcons.Avalonia.SymbolIcon();
                 global::FluentIcons.Avalonia.SymbolIcon _21 = symbolIcon5;
                 ((System.ComponentModel.ISupportInitialize)_21).BeginInit();
-                controls24.Add(((global::Avalonia.Controls.Control)_21));
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon6 = _21;
-                global::FluentIcons.Avalonia.SymbolIcon _l20 = symbolIcon6;
+                controls24.Add(_21);
+                global::FluentIcons.Avalonia.SymbolIcon _l20 = _21;
                 __xamlIlAvares.PushParent(_l20);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon7 = _l20;
                 symbolIcon7.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 0, global::Avalonia.Data.BindingPriority.Template);
@@ -626,14 +590,13 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon7.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon8 = symbolIcon7;
                 global::Avalonia.Data.BindingPriority priority9 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext14 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context12 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext14 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value9 = ext14.ProvideValue((IServiceProvider)context12);
+                object value9 = ext14.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
                 // ControlSecondaryForegroundBrush is set separately on each icon and each caption.
                 // Changing the footer's colour means changing all six.
-                XamlDynamicSetters.mvq(symbolIcon8, priority9, value9);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon8, priority9, value9);
                 symbolIcon7.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.Copy, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_21).EndInit();
@@ -641,9 +604,8 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock textBlock14 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _22 = textBlock14;
                 ((System.ComponentModel.ISupportInitialize)_22).BeginInit();
-                controls26.Add(((global::Avalonia.Controls.Control)_22));
-                global::Avalonia.Controls.TextBlock textBlock15 = _22;
-                global::Avalonia.Controls.TextBlock _l21 = textBlock15;
+                controls26.Add(_22);
+                global::Avalonia.Controls.TextBlock _l21 = _22;
                 __xamlIlAvares.PushParent(_l21);
                 global::Avalonia.Controls.TextBlock textBlock16 = _l21;
                 // The first fact goes in the Star column, the only footer cell narrow enough to
@@ -651,40 +613,36 @@ namespace CompiledAvaloniaXaml;
                 textBlock16.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 1, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock17 = textBlock16;
                 global::Avalonia.Data.BindingPriority priority10 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext15 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context13 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext15 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value10 = ext15.ProvideValue((IServiceProvider)context13);
+                object value10 = ext15.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock17, priority10, value10);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock17, priority10, value10);
                 global::Avalonia.Controls.TextBlock textBlock18 = textBlock16;
                 global::Avalonia.StyledProperty<string> prop11 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipr(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context14 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext16 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding7 = ext16.ProvideValue((IServiceProvider)context14);
+                global::Avalonia.Data.CompiledBinding binding7 = ext16.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The text uses the ipr path.
+                // The text uses the Author path.
                 textBlock18.Bind((global::Avalonia.AvaloniaProperty)prop11, (global::Avalonia.Data.BindingBase)binding7);
                 textBlock16.SetValue(global::Avalonia.Controls.TextBlock.TextTrimmingProperty, global::Avalonia.Media.TextTrimming.CharacterEllipsis, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Data.BindingPriority priority11 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext17 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipr(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context15 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext17 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Author(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value11 = ext17.ProvideValue((IServiceProvider)context15);
+                global::Avalonia.Data.CompiledBinding value11 = ext17.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The tooltip repeats the ipr path, so the first fact can still be read in full
+                // The tooltip repeats the Author path, so the first fact can still be read in full
                 // after it has been trimmed.
-                XamlDynamicSetters.mvu(textBlock16, priority11, value11);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock16, priority11, value11);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_22).EndInit();
                 global::Avalonia.Controls.Controls controls28 = grid15.Children;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon9 = new global::FluentIcons.Avalonia.SymbolIcon();
                 global::FluentIcons.Avalonia.SymbolIcon _23 = symbolIcon9;
                 ((System.ComponentModel.ISupportInitialize)_23).BeginInit();
-                controls28.Add(((global::Avalonia.Controls.Control)_23));
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon10 = _23;
-                global::FluentIcons.Avalonia.SymbolIcon _l22 = symbolIcon10;
+                controls28.Add(_23);
+                global::FluentIcons.Avalonia.SymbolIcon _l22 = _23;
                 __xamlIlAvares.PushParent(_l22);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon11 = _l22;
                 // The second pair starts at column 2. Its Auto width means it never shrinks below
@@ -694,12 +652,11 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon11.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon12 = symbolIcon11;
                 global::Avalonia.Data.BindingPriority priority12 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext18 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context16 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext18 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value12 = ext18.ProvideValue((IServiceProvider)context16);
+                object value12 = ext18.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvq(symbolIcon12, priority12, value12);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon12, priority12, value12);
                 symbolIcon11.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.ArrowDownload, global::Avalonia.Data.BindingPriority.Template);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_23).EndInit();
@@ -707,47 +664,42 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock textBlock19 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _24 = textBlock19;
                 ((System.ComponentModel.ISupportInitialize)_24).BeginInit();
-                controls30.Add(((global::Avalonia.Controls.Control)_24));
-                global::Avalonia.Controls.TextBlock textBlock20 = _24;
-                global::Avalonia.Controls.TextBlock _l23 = textBlock20;
+                controls30.Add(_24);
+                global::Avalonia.Controls.TextBlock _l23 = _24;
                 __xamlIlAvares.PushParent(_l23);
                 global::Avalonia.Controls.TextBlock textBlock21 = _l23;
                 textBlock21.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 3, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock22 = textBlock21;
                 global::Avalonia.Data.BindingPriority priority13 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext19 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context17 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext19 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value13 = ext19.ProvideValue((IServiceProvider)context17);
+                object value13 = ext19.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock22, priority13, value13);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock22, priority13, value13);
                 global::Avalonia.Controls.TextBlock textBlock23 = textBlock21;
                 global::Avalonia.StyledProperty<string> prop12 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context18 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext20 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.Downloads(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding8 = ext20.ProvideValue((IServiceProvider)context18);
+                global::Avalonia.Data.CompiledBinding binding8 = ext20.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The caption uses the ipt path, but its tooltip below uses ipv. The hover text
+                // The caption uses the Downloads path, but its tooltip below uses DownloadCount. The hover text
                 // therefore shows a different value from the caption, and the two paths are
                 // changed independently.
                 textBlock23.Bind((global::Avalonia.AvaloniaProperty)prop12, (global::Avalonia.Data.BindingBase)binding8);
                 global::Avalonia.Data.BindingPriority priority14 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext21 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipv(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context19 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext21 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.DownloadCount(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue((IServiceProvider)context19);
+                global::Avalonia.Data.CompiledBinding value14 = ext21.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvu(textBlock22, priority14, value14);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock22, priority14, value14);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_24).EndInit();
                 global::Avalonia.Controls.Controls controls32 = grid15.Children;
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon13 = new global::FluentIcons.Avalonia.SymbolIcon();
                 global::FluentIcons.Avalonia.SymbolIcon _25 = symbolIcon13;
                 ((System.ComponentModel.ISupportInitialize)_25).BeginInit();
-                controls32.Add(((global::Avalonia.Controls.Control)_25));
-                global::FluentIcons.Avalonia.SymbolIcon symbolIcon14 = _25;
-                global::FluentIcons.Avalonia.SymbolIcon _l24 = symbolIcon14;
+                controls32.Add(_25);
+                global::FluentIcons.Avalonia.SymbolIcon _l24 = _25;
                 __xamlIlAvares.PushParent(_l24);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon15 = _l24;
                 // The third pair is in columns 4 and 5, at the far right of the footer.
@@ -756,12 +708,11 @@ namespace CompiledAvaloniaXaml;
                 symbolIcon15.SetValue(global::FluentIcons.Avalonia.Internals.GenericIcon.FontSizeProperty, (global::System.Double)12, global::Avalonia.Data.BindingPriority.Template);
                 global::FluentIcons.Avalonia.SymbolIcon symbolIcon16 = symbolIcon15;
                 global::Avalonia.Data.BindingPriority priority15 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext22 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context20 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext22 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.Primitives.TemplatedControl.ForegroundProperty;
-                object value15 = ext22.ProvideValue((IServiceProvider)context20);
+                object value15 = ext22.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvq(symbolIcon16, priority15, value15);
+                XamlDynamicSetters.SetSymbolIconForegroundDynamic(symbolIcon16, priority15, value15);
                 // The Box symbol marks this third fact. Its caption and tooltip follow the same
                 // pattern as the second pair.
                 symbolIcon15.SetValue(global::FluentIcons.Avalonia.SymbolIcon.SymbolProperty, global::FluentIcons.Common.Symbol.Box, global::Avalonia.Data.BindingPriority.Template);
@@ -771,37 +722,33 @@ namespace CompiledAvaloniaXaml;
                 global::Avalonia.Controls.TextBlock textBlock24 = new global::Avalonia.Controls.TextBlock();
                 global::Avalonia.Controls.TextBlock _26 = textBlock24;
                 ((System.ComponentModel.ISupportInitialize)_26).BeginInit();
-                controls34.Add(((global::Avalonia.Controls.Control)_26));
-                global::Avalonia.Controls.TextBlock textBlock25 = _26;
-                global::Avalonia.Controls.TextBlock _l25 = textBlock25;
+                controls34.Add(_26);
+                global::Avalonia.Controls.TextBlock _l25 = _26;
                 __xamlIlAvares.PushParent(_l25);
                 global::Avalonia.Controls.TextBlock textBlock26 = _l25;
                 textBlock26.SetValue(global::Avalonia.Controls.Grid.ColumnProperty, 5, global::Avalonia.Data.BindingPriority.Template);
                 global::Avalonia.Controls.TextBlock textBlock27 = textBlock26;
                 global::Avalonia.Data.BindingPriority priority16 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext23 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension((object)"ControlSecondaryForegroundBrush");
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context21 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension ext23 = new global::Avalonia.Markup.Xaml.MarkupExtensions.StaticResourceExtension("ControlSecondaryForegroundBrush");
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.ForegroundProperty;
-                object value16 = ext23.ProvideValue((IServiceProvider)context21);
+                object value16 = ext23.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvj(textBlock27, priority16, value16);
+                XamlDynamicSetters.SetTextBlockForegroundDynamic(textBlock27, priority16, value16);
                 global::Avalonia.Controls.TextBlock textBlock28 = textBlock26;
                 global::Avalonia.StyledProperty<string> prop13 = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipx(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context22 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext24 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAt(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.TextBlock.TextProperty;
-                global::Avalonia.Data.CompiledBinding binding9 = ext24.ProvideValue((IServiceProvider)context22);
+                global::Avalonia.Data.CompiledBinding binding9 = ext24.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                // The caption uses ipx, while the tooltip below uses ipz, another path that
+                // The caption uses UpdatedAt, while the tooltip below uses UpdatedAtRaw, another path that
                 // differs from the caption as in the second pair.
                 textBlock28.Bind((global::Avalonia.AvaloniaProperty)prop13, (global::Avalonia.Data.BindingBase)binding9);
                 global::Avalonia.Data.BindingPriority priority17 = global::Avalonia.Data.BindingPriority.Template;
-                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext25 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.ipz(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
-                XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context23 = __xamlIlAvares;
+                global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension ext25 = new global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder().Property(XamlIlHelpers.UpdatedAtRaw(), global::Avalonia.Markup.Xaml.MarkupExtensions.CompiledBindings.PropertyInfoAccessorFactory.CreateInpcPropertyAccessor).Build());
                 __xamlIlAvares.ProvideTargetProperty = global::Avalonia.Controls.ToolTip.TipProperty;
-                global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue((IServiceProvider)context23);
+                global::Avalonia.Data.CompiledBinding value17 = ext25.ProvideValue(__xamlIlAvares);
                 __xamlIlAvares.ProvideTargetProperty = null;
-                XamlDynamicSetters.mvu(textBlock27, priority17, value17);
+                XamlDynamicSetters.SetControlToolTipTipDynamic(textBlock27, priority17, value17);
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_26).EndInit();
                 // The closing pops unwind the footer grid, the root grid and finally the card, in
@@ -812,10 +759,10 @@ namespace CompiledAvaloniaXaml;
                 __xamlIlAvares.PopParent();
                 ((System.ComponentModel.ISupportInitialize)_3).EndInit();
                 __xamlIlAvares.PopParent();
-                ((System.ComponentModel.ISupportInitialize)___top2).EndInit();
+                ((System.ComponentModel.ISupportInitialize)root).EndInit();
                 // The card is returned only after EndInit has run on it. Callers receive a fully
                 // initialized control tree.
-                return ___top;
+                return root;
             }
         }
     }

@@ -24,7 +24,7 @@ using Polymerium.Avalonia.Controls;
 namespace CompiledAvaloniaXaml
 {
     // /Views/Controls/InstanceSetupDragSurface.axaml
-    public partial class yy
+    public partial class CompiledThemes
     {
         private partial class XamlClosure_28
         {
@@ -296,7 +296,7 @@ namespace CompiledAvaloniaXaml
                 // follows it through change notifications.
                 targetItems.Bind(ItemsControl.ItemsSourceProperty,
                     ProvideBinding(
-                        FromTemplatedParent(XamlIlHelpers.ivd(),
+                        FromTemplatedParent(XamlIlHelpers.TargetItems(),
                             PropertyInfoAccessorFactory.CreateInpcPropertyAccessor),
                         ItemsControl.ItemsSourceProperty));
                 // The items panel and the item template are built lazily from the shared context,
