@@ -25,11 +25,11 @@ namespace CompiledAvaloniaXaml
             /// Children added later draw above earlier ones, so the order of the Add calls is the
             /// stacking order.
             /// </summary>
-            public static object BuildContent(IServiceProvider param)
+            public static object BuildContent(IServiceProvider serviceProvider)
             {
                 // Every named part is registered in this context's name scope so styles and
                 // template lookups can find it by name.
-                var context = CreateContext(param);
+                var context = CreateContext(serviceProvider);
 
                 var container = new Panel();
                 context.IntermediateRoot = container;

@@ -8,8 +8,8 @@ namespace CompiledAvaloniaXaml {
         /// toggle switch styles, in the order they are added. A later style wins where selectors
         /// overlap.
         /// </summary>
-        public static void PopulateAddonsStyles(global::System.IServiceProvider sp, global::Avalonia.Styling.Styles rootInstance) {
-            XamlIlContext.Context<global::Avalonia.Styling.Styles> context = new XamlIlContext.Context<global::Avalonia.Styling.Styles>(sp, new object[] {
+        public static void PopulateAddonsStyles(global::System.IServiceProvider serviceProvider, global::Avalonia.Styling.Styles rootInstance) {
+            XamlIlContext.Context<global::Avalonia.Styling.Styles> context = new XamlIlContext.Context<global::Avalonia.Styling.Styles>(serviceProvider, new object[] {
                         global::CompiledAvaloniaXaml.CompiledThemes.AddonsNamespaceInfo.Singleton}, "avares://Polymerium/Themes/Addons.axaml");
             context.RootObject = rootInstance;
             context.IntermediateRoot = rootInstance;
@@ -313,9 +313,9 @@ namespace CompiledAvaloniaXaml {
         /// <summary>
         /// Creates a fresh Styles and populates it. Every call yields a new, independent instance.
         /// </summary>
-        public static global::Avalonia.Styling.Styles BuildAddonsStyles(global::System.IServiceProvider sp) {
+        public static global::Avalonia.Styling.Styles BuildAddonsStyles(global::System.IServiceProvider serviceProvider) {
             global::Avalonia.Styling.Styles rootInstance = new global::Avalonia.Styling.Styles();
-            PopulateAddonsStyles(sp, rootInstance);
+            PopulateAddonsStyles(serviceProvider, rootInstance);
             return rootInstance;
         }
         
@@ -324,8 +324,8 @@ namespace CompiledAvaloniaXaml {
         /// BlurBackdrop entry. It is meant to run once per dictionary, because repeated keys would
         /// throw.
         /// </summary>
-        public static unsafe void PopulateBlurBackdropResources(global::System.IServiceProvider sp, global::Avalonia.Controls.ResourceDictionary rootInstance) {
-            XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = new XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary>(sp, new object[] {
+        public static unsafe void PopulateBlurBackdropResources(global::System.IServiceProvider serviceProvider, global::Avalonia.Controls.ResourceDictionary rootInstance) {
+            XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = new XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary>(serviceProvider, new object[] {
                         global::CompiledAvaloniaXaml.CompiledThemes.ControlsNamespaceInfo.Singleton}, "avares://Polymerium/Controls/BlurBackdrop.axaml");
             context.RootObject = rootInstance;
             context.IntermediateRoot = rootInstance;
@@ -364,9 +364,9 @@ namespace CompiledAvaloniaXaml {
         /// Creates a fresh ResourceDictionary and populates it, so each call returns an independent
         /// instance.
         /// </summary>
-        public static global::Avalonia.Controls.ResourceDictionary BuildBlurBackdropResources(global::System.IServiceProvider sp) {
+        public static global::Avalonia.Controls.ResourceDictionary BuildBlurBackdropResources(global::System.IServiceProvider serviceProvider) {
             global::Avalonia.Controls.ResourceDictionary rootInstance = new global::Avalonia.Controls.ResourceDictionary();
-            PopulateBlurBackdropResources(sp, rootInstance);
+            PopulateBlurBackdropResources(serviceProvider, rootInstance);
             return rootInstance;
         }
     }

@@ -8,12 +8,12 @@ namespace CompiledAvaloniaXaml
 			/// Builds a horizontal row with 4 pixels of spacing between its children; Template
 			/// priority lets local values set on the panel override these.
 			/// </summary>
-			public static object Build_4(global::System.IServiceProvider prov)
+			public static object Build_4(global::System.IServiceProvider serviceProvider)
 			{
 				// The context tracks the parent stack and target property that markup extensions
 				// such as StaticResource use for lookup, so each Push must be matched by a Pop in
 				// the same order.
-				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(prov);
+				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(serviceProvider);
 				context.IntermediateRoot = new global::Avalonia.Controls.StackPanel();
 				var panel = context.IntermediateRoot;
 				((global::System.ComponentModel.ISupportInitialize)panel).BeginInit();
@@ -27,9 +27,9 @@ namespace CompiledAvaloniaXaml
 			/// Builds a Tag whose content is a TextBlock in the small font size, with its text
 			/// bound to the current data context.
 			/// </summary>
-			public static object Build_5(global::System.IServiceProvider prov)
+			public static object Build_5(global::System.IServiceProvider serviceProvider)
 			{
-				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(prov);
+				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(serviceProvider);
 				context.IntermediateRoot = new global::Huskui.Avalonia.Controls.Tag();
 				var root = context.IntermediateRoot;
 				((global::System.ComponentModel.ISupportInitialize)root).BeginInit();
@@ -69,9 +69,9 @@ namespace CompiledAvaloniaXaml
 			/// BaseExhibitModpackButtonTheme and overrides only the template and the state styles
 			/// below.
 			/// </summary>
-			public static unsafe object Build_6(global::System.IServiceProvider prov)
+			public static unsafe object Build_6(global::System.IServiceProvider serviceProvider)
 			{
-				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(prov);
+				XamlIlContext.Context<global::Avalonia.Controls.ResourceDictionary> context = CreateContext(serviceProvider);
 				var theme = new global::Avalonia.Styling.ControlTheme();
 				context.PushParent(theme);
 				context.ProvideTargetProperty = XamlIlHelpers.ControlThemeBasedOn();

@@ -12,9 +12,9 @@ namespace CompiledAvaloniaXaml
             /// same block. The parent stack must be back at the root when the method returns, or
             /// later resource and binding lookups would resolve against the wrong element.
             /// </summary>
-            public static unsafe object Build_4(global::System.IServiceProvider param)
+            public static unsafe object Build_4(global::System.IServiceProvider serviceProvider)
             {
-                var context = CreateContext(param);
+                var context = CreateContext(serviceProvider);
                 context.IntermediateRoot = new global::Avalonia.Controls.Grid();
                 object __value;
                 {

@@ -29,9 +29,9 @@ namespace CompiledAvaloniaXaml
         private partial class XamlClosure_28
         {
             // /Views/Controls/InstanceSetupDragSurface.axaml(2,7)
-            public static unsafe object Build_2(IServiceProvider prov)
+            public static unsafe object Build_2(IServiceProvider serviceProvider)
             {
-                var context = CreateContext(prov);
+                var context = CreateContext(serviceProvider);
                 var nameScope = context.AvaloniaNameScope;
 
                 // Every markup extension reads the target property from the shared context, so it

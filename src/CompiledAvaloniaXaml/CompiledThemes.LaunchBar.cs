@@ -16,13 +16,13 @@ namespace CompiledAvaloniaXaml
             /// Y0, Dashboard Y48. Running has IdleIcon Y-64, BuildingIcon Y-64, RunningIcon X0,
             /// BuildingText Y-48, RunningText Y0, Play Y48, Abort Y48, Dashboard Y0.
             /// </summary>
-            public static unsafe object Build_1(global::System.IServiceProvider prov)
+            public static unsafe object Build_1(global::System.IServiceProvider serviceProvider)
             {
                 // The context keeps a parent stack that markup extensions and type converters read
                 // while resolving values. Every PushParent below is matched by a PopParent in
                 // reverse order, and the final pop comes just before the return. If the stack is
                 // left unbalanced, later lookups see the wrong parent.
-                var ctx = CreateContext(prov);
+                var ctx = CreateContext(serviceProvider);
                 global::Avalonia.Styling.ControlTheme theme = new global::Avalonia.Styling.ControlTheme();
                 var themeParent = theme;
                 // The theme stays on the parent stack for the whole build, so resource lookups

@@ -27,9 +27,9 @@ namespace CompiledAvaloniaXaml
             /// overlaid state panels (idle, building, running). All three panels are created at
             /// once; which one shows is left to styles acting on the registered names.
             /// </summary>
-            public static object Build_2(IServiceProvider param)
+            public static object Build_2(IServiceProvider serviceProvider)
             {
-                var context = CreateContext(param);
+                var context = CreateContext(serviceProvider);
                 var card = new global::Huskui.Avalonia.Controls.Card();
                 // The card is set as the intermediate root before any child is built, so resource
                 // lookups and name registration made through this context resolve against this
